@@ -1,0 +1,4 @@
+namespace BranoRo
+{
+    public delegate void HandleData(byte[] data);
+}
