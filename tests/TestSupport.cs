@@ -1,0 +1,76 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using BranoRo;
+using UsbLibrary;
+using Xunit;
+
+// The tests share process-wide state (environment variables, the work folder, one Windows Forms
+// thread), so they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace GarsaTo.Tests
+{
+    internal static class Wait
+    {
+        /// <summary>
+        /// Polls the condition until it holds, failing the test after the timeout.
+        /// </summary>
+        public static void For(Func<bool> condition, string what, int timeoutMs = 5000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (!condition())
+            {
+                Assert.True(DateTime.Now < end, "timed out waiting for " + what);
+                Thread.Sleep(10);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The base stand-in's folder: what the program sent, and reports written as the base would
+    /// send them.
+    /// </summary>
+    internal sealed class BaseFolder : IDisposable
+    {
+        public readonly string Folder;
+
+        public BaseFolder()
+        {
+            Folder = Path.Combine(Path.GetTempPath(), "garsato-base-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Folder);
+            Environment.SetEnvironmentVariable("GARSATO_BASE", Folder);
+        }
+
+        public string[] Sent()
+        {
+            string file = Path.Combine(Folder, "to-base.txt");
+            return File.Exists(file) ? File.ReadAllLines(file) : new string[0];
+        }
+
+        public void Report(params byte[] report)
+        {
+            File.AppendAllText(Path.Combine(Folder, "from-base.txt"),
+                string.Join(" ", report.Select(b => b.ToString("x2")).ToArray()) + "\n");
+        }
+
+        /// <summary>
+        /// A whole message from the base in one report: final type, fragment 0, then the message.
+        /// </summary>
+        public void Message(MESSAGE_ID id, params byte[] fields)
+        {
+            Report(new byte[] { 1, 0, 0x40, 0x20, (byte)id, 0, (byte)(6 + fields.Length), 0 }.Concat(fields).ToArray());
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("GARSATO_BASE", null);
+            if (Directory.Exists(Folder))
+            {
+                Directory.Delete(Folder, true);
+            }
+        }
+    }
+}
