@@ -1,7 +1,6 @@
 using System.Data.OleDb;
 using System.Windows.Forms;
 using VelvoNix.Common;
-using BranoRo.Widget;
 namespace VelvoNix
 {
     public class WidgetDBConnection

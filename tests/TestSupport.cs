@@ -74,3 +74,32 @@ namespace GarsaTo.Tests
         }
     }
 }
+
+namespace GarsaTo.Tests
+{
+    /// <summary>
+    /// A fresh per-user work folder (the XDG folders Mono's Environment.GetFolderPath reads), with
+    /// a copy of the shipped phone book database in it.
+    /// </summary>
+    internal sealed class WorkFolder : IDisposable
+    {
+        public readonly string Home;
+
+        public WorkFolder(bool withDatabase = true)
+        {
+            Home = Path.Combine(Path.GetTempPath(), "garsato-home-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Home, "data"));
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, "config"));
+            if (withDatabase)
+            {
+                File.WriteAllBytes(ConstVariable.GetDatabasePath(), VelvoNix.Properties.Resources.PhoneBook);
+                VelvoNix.MDBController.MdbPath = ConstVariable.GetDatabasePath();
+            }
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(Home, true);
+        }
+    }
+}
