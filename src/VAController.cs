@@ -8,8 +8,6 @@ using BranoRo;
 using System.Threading;
 using System.Windows.Forms;
 using VelvoNix.Properties;
-using VelvoNix.DataprocessU;
-using BranoRo.Widget;
 using log4net;
 namespace VelvoNix
 {

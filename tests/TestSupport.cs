@@ -88,6 +88,7 @@ namespace GarsaTo.Tests
         public WorkFolder(bool withDatabase = true)
         {
             Home = Path.Combine(Path.GetTempPath(), "garsato-home-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Home);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Home, "data"));
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, "config"));
             if (withDatabase)
@@ -100,6 +101,46 @@ namespace GarsaTo.Tests
         public void Dispose()
         {
             Directory.Delete(Home, true);
+        }
+    }
+}
+
+namespace GarsaTo.Tests
+{
+    /// <summary>
+    /// One Windows Forms thread for all the tests, running its message loop, as the program's own
+    /// would; controls are made and driven on it through Run.
+    /// </summary>
+    internal static class Ui
+    {
+        public static readonly System.Windows.Forms.Form Host;
+
+        static Ui()
+        {
+            ManualResetEvent ready = new ManualResetEvent(false);
+            System.Windows.Forms.Form host = null;
+            Thread thread = new Thread(() =>
+            {
+                host = new System.Windows.Forms.Form();
+                System.IntPtr handle = host.Handle;
+                ready.Set();
+                System.Windows.Forms.Application.Run();
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            ready.WaitOne();
+            Host = host;
+        }
+
+        public static T Run<T>(Func<T> work)
+        {
+            return (T)Host.Invoke(work);
+        }
+
+        public static void Run(Action work)
+        {
+            Host.Invoke(work);
         }
     }
 }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows;
 using Windows.ApplicationModel;
 using Windows.Management.Deployment;
-using Windows.System;
 
 namespace VelvoNix.Common
 {
