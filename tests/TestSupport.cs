@@ -121,8 +121,9 @@ namespace GarsaTo.Tests
             System.Windows.Forms.Form host = null;
             Thread thread = new Thread(() =>
             {
+                // Shown, so that the controls put on it load as on the program's window.
                 host = new System.Windows.Forms.Form();
-                System.IntPtr handle = host.Handle;
+                host.Show();
                 ready.Set();
                 System.Windows.Forms.Application.Run();
             });

@@ -231,6 +231,52 @@ namespace VelvoNix.ImControl
         }
 
         /// <summary>
+        /// Follows the audio of each call. A call that starts ringing, or goes out, becomes current
+        /// and is reported to the host with the contact's name in Tag. When the current call's
+        /// audio ends, the first remaining call becomes current. Every change redraws the panel.
+        /// </summary>
+        private void LyncIMControl_ModalityStateChanged(object sender, ModalityStateChangedEventArgs e)
+        {
+            Conversation call = null;
+            foreach (Conversation conversation in m_LyncClient.ConversationManager.Conversations)
+            {
+                if (conversation.Modalities[ModalityTypes.AudioVideo] == sender)
+                {
+                    call = conversation;
+                }
+            }
+
+            switch (e.NewState)
+            {
+                case ModalityState.Notified:
+                    m_CurrentConversation = call;
+                    if (OnIncomingCallRinging != null)
+                    {
+                        this.Tag = GetContactName(call);
+                        OnIncomingCallRinging.Invoke(this);
+                    }
+                    break;
+                case ModalityState.Connecting:
+                    m_CurrentConversation = call;
+                    if (OnOutgoingCallRouting != null)
+                    {
+                        this.Tag = GetContactName(call);
+                        OnOutgoingCallRouting.Invoke(this);
+                    }
+                    break;
+                case ModalityState.Disconnected:
+                    if (call == m_CurrentConversation)
+                    {
+                        List<Conversation> callList = GetCallList();
+                        m_CurrentConversation = callList.Count == 0 ? null : callList[0];
+                    }
+                    break;
+            }
+
+            SetControl();
+        }
+
+        /// <summary>
         /// Tracks hold on the far end and expired incoming calls, then redraws. Events from a
         /// ringing instant message are ignored.
         /// </summary>
@@ -652,6 +698,38 @@ namespace VelvoNix.ImControl
             }
         }
 
+
+        /// <summary>
+        /// Completes a hold, retrieve or disconnect started with the modality and the operation's
+        /// name as its state. The new call state itself arrives through ModalityStateChanged.
+        /// </summary>
+        private void ModalityCallback(IAsyncResult ar)
+        {
+            object[] asyncState = (object[])ar.AsyncState;
+            Modality modality = (Modality)asyncState[0];
+            try
+            {
+                if (ar.IsCompleted)
+                {
+                    switch ((string)asyncState[1])
+                    {
+                        case "HOLD":
+                            modality.EndHold(ar);
+                            break;
+                        case "RETRIEVE":
+                            modality.EndRetrieve(ar);
+                            break;
+                        case "DISCONNECT":
+                            modality.EndDisconnect(ar);
+                            break;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                logger.Error(ex.Message, ex);
+            }
+        }
 
         /// <summary>
         /// Steps back through the calls. From the first it wraps to the last.
