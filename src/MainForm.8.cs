@@ -15,6 +15,7 @@ using System.Windows.Forms;
 using System.Net.NetworkInformation;
 using VelvoNix.ButtonCtrl;
 using VelvoNix.CallMgr;
+using VelvoNix.Skype;
 using VelvoNix.SettingControl;
 using VelvoNix.VRControl;
 

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Lync.Model;
 using Microsoft.Lync.Model.Conversation;
@@ -12,7 +11,7 @@ namespace GarsaTo.Tests
     public class LyncTests : System.IDisposable
     {
         private readonly LyncIMControl m_control;
-        private readonly List<string> m_heard = new List<string>();
+        private readonly Heard m_heard = new Heard();
 
         public LyncTests()
         {
@@ -21,19 +20,19 @@ namespace GarsaTo.Tests
             m_control = Ui.Run(() =>
             {
                 LyncIMControl control = new LyncIMControl();
-                control.OnReady = s => Heard("ready");
+                control.OnReady = s => m_heard.Add("ready");
                 control.OnIncomingCallRinging = s =>
                 {
                     // As MainForm does before the panel shows the ringing call.
                     control.RefreshByCallListStatus(new StatusCollection(), true);
-                    Heard("ringing " + control.Tag);
+                    m_heard.Add("ringing " + control.Tag);
                 };
-                control.OnCallStarted = s => Heard("started " + control.Tag);
-                control.OnCallEnded = s => Heard("ended " + control.Tag);
+                control.OnCallStarted = s => m_heard.Add("started " + control.Tag);
+                control.OnCallEnded = s => m_heard.Add("ended " + control.Tag);
                 Ui.Host.Controls.Add(control);
                 return control;
             });
-            Wait.For(() => Has("ready"), "the control to find the client");
+            Wait.For(() => m_heard.Has("ready"), "the control to find the client");
         }
 
         public void Dispose()
@@ -47,26 +46,10 @@ namespace GarsaTo.Tests
             Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\IM Providers");
         }
 
-        private void Heard(string what)
-        {
-            lock (m_heard)
-            {
-                m_heard.Add(what);
-            }
-        }
-
-        private bool Has(string what)
-        {
-            lock (m_heard)
-            {
-                return m_heard.Contains(what);
-            }
-        }
-
         private Conversation Ringing()
         {
             Conversation call = LyncClient.GetClient().ReceiveCall("Adam Green");
-            Wait.For(() => Has("ringing Adam Green"), "the call to ring");
+            Wait.For(() => m_heard.Has("ringing Adam Green"), "the call to ring");
             return call;
         }
 
@@ -81,7 +64,7 @@ namespace GarsaTo.Tests
             Conversation call = Ringing();
 
             Assert.True(Ui.Run(() => m_control.Answer_Call_IF_Existance()));
-            Wait.For(() => Has("started Adam Green"), "the call to start");
+            Wait.For(() => m_heard.Has("started Adam Green"), "the call to start");
             Assert.Equal(ModalityState.Connected, Audio(call));
             Assert.False(m_control.isAllHeld());
 
@@ -94,7 +77,7 @@ namespace GarsaTo.Tests
             Assert.Equal(ModalityState.Connected, Audio(call));
 
             call.FarEndHangsUp();
-            Wait.For(() => Has("ended Adam Green"), "the end of the call");
+            Wait.For(() => m_heard.Has("ended Adam Green"), "the end of the call");
             Assert.True(m_control.IsAllCallOff());
         }
 
@@ -105,9 +88,9 @@ namespace GarsaTo.Tests
 
             Ui.Run(() => m_control.DeclineIncomingCall());
 
-            Wait.For(() => Has("ended Adam Green"), "the refused call to end");
+            Wait.For(() => m_heard.Has("ended Adam Green"), "the refused call to end");
             Assert.Equal(ModalityState.Disconnected, Audio(call));
-            Assert.False(Has("started Adam Green"));
+            Assert.False(m_heard.Has("started Adam Green"));
         }
     }
 }

@@ -145,3 +145,30 @@ namespace GarsaTo.Tests
         }
     }
 }
+
+namespace GarsaTo.Tests
+{
+    /// <summary>
+    /// What a control told its host, from whichever thread it did.
+    /// </summary>
+    internal sealed class Heard
+    {
+        private readonly System.Collections.Generic.List<string> m_heard = new System.Collections.Generic.List<string>();
+
+        public void Add(string what)
+        {
+            lock (m_heard)
+            {
+                m_heard.Add(what);
+            }
+        }
+
+        public bool Has(string what)
+        {
+            lock (m_heard)
+            {
+                return m_heard.Contains(what);
+            }
+        }
+    }
+}

@@ -742,15 +742,7 @@ namespace VelvoNix.ImControl
                 return;
             }
 
-            int index = GetCallIndex(m_CurrentConversation, callList);
-            if (index == 0)
-            {
-                m_CurrentConversation = callList[callList.Count - 1];
-            }
-            else
-            {
-                m_CurrentConversation = callList[index - 1];
-            }
+            m_CurrentConversation = StepThroughCalls(callList, m_CurrentConversation, -1);
 
             SetControl();
         }
@@ -767,15 +759,7 @@ namespace VelvoNix.ImControl
                 return;
             }
 
-            int index = GetCallIndex(m_CurrentConversation, callList);
-            if (index < callList.Count - 1)
-            {
-                m_CurrentConversation = callList[index + 1];
-            }
-            else
-            {
-                m_CurrentConversation = callList[0];
-            }
+            m_CurrentConversation = StepThroughCalls(callList, m_CurrentConversation, 1);
 
             SetControl();
         }
