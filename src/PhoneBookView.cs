@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using BranoRo;
-using GarsaTo;
 using VelvoNix.ButtonCtrl;
 using VelvoNix.Properties;
 

@@ -1,12 +1,9 @@
 using System;
 using System.Windows.Forms;
-using VelvoNix.WidgetController;
 using VelvoNix.Properties;
 using System.Drawing;
 using VelvoNix.Common;
-using VelvoNix.ServiceU;
 using VelvoNix.ButtonCtrl;
-using BranoRo.Widget;
 namespace VelvoNix
 {
     /// <summary>

@@ -15,8 +15,7 @@ namespace GarsaTo.Tests
 
         public SoundTests()
         {
-            // As MainForm does.
-            BranoRo.Voice.VoicePath = System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName;
+            Engines.Deploy();
             SecondaryBuffer.Played.Clear();
             for (int i = 0; i < 3; i++)
             {

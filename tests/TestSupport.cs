@@ -172,3 +172,22 @@ namespace GarsaTo.Tests
         }
     }
 }
+
+namespace GarsaTo.Tests
+{
+    internal static class Engines
+    {
+        /// <summary>
+        /// The recognizer, the dictionary builder and the dictionaries, laid down as Program does.
+        /// </summary>
+        public static void Deploy()
+        {
+            File.WriteAllBytes(ConstVariable.GetVRExeFilePath(), VelvoNix.Properties.Resources.RecogPipe_vc9);
+            File.WriteAllBytes(ConstVariable.GetVR_BuildList_ExeFilePath(), VelvoNix.Properties.Resources.BuildList_vc9);
+            File.WriteAllBytes(ConstVariable.GetIncomingCmdDictionary(), VelvoNix.Properties.Resources.Incoming);
+            File.WriteAllBytes(ConstVariable.GetItemChoiceDictionary(), VelvoNix.Properties.Resources.ItemChoice);
+            File.WriteAllBytes(ConstVariable.GetPhoneBookTypeChoiceDictionary(), VelvoNix.Properties.Resources.PhoneChoice);
+            BranoRo.Voice.VoicePath = System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName;
+        }
+    }
+}
