@@ -10,11 +10,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using UsbLibrary;
 using VelvoNix.Properties;
-using CynoRelUsbControl;
-using CynorelUsbControl;
-using CynorelUsbControl.DLFirmware;
 using BranoRo;
-using VelvoNix.TextCell;
 using AudioSwitcher.AudioApi.CoreAudio;
 using Microsoft.DirectX.DirectSound;
 

@@ -757,12 +757,12 @@ namespace VelvoNix {
             // the current headset does. The fixed 255 argument is sent unchanged.
             if (m_statusCollection.m_baseStatus.paired_headsets == 2)
             {
-                m_controller.SEND_PC_SETTINGS_REQ_T(2, m_settingTab.LowBatteryAlert, m_settingTab.Mute_Alert, m_settingTab.Range, m_settingTab.RingerTone, (UInt16)255, m_settingTab.DialType, m_settingTab.SecondCallAlertType);
-                m_controller.SEND_PC_SETTINGS_REQ_T(1, m_settingTab.LowBatteryAlert, m_settingTab.Mute_Alert, m_settingTab.Range, m_settingTab.RingerTone, (UInt16)255, m_settingTab.DialType, m_settingTab.SecondCallAlertType);
+                m_controller.SEND_PC_SETTINGS_REQ_T(2, m_settingTab.LowBatteryAlert, m_settingTab.Mute_Alert, m_settingTab.Range, m_settingTab.RingerTone, (byte)255, m_settingTab.DialType, m_settingTab.SecondCallAlertType);
+                m_controller.SEND_PC_SETTINGS_REQ_T(1, m_settingTab.LowBatteryAlert, m_settingTab.Mute_Alert, m_settingTab.Range, m_settingTab.RingerTone, (byte)255, m_settingTab.DialType, m_settingTab.SecondCallAlertType);
             }
             else
             {
-                m_controller.SEND_PC_SETTINGS_REQ_T(m_statusCollection.m_currentHeadsetId, m_settingTab.LowBatteryAlert, m_settingTab.Mute_Alert, m_settingTab.Range, m_settingTab.RingerTone, (UInt16)255, m_settingTab.DialType, m_settingTab.SecondCallAlertType);
+                m_controller.SEND_PC_SETTINGS_REQ_T(m_statusCollection.m_currentHeadsetId, m_settingTab.LowBatteryAlert, m_settingTab.Mute_Alert, m_settingTab.Range, m_settingTab.RingerTone, (byte)255, m_settingTab.DialType, m_settingTab.SecondCallAlertType);
             }
             this.ResetHeadsetRinger();
 

@@ -8,17 +8,10 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using AudioSwitcher.AudioApi.CoreAudio;
-using LockTestLibrary;
 using log4net;
 using log4net.Config;
 using UsbLibrary;
-using VoiceMouseControl;
-using VoiceMouseControl.njkTree;
-using VelvoNix.Controls;
-using VelvoNix.Controls.BasicTab;
-using VelvoNix.Controls.PhoneTab;
 using VelvoNix.Properties;
-using VelvoNix.Tamir;
 using VelvoNix.VRControl;
 using BranoRo;
 

@@ -14,7 +14,6 @@ using System.Security.Cryptography;
 using System.Windows.Forms;
 using System.Net.NetworkInformation;
 using VelvoNix.ButtonCtrl;
-using VelvoNix.CallMgr;
 using VelvoNix.Skype;
 using VelvoNix.SettingControl;
 using VelvoNix.VRControl;

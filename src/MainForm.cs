@@ -1,4 +1,4 @@
-using IPhoneBookUpdateEvent;
+using IPhoneBookUpdateEvent = VelvoNix;
 using log4net;
 using Microsoft.DirectX.DirectSound;
 using System;
@@ -13,11 +13,9 @@ using System.Threading;
 using System.Windows.Forms;
 using File = System.IO.File;
 
-using VelvoNix.AnimationClass;
 using VelvoNix.ButtonCtrl;
 using VelvoNix.Common;
 using VelvoNix.ImControl;
-using VelvoNix.Lync;
 using VelvoNix.Properties;
 using VelvoNix.Skype;
 using VelvoNix.SettingControl;

@@ -57,7 +57,7 @@ namespace VelvoNix
                 // given, which always starts a new window.
                 if (specifiedWindowLocation == false && Process.GetProcessesByName("GarsaTo").Length > 1) //若以指定視窗位置啟動，則代表用戶需求視窗位置，所以忽略掉該func.
                 {
-                    IMControl.ShowAttscm();
+                    IMControl.ShowWelrelix();
                     return;
                 }
 

@@ -16,6 +16,16 @@ namespace GarsaTo.Tests
             m_work.Dispose();
         }
 
+        private static object Query(string sql)
+        {
+            using (OleDbConnection conn = WidgetDBConnection.CreateDBConnection())
+            using (OleDbCommand cmd = new OleDbCommand(sql, conn))
+            using (OleDbDataReader reader = cmd.ExecuteReader())
+            {
+                return reader.Read() ? reader[0] : null;
+            }
+        }
+
         private static void Execute(string sql, params object[] values)
         {
             using (OleDbConnection conn = WidgetDBConnection.CreateDBConnection())
@@ -64,6 +74,24 @@ namespace GarsaTo.Tests
             Assert.Equal(2, MDBController.GetCallRank("Adam Green"));
             Assert.Equal(MDBController.GetMaxContactId().ToString(),
                 MDBController.GetBookData().Rows.Cast<DataRow>().First(r => (string)r[2] == "5554321")[0]);
+        }
+    
+        [Fact]
+        public void OlderPhoneBookIsUpgradedWhenTheProgramStarts()
+        {
+            Execute("drop table ContactRank");
+            Execute("update VersionInfo set Version='1.0.0.3'");
+
+            System.Diagnostics.Process program = ProgramRun.Start();
+            try
+            {
+                Wait.For(() => (string)Query("select Version from VersionInfo") == "1.0.0.4", "the upgrade", 30000);
+            }
+            finally
+            {
+                ProgramRun.Stop(program);
+            }
+            Assert.Equal(0, Query("select count(*) from ContactRank"));
         }
     }
 }

@@ -191,3 +191,32 @@ namespace GarsaTo.Tests
         }
     }
 }
+
+namespace GarsaTo.Tests
+{
+    internal static class ProgramRun
+    {
+        /// <summary>
+        /// Starts GarsaTo.exe under Mono, as the README's start command does, in this process's
+        /// environment.
+        /// </summary>
+        public static System.Diagnostics.Process Start(string arguments = "")
+        {
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GarsaTo.exe");
+            System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + exe + "\" " + arguments);
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            start.RedirectStandardError = true;
+            return System.Diagnostics.Process.Start(start);
+        }
+
+        public static void Stop(System.Diagnostics.Process program)
+        {
+            if (!program.HasExited)
+            {
+                program.Kill();
+            }
+            program.WaitForExit();
+        }
+    }
+}

@@ -1508,7 +1508,7 @@ namespace VelvoNix.SettingControl
                         this.m_progressBar.Visible = false;
                         this.btnCheckNewVersionFM.Enabled = true;
                     }
-                    else if (downloadResult == FirmwareDownloadResult.Fail)
+                    else if (downloadResult == FirmwareDownloadResult.DownloadFail)
                     {
                         this.m_UpdateVersionLblFM.Text = VelvoNix.Properties.Resources.SoftwareUpdateFailure;
                         this.btnDownloadFM.Enabled = true;

@@ -100,18 +100,21 @@ namespace System.Data.OleDb
             }
             for (int i = 0; i < markers; i++)
             {
-                command.Parameters.Add(new SqliteParameter { Value = Parameters[i].Value });
+                command.Parameters.Add(new SqliteParameter("@j" + i, Parameters[i].Value));
             }
             return command;
         }
 
         /// <summary>
-        /// Each parameter marker, named or not, becomes a positional "?", and "select top N ..."
-        /// becomes "select ... limit N" at the end of its own select, inside a sub-select too.
+        /// Jet's parameters are the markers of the statement: each "?", and each name once, however
+        /// often it stands there. They take the values given in the order they first appear, and
+        /// become "@j0", "@j1", ... for SQLite. "select top N ..." becomes "select ... limit N" at
+        /// the end of its own select, inside a sub-select too.
         /// </summary>
         internal static string ToSqlite(string jet, out int markers)
         {
             StringBuilder sql = new StringBuilder();
+            List<string> names = new List<string>();
             bool quoted = false;
             markers = 0;
             for (int i = 0; i < jet.Length; i++)
@@ -120,12 +123,19 @@ namespace System.Data.OleDb
                 quoted ^= c == '\'';
                 if (!quoted && (c == '@' || c == '?'))
                 {
+                    int start = i;
                     while (c == '@' && i + 1 < jet.Length && (char.IsLetterOrDigit(jet[i + 1]) || jet[i + 1] == '_'))
                     {
                         i++;
                     }
-                    sql.Append('?');
-                    markers++;
+                    string name = c == '@' ? jet.Substring(start, i - start + 1) : null;
+                    int index = name == null ? -1 : names.IndexOf(name);
+                    if (index < 0)
+                    {
+                        index = markers++;
+                        names.Add(name);
+                    }
+                    sql.Append("@j" + index);
                 }
                 else
                 {

@@ -1,0 +1,107 @@
+using System.Linq;
+using VelvoNix;
+using Xunit;
+
+namespace GarsaTo.Tests
+{
+    public class CallLogTests : System.IDisposable
+    {
+        private readonly WorkFolder m_work = new WorkFolder();
+        private readonly Heard m_heard = new Heard();
+        private readonly PhoneLogView m_log;
+
+        public CallLogTests()
+        {
+            MDBController.AddBookData("Adam Green", "5551234", "", "5559876", "", "1");
+            m_log = NewLogView();
+        }
+
+        public void Dispose()
+        {
+            m_work.Dispose();
+        }
+
+        /// <summary>
+        /// A log view as MainForm makes it, reading the database afresh.
+        /// </summary>
+        private PhoneLogView NewLogView()
+        {
+            return Ui.Run(() =>
+            {
+                PhoneLogView log = new PhoneLogView(new System.ComponentModel.Container());
+                log.OnCallLogEmpty = () => m_heard.Add("empty");
+                log.OnCallLogNotEmpty = () => m_heard.Add("not empty");
+                return log;
+            });
+        }
+
+        private static PhoneLogData[] Shown(PhoneLogView log, PhoneLogMode mode)
+        {
+            return Ui.Run(() =>
+            {
+                log.ChangeModeTo(mode);
+                return log.Items.Cast<PhoneLogData>().ToArray();
+            });
+        }
+
+        [Fact]
+        public void CallsAreLoggedWithTheirContactAndKeptInTheDatabase()
+        {
+            Ui.Run(() =>
+            {
+                m_log.AddIncomingLog(null, "5551234", false);
+                m_log.AddOutgoingLog("5559876");
+                m_log.AddOutgoingLog("5550000");
+                m_log.AddOutgoingLog("5559876", "Adam Green");
+            });
+
+            PhoneLogView reloaded = NewLogView();
+            PhoneLogData incoming = Shown(reloaded, PhoneLogMode.IN).Single();
+            Assert.Equal(new object[] { "Unknown", "5551234", false, false }, new object[] { incoming.Name, incoming.PhoneNumber, incoming.IsNewContact, incoming.IsMissedCall });
+            PhoneLogData[] outgoing = Shown(reloaded, PhoneLogMode.OUT);
+            Assert.Equal(new[] { "Adam Green", "", "Adam Green" }, outgoing.Select(call => call.Name));
+            Assert.Equal(new[] { false, true, false }, outgoing.Select(call => call.IsNewContact));
+            Assert.Equal(4, Shown(reloaded, PhoneLogMode.ALL).Length);
+            Assert.Equal(new[] { "5559876", "5550000" }, Ui.Run(() => reloaded.GetRecentLog(5)));
+            Assert.Equal(2, MDBController.GetCallRank("Adam Green"));
+        }
+
+        [Fact]
+        public void MissedCallsCountUntilTheyAreViewed()
+        {
+            Ui.Run(() =>
+            {
+                m_log.AddIncomingLog("", "5550000", true);
+                m_log.AddIncomingLog("", "5551234", true);
+                m_log.AddIncomingLog("", "5551234", false);
+            });
+            Assert.Equal(2, Ui.Run(() => m_log.GetMissedCallNumber()));
+            Assert.Equal(2, Shown(NewLogView(), PhoneLogMode.MISSED).Length);
+
+            Ui.Run(() => m_log.UpdateAllMissedCallToViewedStatus());
+
+            Assert.Equal(0, Ui.Run(() => m_log.GetMissedCallNumber()));
+            Assert.All(Shown(NewLogView(), PhoneLogMode.MISSED), call => Assert.True(call.IsViewed));
+        }
+
+        [Fact]
+        public void LogIsSearchedAndEntriesDeletedOneOrAll()
+        {
+            Ui.Run(() =>
+            {
+                m_log.AddOutgoingLog("5559876");
+                m_log.AddOutgoingLog("5550000");
+                m_log.ChangeModeTo(PhoneLogMode.ALL);
+            });
+            Assert.Equal(1, Ui.Run(() => m_log.Search("adam")));
+            Assert.Equal(1, Ui.Run(() => m_log.Search("0000")));
+
+            Ui.Run(() => m_log.RemoveLog(m_log.Items[0]));
+            Assert.Equal(new[] { "5559876" }, Shown(NewLogView(), PhoneLogMode.ALL).Select(call => call.PhoneNumber));
+
+            Ui.Run(() => m_log.ClearAllLogHistory());
+            Assert.True(m_heard.Has("empty"));
+            Assert.Empty(Shown(NewLogView(), PhoneLogMode.ALL));
+        }
+    }
+}
