@@ -95,6 +95,8 @@ namespace GarsaTo.Tests
             {
                 File.WriteAllBytes(ConstVariable.GetDatabasePath(), VelvoNix.Properties.Resources.PhoneBook);
                 VelvoNix.MDBController.MdbPath = ConstVariable.GetDatabasePath();
+                // The empty settings Program lays down before the first window.
+                File.WriteAllText(ConstVariable.GetSettingPath(), "<?xml version=\"1.0\" encoding=\"utf-8\"?><Content></Content>");
             }
         }
 
@@ -217,6 +219,31 @@ namespace GarsaTo.Tests
                 program.Kill();
             }
             program.WaitForExit();
+        }
+    }
+}
+
+namespace GarsaTo.Tests
+{
+    /// <summary>
+    /// The program's windows as the user meets them: controls found by name and clicked.
+    /// </summary>
+    internal static class Screen
+    {
+        public static T Find<T>(System.Windows.Forms.Control parent, string name) where T : System.Windows.Forms.Control
+        {
+            // Find ignores case, and SettingTab has an m_SoftPhonePanel beside MainForm's m_softPhonePanel.
+            return (T)parent.Controls.Find(name, true).Single(control => control.Name == name);
+        }
+
+        /// <summary>
+        /// A click, as the control raises it, through whatever handler the designer attached.
+        /// </summary>
+        public static void Click(System.Windows.Forms.Control parent, string name)
+        {
+            System.Windows.Forms.Control control = Find<System.Windows.Forms.Control>(parent, name);
+            typeof(System.Windows.Forms.Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(control, new object[] { EventArgs.Empty });
         }
     }
 }
