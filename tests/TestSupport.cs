@@ -247,3 +247,63 @@ namespace GarsaTo.Tests
         }
     }
 }
+
+namespace GarsaTo.Tests
+{
+    /// <summary>
+    /// The stand-in update server (stubs/update/serve.py) on a free port of this machine, serving a
+    /// copy of its files, with the program's update settings pointed at it.
+    /// </summary>
+    internal sealed class UpdateServer : IDisposable
+    {
+        public readonly string Files = Path.Combine(Path.GetTempPath(), "garsato-update-" + Guid.NewGuid().ToString("N"));
+        private readonly System.Diagnostics.Process m_server;
+
+        public UpdateServer()
+        {
+            string stubs = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(stubs, "stubs")))
+            {
+                stubs = Path.GetDirectoryName(stubs.TrimEnd('/'));
+            }
+            stubs = Path.Combine(stubs, "stubs", "update");
+            Directory.CreateDirectory(Files);
+            foreach (string file in Directory.GetFiles(Path.Combine(stubs, "files")))
+            {
+                File.Copy(file, Path.Combine(Files, Path.GetFileName(file)));
+            }
+
+            m_server = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("python3", string.Format("\"{0}\" 0 \"{1}\"", Path.Combine(stubs, "serve.py"), Files))
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true
+            });
+            m_server.ErrorDataReceived += (s, e) => { };
+            m_server.BeginErrorReadLine();
+            PointSettingsAt("http://127.0.0.1:" + m_server.StandardOutput.ReadLine());
+        }
+
+        /// <summary>
+        /// The program reads UpdateLink and UpdateFirmwareLink from its configuration file. Mono
+        /// reads that file only once, so the settings are changed where the program reads them.
+        /// </summary>
+        private static void PointSettingsAt(string server)
+        {
+            const System.Reflection.BindingFlags hidden = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            object system = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", hidden).GetValue(null);
+            System.Configuration.Configuration config = (System.Configuration.Configuration)system.GetType().GetProperty("Configuration", hidden).GetValue(system);
+            foreach (string name in new[] { "UpdateLink", "UpdateFirmwareLink" })
+            {
+                config.AppSettings.Settings.Remove(name);
+                config.AppSettings.Settings.Add(name, server + (name == "UpdateLink" ? "/version.xml" : "/firmware.xml"));
+            }
+        }
+
+        public void Dispose()
+        {
+            ProgramRun.Stop(m_server);
+            Directory.Delete(Files, true);
+        }
+    }
+}

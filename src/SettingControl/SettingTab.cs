@@ -1006,10 +1006,10 @@ namespace VelvoNix.SettingControl
             try
             {
                 ConstVariable.UpdateFileCheckSum = string.Empty;
-                XmlNode root = xmlDoc.SelectSingleNode("Root");
+                XmlNodeList items = xmlDoc.SelectSingleNode("Root").ChildNodes;
                 this.m_resourcesVersion = "0.0.0";
                 this.m_resourcesDescription = string.Empty;
-                foreach (XmlElement item in root.ChildNodes)
+                foreach (XmlElement item in items)
                 {
                     if (string.Compare(item.Name, "Version") == 0)
                     {
