@@ -57,11 +57,27 @@ namespace GarsaTo.Tests
         }
 
         /// <summary>
-        /// A whole message from the base in one report: final type, fragment 0, then the message.
+        /// A message from the base: the first report with its type and fragment 0, the rest of a
+        /// long message in reports of their own.
         /// </summary>
         public void Message(MESSAGE_ID id, params byte[] fields)
         {
-            Report(new byte[] { 1, 0, 0x40, 0x20, (byte)id, 0, (byte)(6 + fields.Length), 0 }.Concat(fields).ToArray());
+            byte[] message = new byte[] { 0x40, 0x20, (byte)id, 0, (byte)(6 + fields.Length), 0 }.Concat(fields).ToArray();
+            for (int at = 0; at < message.Length; at += at == 0 ? 62 : 63)
+            {
+                byte[] start = at == 0 ? new byte[] { 0, 0 } : new byte[] { 0 };
+                start[0] = (byte)(message.Length - at <= 64 - start.Length ? 1 : 2);
+                Report(start.Concat(message.Skip(at).Take(64 - start.Length)).ToArray());
+            }
+        }
+
+        /// <summary>
+        /// The messages the program sent with this id, each from its first field on.
+        /// </summary>
+        public byte[][] Sent(MESSAGE_ID id)
+        {
+            return Sent().Select(line => line.Split(' ').Select(b => Convert.ToByte(b, 16)).ToArray())
+                .Where(report => report[0] == 1 && report[4] == (byte)id).Select(report => report.Skip(8).ToArray()).ToArray();
         }
 
         public void Dispose()
@@ -232,8 +248,10 @@ namespace GarsaTo.Tests
     {
         public static T Find<T>(System.Windows.Forms.Control parent, string name) where T : System.Windows.Forms.Control
         {
-            // Find ignores case, and SettingTab has an m_SoftPhonePanel beside MainForm's m_softPhonePanel.
-            return (T)parent.Controls.Find(name, true).Single(control => control.Name == name);
+            // Find ignores case, and SettingTab has an m_SoftPhonePanel beside MainForm's m_softPhonePanel;
+            // a name used again inside a child control (m_flashBtn) means the one nearest the parent.
+            return (T)parent.Controls.Find(name, true).Where(control => control.Name == name)
+                .OrderBy(control => Enumerable.Range(0, 99).TakeWhile(up => (control = control.Parent) != parent).Count()).First();
         }
 
         /// <summary>

@@ -1,0 +1,262 @@
+using System.Linq;
+using System.Windows.Forms;
+using BranoRo;
+using VelvoNix;
+using VelvoNix.Properties;
+using Xunit;
+
+namespace GarsaTo.Tests
+{
+    /// <summary>
+    /// The main window with the base plugged in: the test plays the base through the stand-in's
+    /// files.
+    /// </summary>
+    public class LandlineTests : System.IDisposable
+    {
+        private readonly WorkFolder m_work = new WorkFolder();
+        private readonly BaseFolder m_base = new BaseFolder();
+        private readonly MainForm m_form;
+
+        public LandlineTests()
+        {
+            MDBController.AddBookData("Adam Green", "5551234", "", "5559876", "", "1");
+            m_form = Ui.Run(() =>
+            {
+                MainForm form = new MainForm();
+                form.Show();
+                return form;
+            });
+            // Plugged in, the base pings; the program asks for its status and version.
+            m_base.Message(MESSAGE_ID.PC_PING_REQ);
+            Wait.For(() => m_base.Sent(MESSAGE_ID.PC_VERSION_REQ).Length == 1 && m_base.Sent(MESSAGE_ID.PC_BASE_STATUS_REQ).Length == 1, "the status requests");
+            // Idle, one headset, landline mode, headset 1 at speaker volume 3, landline microphone at 2.
+            m_base.Message(MESSAGE_ID.PC_BASE_STATUS_CFM, (byte)BASE_STATUS.BS_IDLE, 1, (byte)MODE.PSTN, 0, 0, 3, 0, 2, 0, 4, 0, 1);
+            Wait.For(() => Text("m_modeName") == Resources.PSTNMODE, "the mode");
+        }
+
+        public void Dispose()
+        {
+            Ui.Run(() =>
+            {
+                // The popup outlives the main window, as it does in the program.
+                foreach (Form popup in Application.OpenForms.OfType<LandlinePopupForm>().ToArray())
+                {
+                    popup.Dispose();
+                }
+                m_form.Dispose();
+            });
+            m_base.Dispose();
+            m_work.Dispose();
+        }
+
+        private string Text(string control)
+        {
+            return Ui.Run(() => Screen.Find<Control>(m_form, control).Text);
+        }
+
+        private void Click(string control)
+        {
+            Ui.Run(() => Screen.Click(m_form, control));
+        }
+
+        [Fact]
+        public void BaseAndHeadsetStatusShowAndTheButtonsSendTheirRequests()
+        {
+            Assert.Equal(new[] { "4", "3" }, new[] { Text("m_speakerVolume"), Text("m_micVolume") });
+            Wait.For(() => m_base.Sent(MESSAGE_ID.PC_HEADSET_STATUS_REQ).Length > 0, "the headset status request");
+            m_base.Message(MESSAGE_ID.PC_HEADSET_STATUS_CFM, 1, (byte)HEADSET_STATUS.CHARGING, (byte)BATT_STATUS.FULL_BATT);
+            Wait.For(() => Ui.Run(() => Screen.Find<PictureBox>(m_form, "m_batteryImg").Image) != null, "the battery");
+            // Off the base, a low battery stays shown.
+            m_base.Message(MESSAGE_ID.PC_HEADSET_STATUS_IND, 1, (byte)HEADSET_STATUS.IDLE, (byte)BATT_STATUS.LOW_BATT);
+            Wait.For(() => Text("m_headsetStatus") == Resources.IDLE, "the headset status");
+            Assert.NotNull(Ui.Run(() => Screen.Find<PictureBox>(m_form, "m_batteryImg").Image));
+
+            Click("m_speakerBtn");
+            Click("m_micBtn");
+            Click("m_increaseSpeaker");
+            Assert.Equal(new byte[] { 1 }, m_base.Sent(MESSAGE_ID.PC_HS_SPK_MUTE_REQ).Single().Take(1));
+            Assert.Equal(new byte[] { 1 }, m_base.Sent(MESSAGE_ID.PC_HS_MUTE_REQ).Single().Take(1));
+            Assert.Equal(new byte[] { 1 }, m_base.Sent(MESSAGE_ID.PC_HS_INC_VOLUME_REQ).Single().Take(1));
+
+            System.IO.Directory.Delete(m_base.Folder, true);
+            Wait.For(() => Text("m_modeName") == "", "the base's removal");
+            Assert.Equal(new[] { "", "", "" }, new[] { Text("m_headsetStatus"), Text("m_speakerVolume"), Text("m_micVolume") });
+            Assert.Null(Ui.Run(() => Screen.Find<PictureBox>(m_form, "m_batteryImg").Image));
+        }
+
+        /// <summary>
+        /// The line states of the base's PC_CALL_STATUS_IND: landline, PC line, announcement and
+        /// recognition, each with its line id and the headset on it.
+        /// </summary>
+        private void LineStatus(CALL_STATUS landline, CALL_STATUS pcLine = CALL_STATUS.LINE_FREE)
+        {
+            m_base.Message(MESSAGE_ID.PC_CALL_STATUS_IND, 0, (byte)landline, (byte)(landline == CALL_STATUS.LINE_FREE ? 0 : 1),
+                1, (byte)pcLine, 0, 2, (byte)CALL_STATUS.LINE_FREE, 0, 3, (byte)CALL_STATUS.LINE_FREE, 0);
+        }
+
+        private PhoneLogData[] Log(PhoneLogMode mode)
+        {
+            return Ui.Run(() =>
+            {
+                PhoneLogView log = Screen.Find<PhoneLogView>(m_form, "m_historyLogView");
+                log.ChangeModeTo(mode);
+                return log.Items.Cast<PhoneLogData>().ToArray();
+            });
+        }
+
+        [Fact]
+        public void TypedNumberIsDialledOnceTheLineIsUpAndTheCallIsLoggedWhenDropped()
+        {
+            Click("m_landLineBtn");
+            Click("m_dialBtn");
+            Assert.Empty(m_base.Sent(MESSAGE_ID.PC_HS_OFFHOOK_REQ));
+
+            // 5 5 5 1 2 3 4 on the keypad.
+            foreach (string key in new[] { "button36", "button36", "button36", "button31", "button33", "button34", "button35" })
+            {
+                Click(key);
+            }
+            Assert.Equal("5551234", Text("m_recentCB"));
+            Click("m_dialBtn");
+            Assert.Equal(new byte[] { 1 }, m_base.Sent(MESSAGE_ID.PC_HS_OFFHOOK_REQ).Single().Take(1));
+
+            LineStatus(CALL_STATUS.LINE_CONNECTED);
+            Wait.For(() => m_base.Sent(MESSAGE_ID.PC_DTMF_REQ).Length == 1, "the digits");
+            Assert.Equal("5551234", System.Text.Encoding.ASCII.GetString(m_base.Sent(MESSAGE_ID.PC_DTMF_REQ)[0]).TrimEnd('\0'));
+
+            Click("m_flashBtn");
+            Click("m_holdBtn");
+            Click("m_dialBtn");
+            Assert.Single(m_base.Sent(MESSAGE_ID.PC_FLASH_REQ));
+            Assert.Equal(new byte[] { 1, 0 }, m_base.Sent(MESSAGE_ID.PC_HOLD_LINE_REQ).Single().Take(2));
+            Assert.Equal(new byte[] { 0 }, m_base.Sent(MESSAGE_ID.PC_DROP_LINE_REQ).Single().Take(1));
+
+            LineStatus(CALL_STATUS.LINE_FREE);
+            Wait.For(() => Log(PhoneLogMode.OUT).Length == 1, "the call in the log");
+            Assert.Equal("5551234", Log(PhoneLogMode.OUT)[0].PhoneNumber);
+            Assert.Equal("5551234", Ui.Run(() => Screen.Find<ComboBox>(m_form, "m_recentCB").Items[0]));
+        }
+
+        /// <summary>
+        /// A caller's name and number as the base sends them, 32 bytes each.
+        /// </summary>
+        private static byte[] Caller(string name, string number)
+        {
+            return System.Text.Encoding.ASCII.GetBytes(name.PadRight(32, '\0') + number.PadRight(32, '\0'));
+        }
+
+        private void Ring(RING_STATUS status)
+        {
+            m_base.Message(MESSAGE_ID.PC_RING_IND, 0, (byte)status);
+        }
+
+        private LandlinePopupForm Popup()
+        {
+            LandlinePopupForm popup = null;
+            Wait.For(() => (popup = Ui.Run(() => Application.OpenForms.OfType<LandlinePopupForm>().SingleOrDefault(form => form.Visible))) != null, "the popup");
+            return popup;
+        }
+
+        private string[] Shown(LandlinePopupForm popup)
+        {
+            return Ui.Run(() => new[] { Screen.Find<Label>(popup, "m_userNameLabel").Text, Screen.Find<Label>(popup, "m_phoneNumberLabel").Text });
+        }
+
+        [Fact]
+        public void IncomingCallShowsTheCallerFromThePhoneBookIsAnsweredFromThePopupAndASecondCallerShows()
+        {
+            Ring(RING_STATUS.RING_ON);
+            m_base.Message(MESSAGE_ID.PC_CALLER_ID_IND, Caller("", "5551234"));
+            LandlinePopupForm popup = Popup();
+            Wait.For(() => Shown(popup)[0] == "Adam Green", "the caller's name");
+            Assert.Equal(Resources.PhoneNodeHome, Shown(popup)[1]);
+
+            // The call is answered; under Mono, bringing the main window forward after it throws
+            // (user32's SetForegroundWindow).
+            System.Exception thrown = Record.Exception(() => Ui.Run(() => Screen.Click(popup, "m_AnswerBtn")));
+            Assert.IsAssignableFrom<System.TypeLoadException>(thrown?.GetBaseException());
+            Assert.Equal(new byte[] { 1 }, m_base.Sent(MESSAGE_ID.PC_HS_OFFHOOK_REQ).Single().Take(1));
+            LineStatus(CALL_STATUS.LINE_CONNECTED);
+            Wait.For(() => Log(PhoneLogMode.IN).Length == 1, "the answered call in the log");
+            Assert.Equal(new object[] { "Adam Green", false }, new object[] { Log(PhoneLogMode.IN)[0].Name, Log(PhoneLogMode.IN)[0].IsMissedCall });
+
+            m_base.Message(MESSAGE_ID.PC_CALL_WAITING_IND, Caller("", "5559876"));
+            Wait.For(() => Shown(Popup())[1] == Resources.PhoneNodeMobile, "the second caller");
+            Assert.Contains("Adam Green", Text("m_landlineLcdBoard"));
+        }
+
+        [Fact]
+        public void CallThatStopsRingingIsMissedAndTheNextIsAnsweredFromTheLandlinePanel()
+        {
+            Ring(RING_STATUS.RING_ON);
+            m_base.Message(MESSAGE_ID.PC_CALLER_ID_IND, Caller("Bob", "5550000"));
+            Wait.For(() => Shown(Popup())[0] == "Bob", "the caller");
+            Ring(RING_STATUS.RING_EXPIRE);
+            Wait.For(() => Log(PhoneLogMode.MISSED).Length == 1, "the missed call");
+            Assert.Equal("5550000", Log(PhoneLogMode.MISSED)[0].PhoneNumber);
+            Assert.Equal("1", Text("m_badgePic"));
+
+            // The headset is off the base, ready to take the call.
+            m_base.Message(MESSAGE_ID.PC_HEADSET_STATUS_IND, 1, (byte)HEADSET_STATUS.IDLE, (byte)BATT_STATUS.FULL_BATT);
+            Ring(RING_STATUS.RING_ON);
+            Popup();
+            Ui.Run(() => Screen.Click(Screen.Find<Control>(m_form, "m_PSTN_IMControl"), "m_AnswerBtn"));
+            Assert.Equal(new byte[] { 1 }, m_base.Sent(MESSAGE_ID.PC_HS_OFFHOOK_REQ).Single().Take(1));
+        }
+
+        /// <summary>
+        /// Test mode's firmware upgrade: the file is picked in the open dialog, and the base takes
+        /// the upgrade and answers each block, refusing the one given.
+        /// </summary>
+        private string UpgradeFirmware(int refusedBlock)
+        {
+            byte[] firmware = Enumerable.Range(0, 120).Select(b => (byte)b).ToArray();
+            string file = System.IO.Path.Combine(m_work.Home, "firmware.bin");
+            System.IO.File.WriteAllBytes(file, firmware);
+            Ui.Host.BeginInvoke((System.Action)(() => Screen.Click(m_form, "button32")));
+            Form dialog = null;
+            Wait.For(() => (dialog = Ui.Run(() => Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Visible && form.Text == "Open" && form != m_form))) != null, "the open dialog");
+            Ui.Run(() =>
+            {
+                dialog.Controls.OfType<ComboBox>().Single(box => box.GetType() == typeof(ComboBox) && box.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                dialog.Controls.OfType<Button>().Single(button => button.Text == "Open").PerformClick();
+            });
+
+            Wait.For(() => m_base.Sent(MESSAGE_ID.PC_PATCH_REQ).Length == 1, "the upgrade request");
+            Assert.Equal(new byte[] { 120, 0 }, m_base.Sent(MESSAGE_ID.PC_PATCH_REQ)[0].Take(2));
+            m_base.Message(MESSAGE_ID.PC_PATCH_CFM, (byte)BOOL.CMW_TRUE);
+            for (int block = 0; block < 3 && block <= refusedBlock; block++)
+            {
+                Wait.For(() => m_base.Sent(MESSAGE_ID.PC_PATCH_IND).Length == block + 1, "block " + block);
+                Assert.Equal(new byte[] { (byte)block, 0 }.Concat(firmware.Skip(block * 54).Take(54)),
+                    m_base.Sent(MESSAGE_ID.PC_PATCH_IND)[block].Take(2 + System.Math.Min(54, 120 - block * 54)));
+                Assert.True(Ui.Run(() => Screen.Find<ProgressBar>(m_form, "m_frmUpgradeProcessBar").Value) > block);
+                m_base.Message(MESSAGE_ID.PC_PATCH_RES, (byte)block, 0, (byte)(block == refusedBlock ? BOOL.CMW_FALSE : BOOL.CMW_TRUE));
+            }
+            if (refusedBlock > 2)
+            {
+                // The base takes a while to apply the patch; meanwhile the bar steps on.
+                Wait.For(() => Ui.Run(() => Screen.Find<ProgressBar>(m_form, "m_frmUpgradeProcessBar").Value) > 3, "the wait for the base");
+                m_base.Message(MESSAGE_ID.PC_PATCH_FINISH_IND, (byte)BOOL.CMW_TRUE);
+            }
+            Wait.For(() => Ui.Run(() => Screen.Find<Button>(m_form, "m_firmwareUpdateOk").Visible), "the result", 10000);
+            Assert.Equal(Ui.Run(() => Screen.Find<ProgressBar>(m_form, "m_frmUpgradeProcessBar").Maximum), Ui.Run(() => Screen.Find<ProgressBar>(m_form, "m_frmUpgradeProcessBar").Value));
+            return Text("m_firmwareUpgradeLabel");
+        }
+
+        [Fact]
+        public void FirmwareGoesToTheBaseInBlocksAndTheBaseIsResetAfter()
+        {
+            Assert.Equal("Firmware upgrade successful.", UpgradeFirmware(3));
+            Assert.Single(m_base.Sent(MESSAGE_ID.PC_RESET_REQ));
+        }
+
+        [Fact]
+        public void BlockTheBaseRefusesEndsTheUpgrade()
+        {
+            Assert.Equal("Firmware upgrade unsucessful", UpgradeFirmware(1));
+            Assert.Equal(2, m_base.Sent(MESSAGE_ID.PC_PATCH_IND).Length);
+            Assert.Empty(m_base.Sent(MESSAGE_ID.PC_RESET_REQ));
+        }
+    }
+}
