@@ -435,6 +435,8 @@ namespace VelvoNix
             m_phoneBookTreeView.Invalidate();
 
             InitRecentCall();
+            m_statusCollection.MissedCallNumber = m_historyLogView.GetMissedCallNumber();
+            UpdateBadge(m_statusCollection.MissedCallNumber);
 
             m_PSTN_IMControl.CanVisualAlert = m_settingTab.IsLandVisualAlert;
             m_skypeIMControl.AllowAnnounceCallerId = m_settingTab.AllowAnnounceSkypeCallerId;

@@ -13,50 +13,29 @@ namespace GarsaTo.Tests
     /// </summary>
     public class LandlineTests : System.IDisposable
     {
-        private readonly WorkFolder m_work = new WorkFolder();
-        private readonly BaseFolder m_base = new BaseFolder();
+        private readonly MainWindow m_window = new MainWindow();
+        private readonly BaseFolder m_base;
         private readonly MainForm m_form;
 
         public LandlineTests()
         {
-            MDBController.AddBookData("Adam Green", "5551234", "", "5559876", "", "1");
-            m_form = Ui.Run(() =>
-            {
-                MainForm form = new MainForm();
-                form.Show();
-                return form;
-            });
-            // Plugged in, the base pings; the program asks for its status and version.
-            m_base.Message(MESSAGE_ID.PC_PING_REQ);
-            Wait.For(() => m_base.Sent(MESSAGE_ID.PC_VERSION_REQ).Length == 1 && m_base.Sent(MESSAGE_ID.PC_BASE_STATUS_REQ).Length == 1, "the status requests");
-            // Idle, one headset, landline mode, headset 1 at speaker volume 3, landline microphone at 2.
-            m_base.Message(MESSAGE_ID.PC_BASE_STATUS_CFM, (byte)BASE_STATUS.BS_IDLE, 1, (byte)MODE.PSTN, 0, 0, 3, 0, 2, 0, 4, 0, 1);
-            Wait.For(() => Text("m_modeName") == Resources.PSTNMODE, "the mode");
+            m_base = m_window.Base;
+            m_form = m_window.Form;
         }
 
         public void Dispose()
         {
-            Ui.Run(() =>
-            {
-                // The popup outlives the main window, as it does in the program.
-                foreach (Form popup in Application.OpenForms.OfType<LandlinePopupForm>().ToArray())
-                {
-                    popup.Dispose();
-                }
-                m_form.Dispose();
-            });
-            m_base.Dispose();
-            m_work.Dispose();
+            m_window.Dispose();
         }
 
         private string Text(string control)
         {
-            return Ui.Run(() => Screen.Find<Control>(m_form, control).Text);
+            return m_window.Text(control);
         }
 
         private void Click(string control)
         {
-            Ui.Run(() => Screen.Click(m_form, control));
+            m_window.Click(control);
         }
 
         [Fact]
@@ -84,26 +63,6 @@ namespace GarsaTo.Tests
             Assert.Null(Ui.Run(() => Screen.Find<PictureBox>(m_form, "m_batteryImg").Image));
         }
 
-        /// <summary>
-        /// The line states of the base's PC_CALL_STATUS_IND: landline, PC line, announcement and
-        /// recognition, each with its line id and the headset on it.
-        /// </summary>
-        private void LineStatus(CALL_STATUS landline, CALL_STATUS pcLine = CALL_STATUS.LINE_FREE)
-        {
-            m_base.Message(MESSAGE_ID.PC_CALL_STATUS_IND, 0, (byte)landline, (byte)(landline == CALL_STATUS.LINE_FREE ? 0 : 1),
-                1, (byte)pcLine, 0, 2, (byte)CALL_STATUS.LINE_FREE, 0, 3, (byte)CALL_STATUS.LINE_FREE, 0);
-        }
-
-        private PhoneLogData[] Log(PhoneLogMode mode)
-        {
-            return Ui.Run(() =>
-            {
-                PhoneLogView log = Screen.Find<PhoneLogView>(m_form, "m_historyLogView");
-                log.ChangeModeTo(mode);
-                return log.Items.Cast<PhoneLogData>().ToArray();
-            });
-        }
-
         [Fact]
         public void TypedNumberIsDialledOnceTheLineIsUpAndTheCallIsLoggedWhenDropped()
         {
@@ -120,7 +79,7 @@ namespace GarsaTo.Tests
             Click("m_dialBtn");
             Assert.Equal(new byte[] { 1 }, m_base.Sent(MESSAGE_ID.PC_HS_OFFHOOK_REQ).Single().Take(1));
 
-            LineStatus(CALL_STATUS.LINE_CONNECTED);
+            m_window.LineStatus(CALL_STATUS.LINE_CONNECTED);
             Wait.For(() => m_base.Sent(MESSAGE_ID.PC_DTMF_REQ).Length == 1, "the digits");
             Assert.Equal("5551234", System.Text.Encoding.ASCII.GetString(m_base.Sent(MESSAGE_ID.PC_DTMF_REQ)[0]).TrimEnd('\0'));
 
@@ -131,9 +90,9 @@ namespace GarsaTo.Tests
             Assert.Equal(new byte[] { 1, 0 }, m_base.Sent(MESSAGE_ID.PC_HOLD_LINE_REQ).Single().Take(2));
             Assert.Equal(new byte[] { 0 }, m_base.Sent(MESSAGE_ID.PC_DROP_LINE_REQ).Single().Take(1));
 
-            LineStatus(CALL_STATUS.LINE_FREE);
-            Wait.For(() => Log(PhoneLogMode.OUT).Length == 1, "the call in the log");
-            Assert.Equal("5551234", Log(PhoneLogMode.OUT)[0].PhoneNumber);
+            m_window.LineStatus(CALL_STATUS.LINE_FREE);
+            Wait.For(() => m_window.Log(PhoneLogMode.OUT).Length == 1, "the call in the log");
+            Assert.Equal("5551234", m_window.Log(PhoneLogMode.OUT)[0].PhoneNumber);
             Assert.Equal("5551234", Ui.Run(() => Screen.Find<ComboBox>(m_form, "m_recentCB").Items[0]));
         }
 
@@ -176,9 +135,9 @@ namespace GarsaTo.Tests
             System.Exception thrown = Record.Exception(() => Ui.Run(() => Screen.Click(popup, "m_AnswerBtn")));
             Assert.IsAssignableFrom<System.TypeLoadException>(thrown?.GetBaseException());
             Assert.Equal(new byte[] { 1 }, m_base.Sent(MESSAGE_ID.PC_HS_OFFHOOK_REQ).Single().Take(1));
-            LineStatus(CALL_STATUS.LINE_CONNECTED);
-            Wait.For(() => Log(PhoneLogMode.IN).Length == 1, "the answered call in the log");
-            Assert.Equal(new object[] { "Adam Green", false }, new object[] { Log(PhoneLogMode.IN)[0].Name, Log(PhoneLogMode.IN)[0].IsMissedCall });
+            m_window.LineStatus(CALL_STATUS.LINE_CONNECTED);
+            Wait.For(() => m_window.Log(PhoneLogMode.IN).Length == 1, "the answered call in the log");
+            Assert.Equal(new object[] { "Adam Green", false }, new object[] { m_window.Log(PhoneLogMode.IN)[0].Name, m_window.Log(PhoneLogMode.IN)[0].IsMissedCall });
 
             m_base.Message(MESSAGE_ID.PC_CALL_WAITING_IND, Caller("", "5559876"));
             Wait.For(() => Shown(Popup())[1] == Resources.PhoneNodeMobile, "the second caller");
@@ -192,8 +151,8 @@ namespace GarsaTo.Tests
             m_base.Message(MESSAGE_ID.PC_CALLER_ID_IND, Caller("Bob", "5550000"));
             Wait.For(() => Shown(Popup())[0] == "Bob", "the caller");
             Ring(RING_STATUS.RING_EXPIRE);
-            Wait.For(() => Log(PhoneLogMode.MISSED).Length == 1, "the missed call");
-            Assert.Equal("5550000", Log(PhoneLogMode.MISSED)[0].PhoneNumber);
+            Wait.For(() => m_window.Log(PhoneLogMode.MISSED).Length == 1, "the missed call");
+            Assert.Equal("5550000", m_window.Log(PhoneLogMode.MISSED)[0].PhoneNumber);
             Assert.Equal("1", Text("m_badgePic"));
 
             // The headset is off the base, ready to take the call.
@@ -211,7 +170,7 @@ namespace GarsaTo.Tests
         private string UpgradeFirmware(int refusedBlock)
         {
             byte[] firmware = Enumerable.Range(0, 120).Select(b => (byte)b).ToArray();
-            string file = System.IO.Path.Combine(m_work.Home, "firmware.bin");
+            string file = System.IO.Path.Combine(m_window.Work.Home, "firmware.bin");
             System.IO.File.WriteAllBytes(file, firmware);
             Ui.Host.BeginInvoke((System.Action)(() => Screen.Click(m_form, "button32")));
             Form dialog = null;

@@ -118,7 +118,19 @@ namespace GarsaTo.Tests
 
         public void Dispose()
         {
-            Directory.Delete(Home, true);
+            // The program's helpers (the dictionary builder, the speech) may still be writing.
+            for (int tries = 0; ; tries++)
+            {
+                try
+                {
+                    Directory.Delete(Home, true);
+                    return;
+                }
+                catch (IOException) when (tries < 50)
+                {
+                    Thread.Sleep(100);
+                }
+            }
         }
     }
 }
@@ -259,9 +271,16 @@ namespace GarsaTo.Tests
         /// </summary>
         public static void Click(System.Windows.Forms.Control parent, string name)
         {
-            System.Windows.Forms.Control control = Find<System.Windows.Forms.Control>(parent, name);
-            typeof(System.Windows.Forms.Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(control, new object[] { EventArgs.Empty });
+            Raise(Find<System.Windows.Forms.Control>(parent, name), "OnClick", EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// An event as the control raises it (OnDoubleClick, OnNodeMouseDoubleClick, ...).
+        /// </summary>
+        public static void Raise(System.Windows.Forms.Control control, string onEvent, EventArgs args)
+        {
+            control.GetType().GetMethod(onEvent, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(control, new object[] { args });
         }
     }
 }
@@ -322,6 +341,87 @@ namespace GarsaTo.Tests
         {
             ProgramRun.Stop(m_server);
             Directory.Delete(Files, true);
+        }
+    }
+}
+
+namespace GarsaTo.Tests
+{
+    /// <summary>
+    /// The main window as the program opens it, on the shipped database with one contact in it,
+    /// the voice engines laid down, and the base stand-in plugged in: it has pinged and reported
+    /// itself idle in landline mode.
+    /// </summary>
+    internal sealed class MainWindow : IDisposable
+    {
+        public readonly WorkFolder Work = new WorkFolder();
+        public readonly BaseFolder Base = new BaseFolder();
+        public readonly VelvoNix.MainForm Form;
+
+        public MainWindow(Action beforeStart = null)
+        {
+            VelvoNix.MDBController.AddBookData("Adam Green", "5551234", "", "5559876", "", "1");
+            beforeStart?.Invoke();
+            Engines.Deploy();
+            Form = Ui.Run(() =>
+            {
+                VelvoNix.MainForm form = new VelvoNix.MainForm();
+                form.Show();
+                return form;
+            });
+            Base.Message(MESSAGE_ID.PC_PING_REQ);
+            Wait.For(() => Base.Sent(MESSAGE_ID.PC_VERSION_REQ).Length == 1 && Base.Sent(MESSAGE_ID.PC_BASE_STATUS_REQ).Length == 1, "the status requests");
+            // Idle, one headset, landline mode, headset 1 at speaker volume 3, landline microphone at 2.
+            Base.Message(MESSAGE_ID.PC_BASE_STATUS_CFM, (byte)BASE_STATUS.BS_IDLE, 1, (byte)MODE.PSTN, 0, 0, 3, 0, 2, 0, 4, 0, 1);
+            Wait.For(() => Text("m_modeName") == VelvoNix.Properties.Resources.PSTNMODE, "the mode");
+        }
+
+        public string Text(string control)
+        {
+            return Ui.Run(() => Screen.Find<System.Windows.Forms.Control>(Form, control).Text);
+        }
+
+        public void Click(string control)
+        {
+            Ui.Run(() => Screen.Click(Form, control));
+        }
+
+        /// <summary>
+        /// The line states of the base's PC_CALL_STATUS_IND: landline, PC line, announcement and
+        /// recognition, each with its line id and the headset on it.
+        /// </summary>
+        public void LineStatus(CALL_STATUS landline, CALL_STATUS pcLine = CALL_STATUS.LINE_FREE)
+        {
+            Base.Message(MESSAGE_ID.PC_CALL_STATUS_IND, 0, (byte)landline, (byte)(landline == CALL_STATUS.LINE_FREE ? 0 : 1),
+                1, (byte)pcLine, 0, 2, (byte)CALL_STATUS.LINE_FREE, 0, 3, (byte)CALL_STATUS.LINE_FREE, 0);
+        }
+
+        /// <summary>
+        /// The call log as the window shows it in one of its filters.
+        /// </summary>
+        public VelvoNix.PhoneLogData[] Log(VelvoNix.PhoneLogMode mode)
+        {
+            return Ui.Run(() =>
+            {
+                VelvoNix.PhoneLogView log = Screen.Find<VelvoNix.PhoneLogView>(Form, "m_historyLogView");
+                log.ChangeModeTo(mode);
+                return log.Items.Cast<VelvoNix.PhoneLogData>().ToArray();
+            });
+        }
+
+        public void Dispose()
+        {
+            Ui.Run(() =>
+            {
+                // The popup outlives the main window, as it does in the program.
+                foreach (System.Windows.Forms.Form popup in System.Windows.Forms.Application.OpenForms.OfType<VelvoNix.LandlinePopupForm>().ToArray())
+                {
+                    popup.Dispose();
+                }
+                Form.Dispose();
+            });
+            Base.Dispose();
+            Work.Dispose();
         }
     }
 }
