@@ -857,6 +857,8 @@ namespace VelvoNix {
                                 m_statusCollection.m_IncomingOrderList[0] != m_PSTN_IMControl && m_vaController.IsPlaying()==false)
                         {
                             logger.Debug("Start voice announce");
+                            // Cleared first, as for a landline caller, so later rings do not repeat it.
+                            m_statusCollection.m_should_Announce_CallerId = false;
 
                             m_vaController.Prepare2();
                             m_controller.SEND_PC_VOICE_ANNOUNCE_START_IND(m_statusCollection.m_currentHeadsetId);

@@ -570,7 +570,12 @@ namespace VelvoNix
             // After a WhoIsCalling request, no announce-stop indication is sent.
             if (!m_statusCollection.m_isVA_Announce_Broken &&
                 m_statusCollection.m_VoiceActionType != VR_Action_Type.WhoIsCalling)
+            {
                 m_controller.SEND_PC_VOICE_ANNOUNCE_STOP_IND(m_statusCollection.m_currentHeadsetId);
+                // With the caller announced, the headset listens for an incoming-call command.
+                m_controller.SEND_PC_VOICE_RECOG_START_IND(m_statusCollection.m_currentHeadsetId);
+                StartVR_Silently();
+            }
         }
 
         private void m_SayCallFromTimer_Tick(object sender, EventArgs e)

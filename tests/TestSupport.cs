@@ -47,7 +47,15 @@ namespace GarsaTo.Tests
         public string[] Sent()
         {
             string file = Path.Combine(Folder, "to-base.txt");
-            return File.Exists(file) ? File.ReadAllLines(file) : new string[0];
+            if (!File.Exists(file))
+            {
+                return new string[0];
+            }
+            // Shared, so that the program can go on writing to the base meanwhile.
+            using (StreamReader reader = new StreamReader(new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+            {
+                return reader.ReadToEnd().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            }
         }
 
         public void Report(params byte[] report)
@@ -393,7 +401,7 @@ namespace GarsaTo.Tests
         public void LineStatus(CALL_STATUS landline, CALL_STATUS pcLine = CALL_STATUS.LINE_FREE)
         {
             Base.Message(MESSAGE_ID.PC_CALL_STATUS_IND, 0, (byte)landline, (byte)(landline == CALL_STATUS.LINE_FREE ? 0 : 1),
-                1, (byte)pcLine, 0, 2, (byte)CALL_STATUS.LINE_FREE, 0, 3, (byte)CALL_STATUS.LINE_FREE, 0);
+                1, (byte)pcLine, (byte)(pcLine == CALL_STATUS.LINE_FREE ? 0 : 1), 2, (byte)CALL_STATUS.LINE_FREE, 0, 3, (byte)CALL_STATUS.LINE_FREE, 0);
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 // Stand-in for Managed DirectX's DirectSound (Microsoft.DirectX.DirectSound). It is a sound
-// renderer and is not rebuilt: this machine has one default playback device, a buffer opens and
+// renderer and is not rebuilt: this machine has one playback device, listed after the primary
+// sound driver that stands for the default one, as DirectSound lists them; a buffer opens and
 // checks the wave file it is given, and Play and Stop keep its playing state. No sound is made;
 // what would have been heard is listed in SecondaryBuffer.Played, oldest first.
 using System;
@@ -37,7 +38,8 @@ namespace Microsoft.DirectX.DirectSound
     {
         private readonly List<DeviceInformation> m_devices = new List<DeviceInformation>
         {
-            new DeviceInformation { Description = "Primary Sound Driver", DriverGuid = Guid.Empty }
+            new DeviceInformation { Description = "Primary Sound Driver", DriverGuid = Guid.Empty },
+            new DeviceInformation { Description = "Speakers", DriverGuid = new Guid("6f1c4a52-0c3e-4f7d-9a1e-2b5d8c3e7a10") }
         };
 
         public int Count

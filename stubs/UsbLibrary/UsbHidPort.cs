@@ -46,7 +46,23 @@ namespace UsbLibrary
 
         public void SendData(byte[] data)
         {
-            File.AppendAllText(m_toBase, UsbHidPort.ToHex(data) + "\n");
+            byte[] line = Encoding.ASCII.GetBytes(UsbHidPort.ToHex(data) + "\n");
+            // The file is shared with whoever plays the base; a report is not lost while it reads.
+            for (int tries = 0; ; tries++)
+            {
+                try
+                {
+                    using (FileStream stream = new FileStream(m_toBase, FileMode.Append, FileAccess.Write, FileShare.ReadWrite))
+                    {
+                        stream.Write(line, 0, line.Length);
+                    }
+                    return;
+                }
+                catch (IOException) when (tries < 50 && Directory.Exists(Path.GetDirectoryName(m_toBase)))
+                {
+                    Thread.Sleep(10);
+                }
+            }
         }
     }
 

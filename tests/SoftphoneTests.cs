@@ -1,0 +1,236 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using BranoRo;
+using Microsoft.Lync.Model;
+using Microsoft.Lync.Model.Conversation;
+using Microsoft.DirectX.DirectSound;
+using Microsoft.Win32;
+using SKYPE4COMLib;
+using VelvoNix.Properties;
+using Xunit;
+
+namespace GarsaTo.Tests
+{
+    /// <summary>
+    /// Skype and Lync calls on the headset through the main window, with both clients installed
+    /// and signed in, and the landline as the default mode.
+    /// </summary>
+    public class SoftphoneTests : System.IDisposable
+    {
+        private readonly MainWindow m_window;
+
+        public SoftphoneTests()
+        {
+            Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Skype\Phone").SetValue("SkypePath", "/usr/bin/skype");
+            Registry.LocalMachine.CreateSubKey(@"SOFTWARE\IM Providers\Communicator").SetValue("ProcessName", "lync.exe");
+            m_window = new MainWindow(() => File.WriteAllText(ConstVariable.GetSettingPath(), "<Content><m_DefaultModeCbo>1</m_DefaultModeCbo></Content>"));
+            Wait.For(() => State("m_lyncIMControl", "m_LyncStateLabel") == Resources.SoftPhoneLoggedIn, "Lync");
+        }
+
+        public void Dispose()
+        {
+            foreach (CallClass call in new SkypeClass().ActiveCalls)
+            {
+                call.FarEndHangsUp();
+            }
+            foreach (Conversation call in LyncClient.GetClient().ConversationManager.Conversations)
+            {
+                call.FarEndHangsUp();
+            }
+            Wait.For(() => !new SkypeClass().ActiveCalls.Any() && !LyncClient.GetClient().ConversationManager.Conversations.Any(), "the calls to end");
+            m_window.Dispose();
+            Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Skype");
+            Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\IM Providers");
+        }
+
+        private string State(string control, string label)
+        {
+            return Ui.Run(() => Screen.Find<Control>(Screen.Find<Control>(m_window.Form, control), label).Text);
+        }
+
+        private void Click(string control, string button)
+        {
+            Ui.Run(() => Screen.Click(Screen.Find<Control>(m_window.Form, control), button));
+        }
+
+        private byte[][] Sent(MESSAGE_ID id)
+        {
+            return m_window.Base.Sent(id);
+        }
+
+        /// <summary>
+        /// A call rings: the base is asked into PC mode and confirms it, and the headset rings.
+        /// </summary>
+        private void RingsTheHeadset()
+        {
+            Wait.For(() => Sent(MESSAGE_ID.PC_MODE_REQ).Any(mode => mode[0] == (byte)MODE.USB_PSTN), "the PC mode request");
+            m_window.Base.Message(MESSAGE_ID.PC_MODE_CFM, (byte)MODE.USB_PSTN);
+            Wait.For(() => Sent(MESSAGE_ID.PC_RING_IND).Any(ring => ring[1] == (byte)RING_STATUS.RING_ON), "the headset to ring");
+        }
+
+        [Fact]
+        public void SkypeCallRingsTheHeadsetIsAnsweredThereAndEndsByTheFarEnd()
+        {
+            CallClass call = SkypeClass.ReceiveCall("Bob Brown");
+            RingsTheHeadset();
+            Assert.Contains("Bob Brown", State("m_skypeIMControl", "m_SkypeStateLabel"));
+
+            // The headset goes off hook: the base connects the PC line.
+            m_window.LineStatus(CALL_STATUS.LINE_FREE, CALL_STATUS.LINE_CONNECTED);
+            Wait.For(() => call.Status == TCallStatus.clsInProgress, "the answer");
+            Wait.For(() => State("m_skypeIMControl", "m_SkypeStateLabel").StartsWith(Resources.SoftPhoneOnCallWith), "the call on the panel");
+
+            int modeRequests = Sent(MESSAGE_ID.PC_MODE_REQ).Length;
+            call.FarEndHangsUp();
+            Wait.For(() => Sent(MESSAGE_ID.PC_HS_ONHOOK_REQ).Length > 0, "the headset hung up");
+            m_window.LineStatus(CALL_STATUS.LINE_FREE);
+            Wait.For(() => Sent(MESSAGE_ID.PC_MODE_REQ).Length > modeRequests, "the default mode");
+            Assert.Equal((byte)MODE.PSTN, Sent(MESSAGE_ID.PC_MODE_REQ).Last()[0]);
+        }
+
+        [Fact]
+        public void LyncCallAnsweredOnThePanelIsHeldWhenASkypeCallIsAnswered()
+        {
+            Conversation lync = LyncClient.GetClient().ReceiveCall("Carol King");
+            RingsTheHeadset();
+            Click("m_lyncIMControl", "m_LyncCallControl");
+            Wait.For(() => lync.Modalities[ModalityTypes.AudioVideo].State == ModalityState.Connected, "the Lync answer");
+            m_window.LineStatus(CALL_STATUS.LINE_FREE, CALL_STATUS.LINE_CONNECTED);
+
+            CallClass skype = SkypeClass.ReceiveCall("Bob Brown");
+            Wait.For(() => State("m_skypeIMControl", "m_SkypeStateLabel").Contains("Bob Brown"), "the Skype call");
+            Click("m_skypeIMControl", "m_SkypeCallControl");
+            Wait.For(() => skype.Status == TCallStatus.clsInProgress, "the Skype answer");
+            Wait.For(() => lync.Modalities[ModalityTypes.AudioVideo].State == ModalityState.OnHold, "the Lync call held");
+        }
+
+        [Fact]
+        public void DeclinedCallIsRefusedOnTheClient()
+        {
+            CallClass call = SkypeClass.ReceiveCall("Bob Brown");
+            RingsTheHeadset();
+            Click("m_skypeIMControl", "m_SkypeCallFinish");
+            Wait.For(() => call.Status == TCallStatus.clsRefused, "the refusal");
+            Wait.For(() => Sent(MESSAGE_ID.PC_RING_IND).Any(ring => ring[1] == (byte)RING_STATUS.RING_EXPIRE), "the headset to stop ringing");
+        }
+
+        private void Setting(string combo, int index)
+        {
+            Ui.Run(() =>
+            {
+                Control settings = Screen.Find<Control>(m_window.Form, "m_settingTab");
+                Screen.Find<ComboBox>(settings, combo).SelectedIndex = index;
+                Screen.Click(settings, "m_ApplyBtn");
+            });
+        }
+
+        /// <summary>
+        /// What the voice controller was last given to say.
+        /// </summary>
+        private string[] Spoken()
+        {
+            object voice = typeof(VelvoNix.MainForm).GetField("m_vaController", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(m_window.Form);
+            return ((System.Collections.Generic.List<string>)voice.GetType().GetField("m_FileList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(voice)).ToArray();
+        }
+
+        /// <summary>
+        /// A Skype call rings on the headset, off the base; the base opens the announcement
+        /// session the program asks for.
+        /// </summary>
+        private CallClass RingsWithTheHeadsetOffTheBase()
+        {
+            m_window.Base.Message(MESSAGE_ID.PC_HEADSET_STATUS_IND, 1, (byte)HEADSET_STATUS.IDLE, (byte)BATT_STATUS.FULL_BATT);
+            SecondaryBuffer.Played.Clear();
+            CallClass call = SkypeClass.ReceiveCall("Bob Brown");
+            RingsTheHeadset();
+            return call;
+        }
+
+        private void OpensTheAnnouncement()
+        {
+            Wait.For(() => Sent(MESSAGE_ID.PC_VOICE_ANNOUNCE_SESSION_START_IND).Length > 0, "the announcement session", 10000);
+            m_window.Base.Message(MESSAGE_ID.PC_CALL_STATUS_IND, 0, (byte)CALL_STATUS.LINE_FREE, 0, 1, (byte)CALL_STATUS.LINE_FREE, 0,
+                2, (byte)CALL_STATUS.LINE_CONNECTED, 1, 3, (byte)CALL_STATUS.LINE_FREE, 0);
+        }
+
+        [Theory]
+        [InlineData(0)]
+        [InlineData(1)]
+        public void CallerIsAnnouncedOnTheHeadsetOnlyWhenTheSettingsSaySo(int announce)
+        {
+            Setting("m_skypeAnnounceCallId", announce);
+            Setting("m_lyncAnnounceCallId", announce);
+            RingsWithTheHeadsetOffTheBase();
+            if (announce == 0)
+            {
+                OpensTheAnnouncement();
+                Wait.For(() => SecondaryBuffer.Played.Contains(ConstVariable.GetTTS_WaveFilePath()), "the announcement", 15000);
+                Assert.Contains("Bob Brown", Spoken());
+                Assert.NotEmpty(Sent(MESSAGE_ID.PC_VOICE_ANNOUNCE_START_IND));
+            }
+            else
+            {
+                // Two rings go by.
+                System.Threading.Thread.Sleep(4000);
+                Assert.Empty(Sent(MESSAGE_ID.PC_VOICE_ANNOUNCE_SESSION_START_IND));
+                Assert.Empty(SecondaryBuffer.Played);
+            }
+        }
+
+        [Theory]
+        [InlineData("answer", TCallStatus.clsInProgress)]
+        [InlineData("reject", TCallStatus.clsRefused)]
+        public void SpokenCommandAnswersOrRejectsTheAnnouncedCall(string command, TCallStatus result)
+        {
+            string heard = Path.Combine(m_window.Work.Home, "heard.txt");
+            File.WriteAllText(heard, command + "\n");
+            System.Environment.SetEnvironmentVariable("GARSATO_HEARD", heard);
+            try
+            {
+                CallClass call = RingsWithTheHeadsetOffTheBase();
+                OpensTheAnnouncement();
+                Wait.For(() => Sent(MESSAGE_ID.PC_VOICE_RECOG_START_IND).Length > 0, "the recognition after the announcement", 15000);
+                Wait.For(() => Sent(MESSAGE_ID.PC_VOICE_ANNOUNCE_SESSION_STOP_IND).Length > 0, "the command", 10000);
+                m_window.Base.Message(MESSAGE_ID.PC_VOICE_ANNOUNCE_SESSION_STOP_REQ, 1);
+                if (result == TCallStatus.clsInProgress)
+                {
+                    Wait.For(() => Sent(MESSAGE_ID.PC_HS_OFFHOOK_REQ).Length > 0, "the headset off hook");
+                    m_window.LineStatus(CALL_STATUS.LINE_FREE, CALL_STATUS.LINE_CONNECTED);
+                }
+                Wait.For(() => call.Status == result, command);
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable("GARSATO_HEARD", null);
+            }
+        }
+
+        [Theory]
+        [InlineData(0, iTunesLib.ITPlayerState.ITPlayerStatePaused)]
+        [InlineData(1, iTunesLib.ITPlayerState.ITPlayerStatePlaying)]
+        public void PlayingITunesIsPausedWhenACallComesInIfTheSettingsSaySo(int callsBegin, iTunesLib.ITPlayerState result)
+        {
+            Setting("m_MediaPlayer_CallsBeginCbo", callsBegin);
+            string player = Path.Combine(m_window.Work.Home, "iTunes");
+            File.Copy("/bin/sleep", player);
+            System.Diagnostics.Process iTunes = System.Diagnostics.Process.Start(player, "60");
+            try
+            {
+                iTunesLib.iTunesAppClass playing = new iTunesLib.iTunesAppClass();
+                if (playing.PlayerState != iTunesLib.ITPlayerState.ITPlayerStatePlaying)
+                {
+                    playing.PlayPause();
+                }
+
+                SkypeClass.ReceiveCall("Bob Brown");
+                RingsTheHeadset();
+                Assert.Equal(result, playing.PlayerState);
+            }
+            finally
+            {
+                ProgramRun.Stop(iTunes);
+            }
+        }
+    }
+}
