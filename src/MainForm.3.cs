@@ -1126,6 +1126,8 @@ namespace VelvoNix
                         m_statusCollection.m_currentHeadsetId = pstnStatus.headset;
                         m_activeHeadsetId.Text = m_statusCollection.m_currentHeadsetId.ToString();
                         m_vaController.PlaySayCommand();                        
+                        m_VRMessageForm.ChangeToInstructionMode();
+                        m_VRMessageForm.Show();
                         // Recording starts immediately with no delay, after the prompt starts
                         // playing. Only then is the start confirmed to the base.
                         m_voiceCtrl_VR_Form.DelayStartTime = 0;

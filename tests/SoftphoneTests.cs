@@ -126,15 +126,6 @@ namespace GarsaTo.Tests
         }
 
         /// <summary>
-        /// What the voice controller was last given to say.
-        /// </summary>
-        private string[] Spoken()
-        {
-            object voice = typeof(VelvoNix.MainForm).GetField("m_vaController", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(m_window.Form);
-            return ((System.Collections.Generic.List<string>)voice.GetType().GetField("m_FileList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(voice)).ToArray();
-        }
-
-        /// <summary>
         /// A Skype call rings on the headset, off the base; the base opens the announcement
         /// session the program asks for.
         /// </summary>
@@ -166,7 +157,7 @@ namespace GarsaTo.Tests
             {
                 OpensTheAnnouncement();
                 Wait.For(() => SecondaryBuffer.Played.Contains(ConstVariable.GetTTS_WaveFilePath()), "the announcement", 15000);
-                Assert.Contains("Bob Brown", Spoken());
+                Assert.Contains("Bob Brown", m_window.Spoken());
                 Assert.NotEmpty(Sent(MESSAGE_ID.PC_VOICE_ANNOUNCE_START_IND));
             }
             else

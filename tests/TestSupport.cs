@@ -417,12 +417,27 @@ namespace GarsaTo.Tests
             });
         }
 
+        /// <summary>
+        /// What the voice controller was last given to say.
+        /// </summary>
+        public string[] Spoken()
+        {
+            object voice = typeof(VelvoNix.MainForm).GetField("m_vaController", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Form);
+            return ((System.Collections.Generic.List<string>)voice.GetType().GetField("m_FileList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(voice)).ToArray();
+        }
+
+        public bool Speaking()
+        {
+            return ((VelvoNix.VAController)typeof(VelvoNix.MainForm).GetField("m_vaController", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Form)).IsPlaying();
+        }
+
         public void Dispose()
         {
             Ui.Run(() =>
             {
-                // The popup outlives the main window, as it does in the program.
-                foreach (System.Windows.Forms.Form popup in System.Windows.Forms.Application.OpenForms.OfType<VelvoNix.LandlinePopupForm>().ToArray())
+                // The popups outlive the main window, as they do in the program.
+                foreach (System.Windows.Forms.Form popup in System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>()
+                    .Where(form => form is VelvoNix.LandlinePopupForm || form is VelvoNix.VRMessageForm).ToArray())
                 {
                     popup.Dispose();
                 }

@@ -131,6 +131,13 @@ namespace VelvoNix.VRControl
             }
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            // A closed window listens no more, and a session asked for after a prompt never starts.
+            Stop();
+            base.Dispose(disposing);
+        }
+
         /// <summary>
         /// Runs the recognizer on the session's dictionary and reads its "score|phrase" lines, best
         /// first. The phone book's dictionary holds the names; the idle commands go with it. Null

@@ -3,8 +3,9 @@
 // variable GARSATO_HEARD names (and removes it from the file), matches its words against the
 // session's phrases (the lines of the dictionary file given first, then any phrases given after
 // it), and answers on standard output with the best three, one "score|phrase" a line, best first.
-// The score is the share of words the two have in common. An empty line is silence; without the
-// variable, or with no line left, it hears nothing and ends after a few seconds with no answer.
+// The score is the share of words the two have in common. An empty line is silence; it listens
+// for a line for ten seconds, and without the variable, or with no line by then, it hears nothing
+// and ends with no answer.
 using System;
 using System.Globalization;
 using System.IO;
@@ -17,10 +18,14 @@ namespace RecogPipe
     {
         private static int Main(string[] args)
         {
-            string heard = Hear();
+            string heard = null;
+            for (int waited = 0; heard == null && waited < 10000; waited += 100)
+            {
+                heard = Hear();
+                Thread.Sleep(heard == null ? 100 : 0);
+            }
             if (heard == null)
             {
-                Thread.Sleep(5000);
                 return 0;
             }
 
