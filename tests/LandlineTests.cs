@@ -14,86 +14,67 @@ namespace GarsaTo.Tests
     public class LandlineTests : System.IDisposable
     {
         private readonly MainWindow m_window = new MainWindow();
-        private readonly BaseFolder m_base;
-        private readonly MainForm m_form;
-
-        public LandlineTests()
-        {
-            m_base = m_window.Base;
-            m_form = m_window.Form;
-        }
 
         public void Dispose()
         {
             m_window.Dispose();
         }
 
-        private string Text(string control)
-        {
-            return m_window.Text(control);
-        }
-
-        private void Click(string control)
-        {
-            m_window.Click(control);
-        }
-
         [Fact]
         public void BaseAndHeadsetStatusShowAndTheButtonsSendTheirRequests()
         {
-            Assert.Equal(new[] { "4", "3" }, new[] { Text("m_speakerVolume"), Text("m_micVolume") });
-            Wait.For(() => m_base.Sent(MESSAGE_ID.PC_HEADSET_STATUS_REQ).Length > 0, "the headset status request");
-            m_base.Message(MESSAGE_ID.PC_HEADSET_STATUS_CFM, 1, (byte)HEADSET_STATUS.CHARGING, (byte)BATT_STATUS.FULL_BATT);
-            Wait.For(() => Ui.Run(() => Screen.Find<PictureBox>(m_form, "m_batteryImg").Image) != null, "the battery");
+            Assert.Equal(new[] { "4", "3" }, new[] { m_window.Text("m_speakerVolume"), m_window.Text("m_micVolume") });
+            Wait.For(() => m_window.Sent(MESSAGE_ID.PC_HEADSET_STATUS_REQ).Length > 0, "the headset status request");
+            m_window.Base.Message(MESSAGE_ID.PC_HEADSET_STATUS_CFM, 1, (byte)HEADSET_STATUS.CHARGING, (byte)BATT_STATUS.FULL_BATT);
+            Wait.For(() => Ui.Run(() => Screen.Find<PictureBox>(m_window.Form, "m_batteryImg").Image) != null, "the battery");
             // Off the base, a low battery stays shown.
-            m_base.Message(MESSAGE_ID.PC_HEADSET_STATUS_IND, 1, (byte)HEADSET_STATUS.IDLE, (byte)BATT_STATUS.LOW_BATT);
-            Wait.For(() => Text("m_headsetStatus") == Resources.IDLE, "the headset status");
-            Assert.NotNull(Ui.Run(() => Screen.Find<PictureBox>(m_form, "m_batteryImg").Image));
+            m_window.Base.Message(MESSAGE_ID.PC_HEADSET_STATUS_IND, 1, (byte)HEADSET_STATUS.IDLE, (byte)BATT_STATUS.LOW_BATT);
+            Wait.For(() => m_window.Text("m_headsetStatus") == Resources.IDLE, "the headset status");
+            Assert.NotNull(Ui.Run(() => Screen.Find<PictureBox>(m_window.Form, "m_batteryImg").Image));
 
-            Click("m_speakerBtn");
-            Click("m_micBtn");
-            Click("m_increaseSpeaker");
-            Assert.Equal(new byte[] { 1 }, m_base.Sent(MESSAGE_ID.PC_HS_SPK_MUTE_REQ).Single().Take(1));
-            Assert.Equal(new byte[] { 1 }, m_base.Sent(MESSAGE_ID.PC_HS_MUTE_REQ).Single().Take(1));
-            Assert.Equal(new byte[] { 1 }, m_base.Sent(MESSAGE_ID.PC_HS_INC_VOLUME_REQ).Single().Take(1));
+            m_window.Click("m_speakerBtn");
+            m_window.Click("m_micBtn");
+            m_window.Click("m_increaseSpeaker");
+            Assert.Equal(new byte[] { 1 }, m_window.Sent(MESSAGE_ID.PC_HS_SPK_MUTE_REQ).Single().Take(1));
+            Assert.Equal(new byte[] { 1 }, m_window.Sent(MESSAGE_ID.PC_HS_MUTE_REQ).Single().Take(1));
+            Assert.Equal(new byte[] { 1 }, m_window.Sent(MESSAGE_ID.PC_HS_INC_VOLUME_REQ).Single().Take(1));
 
-            System.IO.Directory.Delete(m_base.Folder, true);
-            Wait.For(() => Text("m_modeName") == "", "the base's removal");
-            Assert.Equal(new[] { "", "", "" }, new[] { Text("m_headsetStatus"), Text("m_speakerVolume"), Text("m_micVolume") });
-            Assert.Null(Ui.Run(() => Screen.Find<PictureBox>(m_form, "m_batteryImg").Image));
+            System.IO.Directory.Delete(m_window.Base.Folder, true);
+            Wait.For(() => m_window.Text("m_modeName") == "", "the base's removal");
+            Assert.Equal(new[] { "", "", "" }, new[] { m_window.Text("m_headsetStatus"), m_window.Text("m_speakerVolume"), m_window.Text("m_micVolume") });
+            Assert.Null(Ui.Run(() => Screen.Find<PictureBox>(m_window.Form, "m_batteryImg").Image));
         }
 
         [Fact]
         public void TypedNumberIsDialledOnceTheLineIsUpAndTheCallIsLoggedWhenDropped()
         {
-            Click("m_landLineBtn");
-            Click("m_dialBtn");
-            Assert.Empty(m_base.Sent(MESSAGE_ID.PC_HS_OFFHOOK_REQ));
+            m_window.Click("m_landLineBtn");
+            m_window.Click("m_dialBtn");
+            Assert.Empty(m_window.Sent(MESSAGE_ID.PC_HS_OFFHOOK_REQ));
 
             // 5 5 5 1 2 3 4 on the keypad.
             foreach (string key in new[] { "button36", "button36", "button36", "button31", "button33", "button34", "button35" })
             {
-                Click(key);
+                m_window.Click(key);
             }
-            Assert.Equal("5551234", Text("m_recentCB"));
-            Click("m_dialBtn");
-            Assert.Equal(new byte[] { 1 }, m_base.Sent(MESSAGE_ID.PC_HS_OFFHOOK_REQ).Single().Take(1));
+            Assert.Equal("5551234", m_window.Text("m_recentCB"));
+            m_window.Click("m_dialBtn");
+            Assert.Equal(new byte[] { 1 }, m_window.Sent(MESSAGE_ID.PC_HS_OFFHOOK_REQ).Single().Take(1));
 
             m_window.LineStatus(CALL_STATUS.LINE_CONNECTED);
-            Wait.For(() => m_base.Sent(MESSAGE_ID.PC_DTMF_REQ).Length == 1, "the digits");
-            Assert.Equal("5551234", System.Text.Encoding.ASCII.GetString(m_base.Sent(MESSAGE_ID.PC_DTMF_REQ)[0]).TrimEnd('\0'));
+            Assert.Equal("5551234", m_window.Digits());
 
-            Click("m_flashBtn");
-            Click("m_holdBtn");
-            Click("m_dialBtn");
-            Assert.Single(m_base.Sent(MESSAGE_ID.PC_FLASH_REQ));
-            Assert.Equal(new byte[] { 1, 0 }, m_base.Sent(MESSAGE_ID.PC_HOLD_LINE_REQ).Single().Take(2));
-            Assert.Equal(new byte[] { 0 }, m_base.Sent(MESSAGE_ID.PC_DROP_LINE_REQ).Single().Take(1));
+            m_window.Click("m_flashBtn");
+            m_window.Click("m_holdBtn");
+            m_window.Click("m_dialBtn");
+            Assert.Single(m_window.Sent(MESSAGE_ID.PC_FLASH_REQ));
+            Assert.Equal(new byte[] { 1, 0 }, m_window.Sent(MESSAGE_ID.PC_HOLD_LINE_REQ).Single().Take(2));
+            Assert.Equal(new byte[] { 0 }, m_window.Sent(MESSAGE_ID.PC_DROP_LINE_REQ).Single().Take(1));
 
             m_window.LineStatus(CALL_STATUS.LINE_FREE);
             Wait.For(() => m_window.Log(PhoneLogMode.OUT).Length == 1, "the call in the log");
             Assert.Equal("5551234", m_window.Log(PhoneLogMode.OUT)[0].PhoneNumber);
-            Assert.Equal("5551234", Ui.Run(() => Screen.Find<ComboBox>(m_form, "m_recentCB").Items[0]));
+            Assert.Equal("5551234", Ui.Run(() => Screen.Find<ComboBox>(m_window.Form, "m_recentCB").Items[0]));
         }
 
         /// <summary>
@@ -106,7 +87,7 @@ namespace GarsaTo.Tests
 
         private void Ring(RING_STATUS status)
         {
-            m_base.Message(MESSAGE_ID.PC_RING_IND, 0, (byte)status);
+            m_window.Base.Message(MESSAGE_ID.PC_RING_IND, 0, (byte)status);
         }
 
         private LandlinePopupForm Popup()
@@ -125,7 +106,7 @@ namespace GarsaTo.Tests
         public void IncomingCallShowsTheCallerFromThePhoneBookIsAnsweredFromThePopupAndASecondCallerShows()
         {
             Ring(RING_STATUS.RING_ON);
-            m_base.Message(MESSAGE_ID.PC_CALLER_ID_IND, Caller("", "5551234"));
+            m_window.Base.Message(MESSAGE_ID.PC_CALLER_ID_IND, Caller("", "5551234"));
             LandlinePopupForm popup = Popup();
             Wait.For(() => Shown(popup)[0] == "Adam Green", "the caller's name");
             Assert.Equal(Resources.PhoneNodeHome, Shown(popup)[1]);
@@ -134,33 +115,33 @@ namespace GarsaTo.Tests
             // (user32's SetForegroundWindow).
             System.Exception thrown = Record.Exception(() => Ui.Run(() => Screen.Click(popup, "m_AnswerBtn")));
             Assert.IsAssignableFrom<System.TypeLoadException>(thrown?.GetBaseException());
-            Assert.Equal(new byte[] { 1 }, m_base.Sent(MESSAGE_ID.PC_HS_OFFHOOK_REQ).Single().Take(1));
+            Assert.Equal(new byte[] { 1 }, m_window.Sent(MESSAGE_ID.PC_HS_OFFHOOK_REQ).Single().Take(1));
             m_window.LineStatus(CALL_STATUS.LINE_CONNECTED);
             Wait.For(() => m_window.Log(PhoneLogMode.IN).Length == 1, "the answered call in the log");
             Assert.Equal(new object[] { "Adam Green", false }, new object[] { m_window.Log(PhoneLogMode.IN)[0].Name, m_window.Log(PhoneLogMode.IN)[0].IsMissedCall });
 
-            m_base.Message(MESSAGE_ID.PC_CALL_WAITING_IND, Caller("", "5559876"));
+            m_window.Base.Message(MESSAGE_ID.PC_CALL_WAITING_IND, Caller("", "5559876"));
             Wait.For(() => Shown(Popup())[1] == Resources.PhoneNodeMobile, "the second caller");
-            Assert.Contains("Adam Green", Text("m_landlineLcdBoard"));
+            Assert.Contains("Adam Green", m_window.Text("m_landlineLcdBoard"));
         }
 
         [Fact]
         public void CallThatStopsRingingIsMissedAndTheNextIsAnsweredFromTheLandlinePanel()
         {
             Ring(RING_STATUS.RING_ON);
-            m_base.Message(MESSAGE_ID.PC_CALLER_ID_IND, Caller("Bob", "5550000"));
+            m_window.Base.Message(MESSAGE_ID.PC_CALLER_ID_IND, Caller("Bob", "5550000"));
             Wait.For(() => Shown(Popup())[0] == "Bob", "the caller");
             Ring(RING_STATUS.RING_EXPIRE);
             Wait.For(() => m_window.Log(PhoneLogMode.MISSED).Length == 1, "the missed call");
             Assert.Equal("5550000", m_window.Log(PhoneLogMode.MISSED)[0].PhoneNumber);
-            Assert.Equal("1", Text("m_badgePic"));
+            Assert.Equal("1", m_window.Text("m_badgePic"));
 
             // The headset is off the base, ready to take the call.
-            m_base.Message(MESSAGE_ID.PC_HEADSET_STATUS_IND, 1, (byte)HEADSET_STATUS.IDLE, (byte)BATT_STATUS.FULL_BATT);
+            m_window.Base.Message(MESSAGE_ID.PC_HEADSET_STATUS_IND, 1, (byte)HEADSET_STATUS.IDLE, (byte)BATT_STATUS.FULL_BATT);
             Ring(RING_STATUS.RING_ON);
             Popup();
-            Ui.Run(() => Screen.Click(Screen.Find<Control>(m_form, "m_PSTN_IMControl"), "m_AnswerBtn"));
-            Assert.Equal(new byte[] { 1 }, m_base.Sent(MESSAGE_ID.PC_HS_OFFHOOK_REQ).Single().Take(1));
+            Ui.Run(() => Screen.Click(Screen.Find<Control>(m_window.Form, "m_PSTN_IMControl"), "m_AnswerBtn"));
+            Assert.Equal(new byte[] { 1 }, m_window.Sent(MESSAGE_ID.PC_HS_OFFHOOK_REQ).Single().Take(1));
         }
 
         /// <summary>
@@ -172,50 +153,50 @@ namespace GarsaTo.Tests
             byte[] firmware = Enumerable.Range(0, 120).Select(b => (byte)b).ToArray();
             string file = System.IO.Path.Combine(m_window.Work.Home, "firmware.bin");
             System.IO.File.WriteAllBytes(file, firmware);
-            Ui.Host.BeginInvoke((System.Action)(() => Screen.Click(m_form, "button32")));
+            Ui.Host.BeginInvoke((System.Action)(() => Screen.Click(m_window.Form, "button32")));
             Form dialog = null;
-            Wait.For(() => (dialog = Ui.Run(() => Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Visible && form.Text == "Open" && form != m_form))) != null, "the open dialog");
+            Wait.For(() => (dialog = Ui.Run(() => Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Visible && form.Text == "Open" && form != m_window.Form))) != null, "the open dialog");
             Ui.Run(() =>
             {
                 dialog.Controls.OfType<ComboBox>().Single(box => box.GetType() == typeof(ComboBox) && box.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
                 dialog.Controls.OfType<Button>().Single(button => button.Text == "Open").PerformClick();
             });
 
-            Wait.For(() => m_base.Sent(MESSAGE_ID.PC_PATCH_REQ).Length == 1, "the upgrade request");
-            Assert.Equal(new byte[] { 120, 0 }, m_base.Sent(MESSAGE_ID.PC_PATCH_REQ)[0].Take(2));
-            m_base.Message(MESSAGE_ID.PC_PATCH_CFM, (byte)BOOL.CMW_TRUE);
+            Wait.For(() => m_window.Sent(MESSAGE_ID.PC_PATCH_REQ).Length == 1, "the upgrade request");
+            Assert.Equal(new byte[] { 120, 0 }, m_window.Sent(MESSAGE_ID.PC_PATCH_REQ)[0].Take(2));
+            m_window.Base.Message(MESSAGE_ID.PC_PATCH_CFM, (byte)BOOL.CMW_TRUE);
             for (int block = 0; block < 3 && block <= refusedBlock; block++)
             {
-                Wait.For(() => m_base.Sent(MESSAGE_ID.PC_PATCH_IND).Length == block + 1, "block " + block);
+                Wait.For(() => m_window.Sent(MESSAGE_ID.PC_PATCH_IND).Length == block + 1, "block " + block);
                 Assert.Equal(new byte[] { (byte)block, 0 }.Concat(firmware.Skip(block * 54).Take(54)),
-                    m_base.Sent(MESSAGE_ID.PC_PATCH_IND)[block].Take(2 + System.Math.Min(54, 120 - block * 54)));
-                Assert.True(Ui.Run(() => Screen.Find<ProgressBar>(m_form, "m_frmUpgradeProcessBar").Value) > block);
-                m_base.Message(MESSAGE_ID.PC_PATCH_RES, (byte)block, 0, (byte)(block == refusedBlock ? BOOL.CMW_FALSE : BOOL.CMW_TRUE));
+                    m_window.Sent(MESSAGE_ID.PC_PATCH_IND)[block].Take(2 + System.Math.Min(54, 120 - block * 54)));
+                Assert.True(Ui.Run(() => Screen.Find<ProgressBar>(m_window.Form, "m_frmUpgradeProcessBar").Value) > block);
+                m_window.Base.Message(MESSAGE_ID.PC_PATCH_RES, (byte)block, 0, (byte)(block == refusedBlock ? BOOL.CMW_FALSE : BOOL.CMW_TRUE));
             }
             if (refusedBlock > 2)
             {
                 // The base takes a while to apply the patch; meanwhile the bar steps on.
-                Wait.For(() => Ui.Run(() => Screen.Find<ProgressBar>(m_form, "m_frmUpgradeProcessBar").Value) > 3, "the wait for the base");
-                m_base.Message(MESSAGE_ID.PC_PATCH_FINISH_IND, (byte)BOOL.CMW_TRUE);
+                Wait.For(() => Ui.Run(() => Screen.Find<ProgressBar>(m_window.Form, "m_frmUpgradeProcessBar").Value) > 3, "the wait for the base");
+                m_window.Base.Message(MESSAGE_ID.PC_PATCH_FINISH_IND, (byte)BOOL.CMW_TRUE);
             }
-            Wait.For(() => Ui.Run(() => Screen.Find<Button>(m_form, "m_firmwareUpdateOk").Visible), "the result", 10000);
-            Assert.Equal(Ui.Run(() => Screen.Find<ProgressBar>(m_form, "m_frmUpgradeProcessBar").Maximum), Ui.Run(() => Screen.Find<ProgressBar>(m_form, "m_frmUpgradeProcessBar").Value));
-            return Text("m_firmwareUpgradeLabel");
+            Wait.For(() => Ui.Run(() => Screen.Find<Button>(m_window.Form, "m_firmwareUpdateOk").Visible), "the result", 10000);
+            Assert.Equal(Ui.Run(() => Screen.Find<ProgressBar>(m_window.Form, "m_frmUpgradeProcessBar").Maximum), Ui.Run(() => Screen.Find<ProgressBar>(m_window.Form, "m_frmUpgradeProcessBar").Value));
+            return m_window.Text("m_firmwareUpgradeLabel");
         }
 
         [Fact]
         public void FirmwareGoesToTheBaseInBlocksAndTheBaseIsResetAfter()
         {
             Assert.Equal("Firmware upgrade successful.", UpgradeFirmware(3));
-            Assert.Single(m_base.Sent(MESSAGE_ID.PC_RESET_REQ));
+            Assert.Single(m_window.Sent(MESSAGE_ID.PC_RESET_REQ));
         }
 
         [Fact]
         public void BlockTheBaseRefusesEndsTheUpgrade()
         {
             Assert.Equal("Firmware upgrade unsucessful", UpgradeFirmware(1));
-            Assert.Equal(2, m_base.Sent(MESSAGE_ID.PC_PATCH_IND).Length);
-            Assert.Empty(m_base.Sent(MESSAGE_ID.PC_RESET_REQ));
+            Assert.Equal(2, m_window.Sent(MESSAGE_ID.PC_PATCH_IND).Length);
+            Assert.Empty(m_window.Sent(MESSAGE_ID.PC_RESET_REQ));
         }
     }
 }

@@ -156,8 +156,7 @@ namespace GarsaTo.Tests
 
             m_window.Click("m_dialBtn");
             m_window.LineStatus(CALL_STATUS.LINE_CONNECTED);
-            Wait.For(() => m_window.Base.Sent(MESSAGE_ID.PC_DTMF_REQ).Length == 1, "the digits");
-            Assert.Equal("5551234", System.Text.Encoding.ASCII.GetString(m_window.Base.Sent(MESSAGE_ID.PC_DTMF_REQ)[0]).TrimEnd('\0'));
+            Assert.Equal("5551234", m_window.Digits());
             Assert.Contains("Adam Green", m_window.Text("m_personName"));
         }
 

@@ -54,19 +54,14 @@ namespace GarsaTo.Tests
             Ui.Run(() => Screen.Click(Screen.Find<Control>(m_window.Form, control), button));
         }
 
-        private byte[][] Sent(MESSAGE_ID id)
-        {
-            return m_window.Base.Sent(id);
-        }
-
         /// <summary>
         /// A call rings: the base is asked into PC mode and confirms it, and the headset rings.
         /// </summary>
         private void RingsTheHeadset()
         {
-            Wait.For(() => Sent(MESSAGE_ID.PC_MODE_REQ).Any(mode => mode[0] == (byte)MODE.USB_PSTN), "the PC mode request");
+            Wait.For(() => m_window.Sent(MESSAGE_ID.PC_MODE_REQ).Any(mode => mode[0] == (byte)MODE.USB_PSTN), "the PC mode request");
             m_window.Base.Message(MESSAGE_ID.PC_MODE_CFM, (byte)MODE.USB_PSTN);
-            Wait.For(() => Sent(MESSAGE_ID.PC_RING_IND).Any(ring => ring[1] == (byte)RING_STATUS.RING_ON), "the headset to ring");
+            Wait.For(() => m_window.Sent(MESSAGE_ID.PC_RING_IND).Any(ring => ring[1] == (byte)RING_STATUS.RING_ON), "the headset to ring");
         }
 
         [Fact]
@@ -81,12 +76,12 @@ namespace GarsaTo.Tests
             Wait.For(() => call.Status == TCallStatus.clsInProgress, "the answer");
             Wait.For(() => State("m_skypeIMControl", "m_SkypeStateLabel").StartsWith(Resources.SoftPhoneOnCallWith), "the call on the panel");
 
-            int modeRequests = Sent(MESSAGE_ID.PC_MODE_REQ).Length;
+            int modeRequests = m_window.Sent(MESSAGE_ID.PC_MODE_REQ).Length;
             call.FarEndHangsUp();
-            Wait.For(() => Sent(MESSAGE_ID.PC_HS_ONHOOK_REQ).Length > 0, "the headset hung up");
+            Wait.For(() => m_window.Sent(MESSAGE_ID.PC_HS_ONHOOK_REQ).Length > 0, "the headset hung up");
             m_window.LineStatus(CALL_STATUS.LINE_FREE);
-            Wait.For(() => Sent(MESSAGE_ID.PC_MODE_REQ).Length > modeRequests, "the default mode");
-            Assert.Equal((byte)MODE.PSTN, Sent(MESSAGE_ID.PC_MODE_REQ).Last()[0]);
+            Wait.For(() => m_window.Sent(MESSAGE_ID.PC_MODE_REQ).Length > modeRequests, "the default mode");
+            Assert.Equal((byte)MODE.PSTN, m_window.Sent(MESSAGE_ID.PC_MODE_REQ).Last()[0]);
         }
 
         [Fact]
@@ -112,7 +107,7 @@ namespace GarsaTo.Tests
             RingsTheHeadset();
             Click("m_skypeIMControl", "m_SkypeCallFinish");
             Wait.For(() => call.Status == TCallStatus.clsRefused, "the refusal");
-            Wait.For(() => Sent(MESSAGE_ID.PC_RING_IND).Any(ring => ring[1] == (byte)RING_STATUS.RING_EXPIRE), "the headset to stop ringing");
+            Wait.For(() => m_window.Sent(MESSAGE_ID.PC_RING_IND).Any(ring => ring[1] == (byte)RING_STATUS.RING_EXPIRE), "the headset to stop ringing");
         }
 
         private void Setting(string combo, int index)
@@ -140,7 +135,7 @@ namespace GarsaTo.Tests
 
         private void OpensTheAnnouncement()
         {
-            Wait.For(() => Sent(MESSAGE_ID.PC_VOICE_ANNOUNCE_SESSION_START_IND).Length > 0, "the announcement session", 10000);
+            Wait.For(() => m_window.Sent(MESSAGE_ID.PC_VOICE_ANNOUNCE_SESSION_START_IND).Length > 0, "the announcement session", 10000);
             m_window.Base.Message(MESSAGE_ID.PC_CALL_STATUS_IND, 0, (byte)CALL_STATUS.LINE_FREE, 0, 1, (byte)CALL_STATUS.LINE_FREE, 0,
                 2, (byte)CALL_STATUS.LINE_CONNECTED, 1, 3, (byte)CALL_STATUS.LINE_FREE, 0);
         }
@@ -158,13 +153,13 @@ namespace GarsaTo.Tests
                 OpensTheAnnouncement();
                 Wait.For(() => SecondaryBuffer.Played.Contains(ConstVariable.GetTTS_WaveFilePath()), "the announcement", 15000);
                 Assert.Contains("Bob Brown", m_window.Spoken());
-                Assert.NotEmpty(Sent(MESSAGE_ID.PC_VOICE_ANNOUNCE_START_IND));
+                Assert.NotEmpty(m_window.Sent(MESSAGE_ID.PC_VOICE_ANNOUNCE_START_IND));
             }
             else
             {
                 // Two rings go by.
                 System.Threading.Thread.Sleep(4000);
-                Assert.Empty(Sent(MESSAGE_ID.PC_VOICE_ANNOUNCE_SESSION_START_IND));
+                Assert.Empty(m_window.Sent(MESSAGE_ID.PC_VOICE_ANNOUNCE_SESSION_START_IND));
                 Assert.Empty(SecondaryBuffer.Played);
             }
         }
@@ -181,12 +176,12 @@ namespace GarsaTo.Tests
             {
                 CallClass call = RingsWithTheHeadsetOffTheBase();
                 OpensTheAnnouncement();
-                Wait.For(() => Sent(MESSAGE_ID.PC_VOICE_RECOG_START_IND).Length > 0, "the recognition after the announcement", 15000);
-                Wait.For(() => Sent(MESSAGE_ID.PC_VOICE_ANNOUNCE_SESSION_STOP_IND).Length > 0, "the command", 10000);
+                Wait.For(() => m_window.Sent(MESSAGE_ID.PC_VOICE_RECOG_START_IND).Length > 0, "the recognition after the announcement", 15000);
+                Wait.For(() => m_window.Sent(MESSAGE_ID.PC_VOICE_ANNOUNCE_SESSION_STOP_IND).Length > 0, "the command", 10000);
                 m_window.Base.Message(MESSAGE_ID.PC_VOICE_ANNOUNCE_SESSION_STOP_REQ, 1);
                 if (result == TCallStatus.clsInProgress)
                 {
-                    Wait.For(() => Sent(MESSAGE_ID.PC_HS_OFFHOOK_REQ).Length > 0, "the headset off hook");
+                    Wait.For(() => m_window.Sent(MESSAGE_ID.PC_HS_OFFHOOK_REQ).Length > 0, "the headset off hook");
                     m_window.LineStatus(CALL_STATUS.LINE_FREE, CALL_STATUS.LINE_CONNECTED);
                 }
                 Wait.For(() => call.Status == result, command);

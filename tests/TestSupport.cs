@@ -417,18 +417,36 @@ namespace GarsaTo.Tests
             });
         }
 
+        public byte[][] Sent(MESSAGE_ID id)
+        {
+            return Base.Sent(id);
+        }
+
+        /// <summary>
+        /// The digits of the one DTMF request the call sent out.
+        /// </summary>
+        public string Digits()
+        {
+            Wait.For(() => Sent(MESSAGE_ID.PC_DTMF_REQ).Length == 1, "the digits");
+            return System.Text.Encoding.ASCII.GetString(Sent(MESSAGE_ID.PC_DTMF_REQ)[0]).TrimEnd('\0');
+        }
+
+        private VelvoNix.VAController Voice
+        {
+            get { return (VelvoNix.VAController)typeof(VelvoNix.MainForm).GetField("m_vaController", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Form); }
+        }
+
         /// <summary>
         /// What the voice controller was last given to say.
         /// </summary>
         public string[] Spoken()
         {
-            object voice = typeof(VelvoNix.MainForm).GetField("m_vaController", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Form);
-            return ((System.Collections.Generic.List<string>)voice.GetType().GetField("m_FileList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(voice)).ToArray();
+            return ((System.Collections.Generic.List<string>)typeof(VelvoNix.VAController).GetField("m_FileList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Voice)).ToArray();
         }
 
         public bool Speaking()
         {
-            return ((VelvoNix.VAController)typeof(VelvoNix.MainForm).GetField("m_vaController", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Form)).IsPlaying();
+            return Voice.IsPlaying();
         }
 
         public void Dispose()

@@ -30,11 +30,6 @@ namespace GarsaTo.Tests
             Wait.For(() => File.Exists(ConstVariable.GetPhoneBookDictionary()) && File.ReadAllText(ConstVariable.GetPhoneBookDictionary()).Contains("adam green"), "the dictionary");
         }
 
-        private byte[][] Sent(MESSAGE_ID id)
-        {
-            return m_window.Base.Sent(id);
-        }
-
         /// <summary>
         /// The headset's voice key: the base opens the session and the words are heard.
         /// </summary>
@@ -44,7 +39,7 @@ namespace GarsaTo.Tests
             File.WriteAllText(heard, "");
             System.Environment.SetEnvironmentVariable("GARSATO_HEARD", heard);
             m_window.Base.Message(MESSAGE_ID.PC_VOICE_RECOG_SESSION_START_REQ, 1);
-            Wait.For(() => Sent(MESSAGE_ID.PC_VOICE_RECOG_SESSION_START_CFM).Length == 1, "the session");
+            Wait.For(() => m_window.Sent(MESSAGE_ID.PC_VOICE_RECOG_SESSION_START_CFM).Length == 1, "the session");
             // After the prompt to say a command.
             Wait.For(() => !m_window.Speaking(), "the prompt");
             File.WriteAllText(heard, words + "\n");
@@ -55,7 +50,7 @@ namespace GarsaTo.Tests
         /// </summary>
         private void SessionEnds()
         {
-            Wait.For(() => Sent(MESSAGE_ID.PC_VOICE_RECOG_SESSION_STOP_IND).Length == 1, "the end of the session", 20000);
+            Wait.For(() => m_window.Sent(MESSAGE_ID.PC_VOICE_RECOG_SESSION_STOP_IND).Length == 1, "the end of the session", 20000);
             m_window.Base.Message(MESSAGE_ID.PC_VOICE_RECOG_SESSION_STOP_REQ, 1);
         }
 
@@ -68,10 +63,9 @@ namespace GarsaTo.Tests
             Assert.Contains("adam green", m_window.Spoken().Select(line => line.ToLowerInvariant()));
             SessionEnds();
 
-            Wait.For(() => Sent(MESSAGE_ID.PC_HS_OFFHOOK_REQ).Length == 1, "the call");
+            Wait.For(() => m_window.Sent(MESSAGE_ID.PC_HS_OFFHOOK_REQ).Length == 1, "the call");
             m_window.LineStatus(CALL_STATUS.LINE_CONNECTED);
-            Wait.For(() => Sent(MESSAGE_ID.PC_DTMF_REQ).Length == 1, "the digits");
-            Assert.Equal("5551234", System.Text.Encoding.ASCII.GetString(Sent(MESSAGE_ID.PC_DTMF_REQ)[0]).TrimEnd('\0'));
+            Assert.Equal("5551234", m_window.Digits());
         }
 
         [Fact]
@@ -86,7 +80,7 @@ namespace GarsaTo.Tests
             Say("redial");
             SessionEnds();
 
-            Wait.For(() => Sent(MESSAGE_ID.PC_HS_OFFHOOK_REQ).Length == 1, "the call");
+            Wait.For(() => m_window.Sent(MESSAGE_ID.PC_HS_OFFHOOK_REQ).Length == 1, "the call");
             Assert.Equal("5557777", m_window.Text("m_recentCB"));
         }
 
@@ -113,7 +107,7 @@ namespace GarsaTo.Tests
                 "the not-recognized prompt", 10000);
             SessionEnds();
             System.Threading.Thread.Sleep(1000);
-            Assert.Empty(Sent(MESSAGE_ID.PC_HS_OFFHOOK_REQ));
+            Assert.Empty(m_window.Sent(MESSAGE_ID.PC_HS_OFFHOOK_REQ));
         }
     }
 }

@@ -18,11 +18,11 @@ namespace RecogPipe
     {
         private static int Main(string[] args)
         {
-            string heard = null;
+            string heard = Hear();
             for (int waited = 0; heard == null && waited < 10000; waited += 100)
             {
+                Thread.Sleep(100);
                 heard = Hear();
-                Thread.Sleep(heard == null ? 100 : 0);
             }
             if (heard == null)
             {
