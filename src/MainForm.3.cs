@@ -48,6 +48,7 @@ namespace VelvoNix
 					PC_VERSION_CFM_T pC_VERSION_CFM_T = (PC_VERSION_CFM_T)QuadarixController.ArryToStruct(typeof(PC_VERSION_CFM_T), data);
                     string firmwareVersion = QuadarixController.ConvertByteAryToString(pC_VERSION_CFM_T.sw_ver);
                     string patch_ver = QuadarixController.ConvertByteAryToString(pC_VERSION_CFM_T.patch_ver);
+                    ConstVariable.FirmwareVersion = firmwareVersion;
 					m_settingTab.SetFirmwareVersion(firmwareVersion, patch_ver);
 					break;
 				}

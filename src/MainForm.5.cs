@@ -283,7 +283,7 @@ namespace VelvoNix
         }
 
         /// <summary>
-        /// Runs on a worker thread started by button32_Click, so every UI change goes through
+        /// Runs on a worker thread (button32_Click's or Update now's), so every UI change goes through
         /// Invoke. The sequence is a PC_PATCH_REQ handshake, then one PC_PATCH_IND per block, each
         /// acknowledged by PC_PATCH_RES, then a wait for PC_PATCH_FINISH_IND. The base is reset
         /// only when the finish result is CMW_TRUE.
@@ -337,7 +337,7 @@ namespace VelvoNix
                     // Waits until m_workingThread ends, which is taken to mean the finish
                     // indication has arrived. The progress bar steps once a second in the
                     // meantime; these steps are part of the extra headroom reserved in
-                    // button32_Click.
+                    // ShowFirmwareUpgrade.
                     PrepareWaiting(MESSAGE_ID.PC_PATCH_FINISH_IND);
                     while (m_workingThread != null && m_workingThread.IsAlive)
                     {
@@ -384,7 +384,7 @@ namespace VelvoNix
         {
             m_firmwareUpgradeLabel.Text = "Firmware upgrade successful.";
             m_firmwareUpdateOk.Visible = true;
-            // The stream opened in button32_Click is closed here, and the field is set to null,
+            // The stream opened in ShowFirmwareUpgrade is closed here, and the field is set to null,
             // once the outcome is known.
             m_firwareStream.Close();
             m_firwareStream = null;
@@ -401,7 +401,12 @@ namespace VelvoNix
         private void m_firmwareUpdateOk_Click(object sender, EventArgs e)
         {
             m_firmwarePanel.Visible = false;
-            button44_Click(null, EventArgs.Empty);
+            // Back to the view the upgrade was started from: the dialer (the settings' Update
+            // now), or test mode's message list.
+            if (m_dialerPanel.Visible)
+                button45_Click_1(null, EventArgs.Empty);
+            else
+                button44_Click(null, EventArgs.Empty);
             m_firmwareUpgradeLabel.Text = "Firmware is upgrading ......";
         }
 
@@ -409,32 +414,40 @@ namespace VelvoNix
         {
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                m_firwareStream = new FileStream(openFileDialog1.FileName, FileMode.Open, FileAccess.Read, FileShare.Read);
-                m_firmwarePanel.Left = 0;
-                m_firmwarePanel.Top = 0;
-                // Resizes the form so its client area fits the firmware panel exactly. The
-                // difference between the window size and the client size is the border and title
-                // bar.
-                this.Width = m_firmwarePanel.Width + (this.Width - this.ClientRectangle.Width);
-                this.Height = m_firmwarePanel.Height + (this.Height - this.ClientRectangle.Height);
-                m_firmwarePanel.Visible = true;
-                m_firmwarePanel.BringToFront();
-                this.Left = (Screen.PrimaryScreen.WorkingArea.Width - this.Width) / 2;
-                this.Top = (Screen.PrimaryScreen.WorkingArea.Height - this.Height) / 2;
-                var firmwareSize = GetFirmwareSize();
-                // Rounds the block count up so that it matches GetFirmwareBlocks. For 120 bytes
-                // this is 120 / 54 = 2, plus 1 for the 12-byte remainder, giving 3.
-                var blocksize = firmwareSize / 54;
-                blocksize = (firmwareSize % 54) > 0 ? blocksize + 1 : blocksize;
-                // The bar maximum is the number of blocks plus size / 100 plus 10. For 120 bytes
-                // that is 3 + 1 + 10 = 14. The extra steps cover the once-a-second steps taken
-                // while waiting for the finish indication.
-                InitializeProgressBar(blocksize + (firmwareSize / 100) + 10);
+                ShowFirmwareUpgrade(openFileDialog1.FileName);
                 // The upload blocks on replies for up to 10 seconds per block, so it runs off the
                 // UI thread.
                 var thread = new Thread(new ThreadStart(RunFirmwareUpdate));
                 thread.Start();
             }
+        }
+
+        /// <summary>
+        /// Opens the firmware file and shows the upgrade's panel and progress bar for it.
+        /// </summary>
+        private void ShowFirmwareUpgrade(string fileName)
+        {
+            m_firwareStream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read);
+            m_firmwarePanel.Left = 0;
+            m_firmwarePanel.Top = 0;
+            // Resizes the form so its client area fits the firmware panel exactly. The
+            // difference between the window size and the client size is the border and title
+            // bar.
+            this.Width = m_firmwarePanel.Width + (this.Width - this.ClientRectangle.Width);
+            this.Height = m_firmwarePanel.Height + (this.Height - this.ClientRectangle.Height);
+            m_firmwarePanel.Visible = true;
+            m_firmwarePanel.BringToFront();
+            this.Left = (Screen.PrimaryScreen.WorkingArea.Width - this.Width) / 2;
+            this.Top = (Screen.PrimaryScreen.WorkingArea.Height - this.Height) / 2;
+            var firmwareSize = GetFirmwareSize();
+            // Rounds the block count up so that it matches GetFirmwareBlocks. For 120 bytes
+            // this is 120 / 54 = 2, plus 1 for the 12-byte remainder, giving 3.
+            var blocksize = firmwareSize / 54;
+            blocksize = (firmwareSize % 54) > 0 ? blocksize + 1 : blocksize;
+            // The bar maximum is the number of blocks plus size / 100 plus 10. For 120 bytes
+            // that is 3 + 1 + 10 = 14. The extra steps cover the once-a-second steps taken
+            // while waiting for the finish indication.
+            InitializeProgressBar(blocksize + (firmwareSize / 100) + 10);
         }
 
         private void m_phoneBookTreeView_PanelShowed()

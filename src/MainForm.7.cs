@@ -153,6 +153,17 @@ namespace VelvoNix
             }
         }
 
+        /// <summary>
+        /// The settings' "Update now": the base's upgrade from the downloaded file, shown as the
+        /// test mode's is. Runs on the firmware updater's thread, as RunFirmwareUpdate needs.
+        /// </summary>
+        private bool m_settingTab_OnUpgradeFirmware(string firmwareFile)
+        {
+            this.Invoke((MethodInvoker)delegate { ShowFirmwareUpgrade(firmwareFile); });
+            RunFirmwareUpdate();
+            return m_firmwareStatus.PC_PATCH_FINISH_IND_Result == BOOL.CMW_TRUE;
+        }
+
         #endregion
 
         #region ClearXXXLabel

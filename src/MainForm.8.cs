@@ -1190,6 +1190,7 @@ namespace VelvoNix
             this.m_settingTab.Name = "m_settingTab";
             this.m_settingTab.OnSettingsChanged += new System.EventHandler(this.m_settingTab_OnSettingsChanged);
             this.m_settingTab.OnCloseToUgrade += new System.EventHandler(this.m_settingTab_OnCloseToUgrade);
+            this.m_settingTab.OnUpgradeFirmware += new System.Func<string, bool>(this.m_settingTab_OnUpgradeFirmware);
             // 
             // m_callLogPanel
             // 

@@ -161,22 +161,32 @@ namespace GarsaTo.Tests
                 dialog.Controls.OfType<ComboBox>().Single(box => box.GetType() == typeof(ComboBox) && box.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
                 dialog.Controls.OfType<Button>().Single(button => button.Text == "Open").PerformClick();
             });
+            return TakeUpgrade(firmware, refusedBlock);
+        }
 
-            Wait.For(() => m_window.Sent(MESSAGE_ID.PC_PATCH_REQ).Length == 1, "the upgrade request");
-            Assert.Equal(new byte[] { 120, 0 }, m_window.Sent(MESSAGE_ID.PC_PATCH_REQ)[0].Take(2));
+        /// <summary>
+        /// The base takes the upgrade that was started: it checks the request's size and MD5,
+        /// answers each block, refusing the one given, and then the upgrade's outcome shows.
+        /// </summary>
+        private string TakeUpgrade(byte[] firmware, int refusedBlock)
+        {
+            Wait.For(() => m_window.Sent(MESSAGE_ID.PC_PATCH_REQ).Length == 1, "the upgrade request", 15000);
+            Assert.Equal(new byte[] { (byte)firmware.Length, 0 }.Concat(System.Security.Cryptography.MD5.Create().ComputeHash(firmware)),
+                m_window.Sent(MESSAGE_ID.PC_PATCH_REQ)[0].Take(18));
             m_window.Base.Message(MESSAGE_ID.PC_PATCH_CFM, (byte)BOOL.CMW_TRUE);
-            for (int block = 0; block < 3 && block <= refusedBlock; block++)
+            int blocks = (firmware.Length + 53) / 54;
+            for (int block = 0; block < blocks && block <= refusedBlock; block++)
             {
                 Wait.For(() => m_window.Sent(MESSAGE_ID.PC_PATCH_IND).Length == block + 1, "block " + block);
                 Assert.Equal(new byte[] { (byte)block, 0 }.Concat(firmware.Skip(block * 54).Take(54)),
-                    m_window.Sent(MESSAGE_ID.PC_PATCH_IND)[block].Take(2 + System.Math.Min(54, 120 - block * 54)));
+                    m_window.Sent(MESSAGE_ID.PC_PATCH_IND)[block].Take(2 + System.Math.Min(54, firmware.Length - block * 54)));
                 Assert.True(Ui.Run(() => Screen.Find<ProgressBar>(m_window.Form, "m_frmUpgradeProcessBar").Value) > block);
                 m_window.Base.Message(MESSAGE_ID.PC_PATCH_RES, (byte)block, 0, (byte)(block == refusedBlock ? BOOL.CMW_FALSE : BOOL.CMW_TRUE));
             }
-            if (refusedBlock > 2)
+            if (refusedBlock >= blocks)
             {
                 // The base takes a while to apply the patch; meanwhile the bar steps on.
-                Wait.For(() => Ui.Run(() => Screen.Find<ProgressBar>(m_window.Form, "m_frmUpgradeProcessBar").Value) > 3, "the wait for the base");
+                Wait.For(() => Ui.Run(() => Screen.Find<ProgressBar>(m_window.Form, "m_frmUpgradeProcessBar").Value) > blocks, "the wait for the base");
                 m_window.Base.Message(MESSAGE_ID.PC_PATCH_FINISH_IND, (byte)BOOL.CMW_TRUE);
             }
             Wait.For(() => Ui.Run(() => Screen.Find<Button>(m_window.Form, "m_firmwareUpdateOk").Visible), "the result", 10000);
@@ -189,6 +199,38 @@ namespace GarsaTo.Tests
         {
             Assert.Equal("Firmware upgrade successful.", UpgradeFirmware(3));
             Assert.Single(m_window.Sent(MESSAGE_ID.PC_RESET_REQ));
+        }
+
+        /// <summary>
+        /// The base reports its firmware version, and the settings' firmware "Check now" tells.
+        /// </summary>
+        private string CheckFirmware(string baseVersion)
+        {
+            m_window.Base.Message(MESSAGE_ID.PC_VERSION_CFM, new byte[16].Concat(System.Text.Encoding.ASCII.GetBytes(baseVersion.PadRight(32, '\0'))).ToArray());
+            Wait.For(() => ConstVariable.FirmwareVersion == baseVersion, "the base's version");
+            m_window.Click("btnCheckNewVersionFM");
+            Wait.For(() => Ui.Run(() => Screen.Find<Button>(m_window.Form, "btnCheckNewVersionFM").Enabled), "the firmware check", 15000);
+            return m_window.Text("m_UpdateVersionLblFM");
+        }
+
+        [Fact]
+        public void SettingsUpgradeTheBaseWithTheServedFirmwareOnlyWhenItIsNewer()
+        {
+            using (UpdateServer server = new UpdateServer())
+            {
+                m_window.Click("m_settingsBtn");
+                m_window.Click("m_SupportBtn");
+                Assert.Contains("1.0.1", CheckFirmware("01.00.00"));
+                m_window.Click("btnDownloadFM");
+                Wait.For(() => Ui.Run(() => Screen.Find<Button>(m_window.Form, "btnUpdateNowFM").Visible), "the download", 15000);
+
+                m_window.Click("btnUpdateNowFM");
+                Assert.Equal("Firmware upgrade successful.", TakeUpgrade(System.IO.File.ReadAllBytes(System.IO.Path.Combine(server.Files, "firmware.bin")), 9));
+                Assert.Single(m_window.Sent(MESSAGE_ID.PC_RESET_REQ));
+                Wait.For(() => m_window.Text("m_UpdateVersionLblFM") == Resources.SoftwareUpToDate, "the outcome in the settings");
+
+                Assert.Equal(Resources.SoftwareUpToDate, CheckFirmware("01.00.02"));
+            }
         }
 
         [Fact]

@@ -333,12 +333,9 @@ namespace BranoRo
         }
 
         /// <summary>
-        /// The base firmware this release knows.
+        /// The firmware version the base last reported in PC_VERSION_CFM; empty until one has.
         /// </summary>
-        public static string FirmwareVersion
-        {
-            get { return "1.0.0"; }
-        }
+        public static string FirmwareVersion { get; set; } = string.Empty;
 
         /// <summary>
         /// The program's version file on the update server.

@@ -24,6 +24,12 @@ namespace VelvoNix.FirmwareUpdate
 
         public FirmwareVersionXml FirmwareVersion { get; private set; }
 
+        /// <summary>
+        /// The base's upgrade from a firmware file, handed in by the program: true when the base
+        /// took it.
+        /// </summary>
+        public Func<string, bool> UpgradeBase { get; set; }
+
         public void CheckNewVersion(Action<FirmwareVersionXml> checkCallBack)
         {
             try
@@ -109,7 +115,8 @@ namespace VelvoNix.FirmwareUpdate
 
             Thread thread = new Thread(new ThreadStart(() =>
             {
-                updateCompletedCallBack(FirmwareUpdateResult.Success);
+                bool upgraded = UpgradeBase != null && UpgradeBase(downloadedFile);
+                updateCompletedCallBack(upgraded ? FirmwareUpdateResult.Success : FirmwareUpdateResult.UpdateFail);
             }));
 
             thread.IsBackground = true;

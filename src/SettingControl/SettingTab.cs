@@ -139,6 +139,10 @@ namespace VelvoNix.SettingControl
 
         public event EventHandler OnSettingsChanged;
         public event EventHandler OnCloseToUgrade;
+        /// <summary>
+        /// Upgrades the base from a firmware file; true when the base took it.
+        /// </summary>
+        public event Func<string, bool> OnUpgradeFirmware;
 
         public SettingTab()
         {
@@ -1521,6 +1525,7 @@ namespace VelvoNix.SettingControl
 
         private void btnUpdateNowFM_Click(object sender, EventArgs e)
         {
+            this.firmwareUpdater.UpgradeBase = this.OnUpgradeFirmware;
             this.firmwareUpdater.Update(updateProgress =>
             {
                 this.Invoke((MethodInvoker)delegate
@@ -1530,6 +1535,10 @@ namespace VelvoNix.SettingControl
             {
                 this.Invoke((MethodInvoker)delegate
                 {
+                    bool upgraded = updateResult == FirmwareUpdateResult.Success;
+                    this.m_UpdateVersionLblFM.Text = upgraded ? Resources.SoftwareUpToDate : Resources.SoftwareUpdateFailure;
+                    this.btnUpdateNowFM.Visible = !upgraded;
+                    this.btnCheckNewVersionFM.Visible = upgraded;
                 });
             });
         }
