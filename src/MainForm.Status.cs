@@ -162,7 +162,7 @@ namespace VelvoNix
 
         public bool IsHaveCall;
 
-        [DllImport("User32.dll ")]
+        [DllImport("User32.dll")]
         public static extern bool SetForegroundWindow(IntPtr hWnd);
 
         /// <summary>

@@ -111,10 +111,10 @@ namespace GarsaTo.Tests
             Wait.For(() => Shown(popup)[0] == "Adam Green", "the caller's name");
             Assert.Equal(Resources.PhoneNodeHome, Shown(popup)[1]);
 
-            // The call is answered; under Mono, bringing the main window forward after it throws
-            // (user32's SetForegroundWindow).
-            System.Exception thrown = Record.Exception(() => Ui.Run(() => Screen.Click(popup, "m_AnswerBtn")));
-            Assert.IsAssignableFrom<System.TypeLoadException>(thrown?.GetBaseException());
+            // The call is answered, and the main window comes forward (User32, stubs/User32).
+            Ui.Run(() => m_window.Form.WindowState = FormWindowState.Minimized);
+            Ui.Run(() => Screen.Click(popup, "m_AnswerBtn"));
+            Assert.True(Ui.Run(() => m_window.Form.Visible && m_window.Form.WindowState == FormWindowState.Normal));
             Assert.Equal(new byte[] { 1 }, m_window.Sent(MESSAGE_ID.PC_HS_OFFHOOK_REQ).Single().Take(1));
             m_window.LineStatus(CALL_STATUS.LINE_CONNECTED);
             Wait.For(() => m_window.Log(PhoneLogMode.IN).Length == 1, "the answered call in the log");
