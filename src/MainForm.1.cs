@@ -121,10 +121,12 @@ namespace VelvoNix
 
         /// <summary>
         /// A number picked in the phone book, the call log or by voice goes into the dial box, with
-        /// the contact's name kept for the call's display; the dial button then calls it.
+        /// the contact's name kept for the call's display; the landline tab, where the box is and
+        /// where the number is dialled, comes forward, and the dial button then calls it.
         /// </summary>
         private void GetPhoneNumberEventHandler(string phoneNumber, string contactName)
         {
+            m_landLineBtn_Click(m_landLineBtn, EventArgs.Empty);
             PrepareBufferDisplay();
             m_recentCB.Text = phoneNumber;
             m_recentCB.ForeColor = Color.Black;

@@ -92,6 +92,7 @@ namespace VelvoNix
 							// later search or reload does not bring it back.
 							treeView_PhoneBook.Nodes.Remove(nodeNeedToDelete);
 							m_totalNodes.Remove(nodeNeedToDelete);
+							m_PhoneBookPanel.UpdatePhoneBookDictionary();
 							m_PhoneBookPanel.ShowMessagePanel(PanelState.MessagePanelOKButton, VelvoNix.Properties.Resources.MsgDeleteFinish);
 						}
 						break;
@@ -210,6 +211,7 @@ namespace VelvoNix
 
 			if (outlookContactItems.Count == 0)
 			{
+				m_PhoneBookPanel.UpdatePhoneBookDictionary();
 				this.Invoke((MethodInvoker)(() =>
 				{
 					m_PhoneBookPanel.ShowMessagePanel(PanelState.MessagePanelOKButton, VelvoNix.Properties.Resources.MsgOutlookNoContact);

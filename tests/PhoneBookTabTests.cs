@@ -27,10 +27,13 @@ namespace GarsaTo.Tests
             m_window.Dispose();
         }
 
+        /// <summary>
+        /// The names file and the voice dictionary built from it; the names go to the builder in
+        /// lower case.
+        /// </summary>
         private static string Dictionary()
         {
-            // The names go to the builder in lower case.
-            return File.Exists(ConstVariable.GetPhoneBookDictionary()) ? File.ReadAllText(ConstVariable.GetPhoneBookDictionary()) : "";
+            return string.Concat(new[] { ConstVariable.GetPhoneBookTxt(), ConstVariable.GetPhoneBookDictionary() }.Where(File.Exists).Select(File.ReadAllText));
         }
 
         private T Find<T>(string name) where T : Control
@@ -109,6 +112,7 @@ namespace GarsaTo.Tests
             Panel("button_YES");
             Assert.Equal(new[] { "Adam Green" }, Listed());
             Assert.Equal(1, MDBController.GetBookData().Rows.Count);
+            Wait.For(() => !Dictionary().Contains("abe brown"), "the deleted name gone from the dictionary");
         }
 
         [Fact]
@@ -186,9 +190,11 @@ namespace GarsaTo.Tests
 
             Assert.Equal(Resources.MsgImportFinish, Import("Eve,Moss,5555555,,,"));
             Assert.Equal(new[] { "Adam Green", "Eve Moss" }, Listed());
+            Wait.For(() => Dictionary().Contains("call eve moss"), "the imported name in the dictionary");
 
             Assert.Equal(Resources.MsgOutlookNoContact, Import());
             Assert.Equal(new[] { "Adam Green" }, Listed());
+            Wait.For(() => !Dictionary().Contains("eve moss"), "the removed names gone from the dictionary");
         }
     }
 }

@@ -24,8 +24,6 @@ namespace GarsaTo.Tests
         private void Start(System.Action beforeStart = null)
         {
             m_window = new MainWindow(beforeStart);
-            // The digits go out when the landline tab is the one shown.
-            m_window.Click("m_landLineBtn");
             // The voice dictionary the start builds from the phone book.
             Wait.For(() => File.Exists(ConstVariable.GetPhoneBookDictionary()) && File.ReadAllText(ConstVariable.GetPhoneBookDictionary()).Contains("adam green"), "the dictionary");
         }
