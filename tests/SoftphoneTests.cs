@@ -84,20 +84,46 @@ namespace GarsaTo.Tests
             Assert.Equal((byte)MODE.PSTN, m_window.Sent(MESSAGE_ID.PC_MODE_REQ).Last()[0]);
         }
 
-        [Fact]
-        public void LyncCallAnsweredOnThePanelIsHeldWhenASkypeCallIsAnswered()
+        private static ModalityState Audio(Conversation call)
         {
-            Conversation lync = LyncClient.GetClient().ReceiveCall("Carol King");
-            RingsTheHeadset();
-            Click("m_lyncIMControl", "m_LyncCallControl");
-            Wait.For(() => lync.Modalities[ModalityTypes.AudioVideo].State == ModalityState.Connected, "the Lync answer");
-            m_window.LineStatus(CALL_STATUS.LINE_FREE, CALL_STATUS.LINE_CONNECTED);
+            return call.Modalities[ModalityTypes.AudioVideo].State;
+        }
 
+        [Fact]
+        public void AnsweredLyncAndSkypeCallsHoldEachOtherAndALaterLyncCallEndedByTheFarEndHangsUpTheHeadset()
+        {
             CallClass skype = SkypeClass.ReceiveCall("Bob Brown");
-            Wait.For(() => State("m_skypeIMControl", "m_SkypeStateLabel").Contains("Bob Brown"), "the Skype call");
+            RingsTheHeadset();
             Click("m_skypeIMControl", "m_SkypeCallControl");
             Wait.For(() => skype.Status == TCallStatus.clsInProgress, "the Skype answer");
-            Wait.For(() => lync.Modalities[ModalityTypes.AudioVideo].State == ModalityState.OnHold, "the Lync call held");
+            m_window.LineStatus(CALL_STATUS.LINE_FREE, CALL_STATUS.LINE_CONNECTED);
+
+            Conversation lync = LyncClient.GetClient().ReceiveCall("Dave Lee");
+            Wait.For(() => State("m_lyncIMControl", "m_LyncStateLabel").Contains("Dave Lee"), "the Lync call");
+            Click("m_lyncIMControl", "m_LyncCallControl");
+            Wait.For(() => Audio(lync) == ModalityState.Connected && skype.Status == TCallStatus.clsLocalHold, "the Lync answer, holding Skype");
+            Click("m_skypeIMControl", "m_SkypeCallControl");
+            Wait.For(() => skype.Status == TCallStatus.clsInProgress && Audio(lync) == ModalityState.OnHold, "Skype resumed, holding Lync");
+
+            // The held Lync call ends at the far end, then Skype's on the window.
+            lync.FarEndHangsUp();
+            Wait.For(() => !LyncClient.GetClient().ConversationManager.Conversations.Any(), "the Lync call to end");
+            int onHook = m_window.Sent(MESSAGE_ID.PC_HS_ONHOOK_REQ).Length;
+            Click("m_skypeIMControl", "m_SkypeCallFinish");
+            Wait.For(() => m_window.Sent(MESSAGE_ID.PC_HS_ONHOOK_REQ).Length > onHook, "the headset hung up after Skype", 15000);
+            m_window.LineStatus(CALL_STATUS.LINE_FREE);
+
+            // A new Lync call, answered on the headset and ended by the far end.
+            int rings = m_window.Sent(MESSAGE_ID.PC_RING_IND).Count(ring => ring[1] == (byte)RING_STATUS.RING_ON);
+            lync = LyncClient.GetClient().ReceiveCall("Frank Moss");
+            Wait.For(() => State("m_lyncIMControl", "m_LyncStateLabel").Contains("Frank Moss"), "the second Lync call");
+            m_window.Base.Message(MESSAGE_ID.PC_MODE_CFM, (byte)MODE.USB_PSTN);
+            Wait.For(() => m_window.Sent(MESSAGE_ID.PC_RING_IND).Count(ring => ring[1] == (byte)RING_STATUS.RING_ON) > rings, "the headset to ring", 15000);
+            m_window.LineStatus(CALL_STATUS.LINE_FREE, CALL_STATUS.LINE_CONNECTED);
+            Wait.For(() => Audio(lync) == ModalityState.Connected, "the headset's answer");
+            onHook = m_window.Sent(MESSAGE_ID.PC_HS_ONHOOK_REQ).Length;
+            lync.FarEndHangsUp();
+            Wait.For(() => m_window.Sent(MESSAGE_ID.PC_HS_ONHOOK_REQ).Length > onHook, "the headset hung up after Lync", 15000);
         }
 
         [Fact]

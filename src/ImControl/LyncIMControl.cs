@@ -232,8 +232,10 @@ namespace VelvoNix.ImControl
 
         /// <summary>
         /// Follows the audio of each call. A call that starts ringing, or goes out, becomes current
-        /// and is reported to the host with the contact's name in Tag. When the current call's
-        /// audio ends, the first remaining call becomes current. Every change redraws the panel.
+        /// and is reported to the host with the contact's name in Tag. When a call's audio ends,
+        /// the first remaining call becomes current if it was the current one, and the end is
+        /// reported; the client reports it again when it removes the conversation, and the host
+        /// takes the two as one. Every change redraws the panel.
         /// </summary>
         private void LyncIMControl_ModalityStateChanged(object sender, ModalityStateChangedEventArgs e)
         {
@@ -269,6 +271,11 @@ namespace VelvoNix.ImControl
                     {
                         List<Conversation> callList = GetCallList();
                         m_CurrentConversation = callList.Count == 0 ? null : callList[0];
+                    }
+                    if (OnCallEnded != null)
+                    {
+                        this.Tag = GetContactName(call);
+                        OnCallEnded.Invoke(this);
                     }
                     break;
             }
