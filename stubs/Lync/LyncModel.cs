@@ -338,6 +338,11 @@ namespace Microsoft.Lync.Model.Conversation
 
         internal void ChangeState(ModalityState state)
         {
+            // No change, no event: a call that has ended can't be hung up again.
+            if (State == state)
+            {
+                return;
+            }
             State = state;
             ClientThread.Raise(ModalityStateChanged, this, new ModalityStateChangedEventArgs { NewState = state });
             if (this == m_conversation.Modalities[ModalityTypes.AudioVideo])
