@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -449,16 +448,6 @@ namespace VelvoNix
         public virtual bool IsHaveCall()
         {
             return false;
-        }
-
-        /// <summary>
-        /// The call after the current one (step 1) or before it (step -1), wrapping round at the
-        /// ends. A current call that is no longer listed leads to the first.
-        /// </summary>
-        protected static T StepThroughCalls<T>(List<T> callList, T current, int step)
-        {
-            int index = callList.IndexOf(current);
-            return index < 0 ? callList[0] : callList[(index + step + callList.Count) % callList.Count];
         }
     }
 }

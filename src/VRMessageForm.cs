@@ -86,14 +86,13 @@ namespace VelvoNix
                 pn.ExpandAll();
                 list.Add(pn);
             }
-            // Each name adds the first contact not yet listed whose name matches case-insensitively,
-            // so a name given twice lists two contacts of that name. Rows that match no name are
-            // left out.
+            // Each name adds only the first contact whose name matches case-insensitively. Rows
+            // that match no name are left out.
             foreach (string name in names)//sort the items 
             {
                 foreach (TreeNode pn in list)
                 {
-                    if (pn.TreeView == null && pn.Text.Equals(name, System.StringComparison.InvariantCultureIgnoreCase))
+                    if (pn.Text.Equals(name, System.StringComparison.InvariantCultureIgnoreCase))
                     {
                         m_phoneBookView.Nodes.Add(pn);
                         break;

@@ -83,16 +83,15 @@ namespace GarsaTo.Tests
         }
 
         [Fact]
-        public void TwoContactsOfOneNameAreListedToChooseFrom()
+        public void NameOfTwoContactsIsAskedAboutListingTheFirstContact()
         {
             Start(() => MDBController.AddBookData("Adam Green", "", "5553333", "", "", "1"));
             Say("call adam green");
 
             VRMessageForm choice = null;
             Wait.For(() => (choice = Ui.Run(() => Application.OpenForms.OfType<VRMessageForm>().SingleOrDefault(form => form.Visible))) != null
-                && Ui.Run(() => Screen.Find<TreeView>(choice, "m_phoneBookView").Nodes.Count) == 2, "the choice", 10000);
-            Assert.Equal(new[] { "5551234", "5553333" }, Ui.Run(() => Screen.Find<TreeView>(choice, "m_phoneBookView").Nodes.Cast<TreeNode>()
-                .SelectMany(contact => contact.Nodes.Cast<TreeNode>()).Where(number => number.Name != VelvoNix.Properties.Resources.PhoneNodeMobile)
+                && Ui.Run(() => Screen.Find<TreeView>(choice, "m_phoneBookView").Nodes.Count) == 1, "the choice", 10000);
+            Assert.Equal(new[] { "5551234", "5559876" }, Ui.Run(() => Screen.Find<TreeView>(choice, "m_phoneBookView").Nodes[0].Nodes.Cast<TreeNode>()
                 .Select(number => number.Text).OrderBy(number => number).ToArray()));
         }
 

@@ -749,7 +749,15 @@ namespace VelvoNix.ImControl
                 return;
             }
 
-            m_CurrentConversation = StepThroughCalls(callList, m_CurrentConversation, -1);
+            int index = GetCallIndex(m_CurrentConversation, callList);
+            if (index == 0)
+            {
+                m_CurrentConversation = callList[callList.Count - 1];
+            }
+            else
+            {
+                m_CurrentConversation = callList[index - 1];
+            }
 
             SetControl();
         }
@@ -766,7 +774,15 @@ namespace VelvoNix.ImControl
                 return;
             }
 
-            m_CurrentConversation = StepThroughCalls(callList, m_CurrentConversation, 1);
+            int index = GetCallIndex(m_CurrentConversation, callList);
+            if (index < callList.Count - 1)
+            {
+                m_CurrentConversation = callList[index + 1];
+            }
+            else
+            {
+                m_CurrentConversation = callList[0];
+            }
 
             SetControl();
         }

@@ -269,14 +269,28 @@ namespace VelvoNix.Skype
             StepCurrentCall(1);
         }
 
+        /// <summary>
+        /// Steps back (-1) or forward (1) through the calls, wrapping round at the ends.
+        /// </summary>
         private void StepCurrentCall(int step)
         {
             List<CallClass> callList = GetCallList();
-            if (callList.Count != 0)
+            if (callList.Count == 0)
             {
-                m_currentCall = StepThroughCalls(callList, m_currentCall, step);
-                SetControl();
+                return;
             }
+
+            int index = callList.IndexOf(m_currentCall);
+            if (step < 0)
+            {
+                m_currentCall = index == 0 ? callList[callList.Count - 1] : callList[index - 1];
+            }
+            else
+            {
+                m_currentCall = index < callList.Count - 1 ? callList[index + 1] : callList[0];
+            }
+
+            SetControl();
         }
         #endregion
 

@@ -59,7 +59,7 @@ namespace VelvoNix.VRControl
         private int m_session;
 
         /// <summary>
-        /// The contacts offered when several fit, and the one whose phone type is asked for.
+        /// The names offered when several contacts fit, and the one whose phone type is asked for.
         /// </summary>
         private string[] m_choiceNames = new string[0];
         private string m_chosenName;
@@ -328,7 +328,8 @@ namespace VelvoNix.VRControl
                 }
             }
 
-            // One entry a contact, so that two contacts of one name are both offered.
+            // Counted a contact each, so that a name of two contacts is asked about; each name is
+            // offered once.
             string[] contacts = names.Count == 0 ? new string[0]
                 : MDBController.GetPhoneContactByNames(names.ToArray()).Rows.Cast<System.Data.DataRow>().Select(row => row[1].ToString()).ToArray();
             if (contacts.Length == 0)
@@ -341,8 +342,8 @@ namespace VelvoNix.VRControl
             }
             else
             {
-                m_choiceNames = contacts;
-                OnNamesReturnFromVREngine?.Invoke(contacts);
+                m_choiceNames = contacts.Distinct().ToArray();
+                OnNamesReturnFromVREngine?.Invoke(m_choiceNames);
                 Ask(Voice.MultipleNames, VR_TYPE.ItemChoiceCommand);
             }
         }
