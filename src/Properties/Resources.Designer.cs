@@ -1898,7 +1898,7 @@ namespace VelvoNix.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Conference call with {0} &amp;  {1}.
+        ///   Looks up a localized string similar to Conference call with.
         /// </summary>
         internal static string SoftPhoneConferenceCall {
             get {
@@ -1971,7 +1971,7 @@ namespace VelvoNix.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Speaking softphone call with {0}.
+        ///   Looks up a localized string similar to Speaking softphone call with.
         /// </summary>
         internal static string SoftPhoneOnCallWith {
             get {
@@ -1980,7 +1980,7 @@ namespace VelvoNix.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to On Softphone call with {0}.
+        ///   Looks up a localized string similar to On call.
         /// </summary>
         internal static string SoftPhoneOnCallWith2 {
             get {
