@@ -127,6 +127,21 @@ namespace GarsaTo.Tests
         }
 
         [Fact]
+        public void LyncSigningOutAndBackInShowsOnThePanel()
+        {
+            LyncClient.GetClient().SignOut();
+            try
+            {
+                Wait.For(() => State("m_lyncIMControl", "m_LyncStateLabel") == Resources.SoftPhoneLoggedOut, "the sign-out");
+            }
+            finally
+            {
+                LyncClient.GetClient().SignIn();
+            }
+            Wait.For(() => State("m_lyncIMControl", "m_LyncStateLabel") == Resources.SoftPhoneLoggedIn, "the sign-in");
+        }
+
+        [Fact]
         public void DeclinedCallIsRefusedOnTheClient()
         {
             CallClass call = SkypeClass.ReceiveCall("Bob Brown");

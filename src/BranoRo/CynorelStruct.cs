@@ -760,6 +760,7 @@ namespace BranoRo
         public byte bs_rhl_mic_vol;
         public byte bs_usb_mic_vol;
         public byte spk_muted_headsets;
+        public BOOL pstn_line_available;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]

@@ -9,16 +9,12 @@ namespace AudioSwitcher.AudioApi
 {
     public enum DeviceType
     {
-        Playback,
-        Capture,
-        All
+        Playback
     }
 
     public enum Role
     {
-        Console,
-        Multimedia,
-        Communications
+        Console
     }
 }
 
@@ -64,7 +60,15 @@ namespace AudioSwitcher.AudioApi.CoreAudio
                 CoreAudioSession session;
                 if (!m_sessions.TryGetValue(process.Id, out session))
                 {
-                    session = new CoreAudioSession { Id = process.Id + "|" + process.ProcessName + ".exe" };
+                    try
+                    {
+                        session = new CoreAudioSession { Id = process.Id + "|" + process.ProcessName + ".exe" };
+                    }
+                    catch (System.InvalidOperationException)
+                    {
+                        // The process has ended since it was listed: it has no session.
+                        continue;
+                    }
                     m_sessions[process.Id] = session;
                 }
                 sessions.Add(session);

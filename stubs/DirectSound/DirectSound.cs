@@ -86,12 +86,6 @@ namespace Microsoft.DirectX.DirectSound
         }
     }
 
-    public struct BufferStatus
-    {
-        public bool Playing;
-        public bool Looping;
-    }
-
     public class SecondaryBuffer : IDisposable
     {
         /// <summary>
@@ -117,24 +111,16 @@ namespace Microsoft.DirectX.DirectSound
             m_file = fileName;
         }
 
-        public BufferStatus Status { get; private set; }
-
-        /// <summary>
-        /// A buffer played once ends by itself; a looping one plays until stopped.
-        /// </summary>
         public void Play(int priority, BufferPlayFlags flags)
         {
             lock (Played)
             {
                 Played.Add(m_file);
             }
-            bool looping = (flags & BufferPlayFlags.Looping) != 0;
-            Status = new BufferStatus { Playing = looping, Looping = looping };
         }
 
         public void Stop()
         {
-            Status = new BufferStatus();
         }
 
         public void Dispose()

@@ -1,9 +1,10 @@
 // Stand-in for the Lync client program as its SDK (Microsoft.Lync.Model) shows it. The client is a
 // host program and is not rebuilt: this keeps the state of its calls and raises the client's
 // events when that state changes, as the client does: a moment after the request, on a thread of
-// its own, to each subscriber in turn. The one client of the process is signed in. Its other
+// its own, to each subscriber in turn. The one client of the process starts signed in. Its other
 // side, what the far end and the client's own window do, is reached through
-// LyncClient.ReceiveCall and PlaceCall and Conversation.FarEndAnswers and FarEndHangsUp.
+// LyncClient.ReceiveCall, PlaceCall, SignOut and SignIn and Conversation.FarEndAnswers and
+// FarEndHangsUp.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -101,6 +102,31 @@ namespace Microsoft.Lync.Model
         public Conversation.Conversation PlaceCall(string displayName)
         {
             return ConversationManager.Add(displayName, ModalityState.Connecting);
+        }
+
+        /// <summary>
+        /// The user signs out in the client's own window.
+        /// </summary>
+        public void SignOut()
+        {
+            ChangeState(ClientState.SignedOut);
+        }
+
+        /// <summary>
+        /// The user signs in again.
+        /// </summary>
+        public void SignIn()
+        {
+            ChangeState(ClientState.SignedIn);
+        }
+
+        private void ChangeState(ClientState state)
+        {
+            ClientThread.Later(() =>
+            {
+                State = state;
+                ClientThread.Raise(StateChanged, this, new ClientStateChangedEventArgs { NewState = state });
+            }, null, null);
         }
     }
 }

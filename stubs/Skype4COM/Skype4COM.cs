@@ -131,7 +131,7 @@ namespace SKYPE4COMLib
             Status = TCallStatus.clsUnplaced;
         }
 
-        public TCallStatus Status { get; set; }
+        public TCallStatus Status { get; private set; }
 
         public string PartnerDisplayName { get; private set; }
 
