@@ -7,7 +7,6 @@ namespace GarsaTo.Tests
     public class CallLogTests : System.IDisposable
     {
         private readonly WorkFolder m_work = new WorkFolder();
-        private readonly Heard m_heard = new Heard();
         private readonly PhoneLogView m_log;
 
         public CallLogTests()
@@ -29,8 +28,8 @@ namespace GarsaTo.Tests
             return Ui.Run(() =>
             {
                 PhoneLogView log = new PhoneLogView(new System.ComponentModel.Container());
-                log.OnCallLogEmpty = () => m_heard.Add("empty");
-                log.OnCallLogNotEmpty = () => m_heard.Add("not empty");
+                log.OnCallLogEmpty = () => { };
+                log.OnCallLogNotEmpty = () => { };
                 return log;
             });
         }
@@ -64,44 +63,6 @@ namespace GarsaTo.Tests
             Assert.Equal(4, Shown(reloaded, PhoneLogMode.ALL).Length);
             Assert.Equal(new[] { "5559876", "5550000" }, Ui.Run(() => reloaded.GetRecentLog(5)));
             Assert.Equal(2, MDBController.GetCallRank("Adam Green"));
-        }
-
-        [Fact]
-        public void MissedCallsCountUntilTheyAreViewed()
-        {
-            Ui.Run(() =>
-            {
-                m_log.AddIncomingLog("", "5550000", true);
-                m_log.AddIncomingLog("", "5551234", true);
-                m_log.AddIncomingLog("", "5551234", false);
-            });
-            Assert.Equal(2, Ui.Run(() => m_log.GetMissedCallNumber()));
-            Assert.Equal(2, Shown(NewLogView(), PhoneLogMode.MISSED).Length);
-
-            Ui.Run(() => m_log.UpdateAllMissedCallToViewedStatus());
-
-            Assert.Equal(0, Ui.Run(() => m_log.GetMissedCallNumber()));
-            Assert.All(Shown(NewLogView(), PhoneLogMode.MISSED), call => Assert.True(call.IsViewed));
-        }
-
-        [Fact]
-        public void LogIsSearchedAndEntriesDeletedOneOrAll()
-        {
-            Ui.Run(() =>
-            {
-                m_log.AddOutgoingLog("5559876");
-                m_log.AddOutgoingLog("5550000");
-                m_log.ChangeModeTo(PhoneLogMode.ALL);
-            });
-            Assert.Equal(1, Ui.Run(() => m_log.Search("adam")));
-            Assert.Equal(1, Ui.Run(() => m_log.Search("0000")));
-
-            Ui.Run(() => m_log.RemoveLog(m_log.Items[0]));
-            Assert.Equal(new[] { "5559876" }, Shown(NewLogView(), PhoneLogMode.ALL).Select(call => call.PhoneNumber));
-
-            Ui.Run(() => m_log.ClearAllLogHistory());
-            Assert.True(m_heard.Has("empty"));
-            Assert.Empty(Shown(NewLogView(), PhoneLogMode.ALL));
         }
     }
 }

@@ -45,6 +45,25 @@ namespace GarsaTo.Tests
             Assert.Null(Ui.Run(() => Screen.Find<PictureBox>(m_window.Form, "m_batteryImg").Image));
         }
 
+        private void Type5551234()
+        {
+            // 5 5 5 1 2 3 4 on the keypad.
+            foreach (string key in new[] { "button36", "button36", "button36", "button31", "button33", "button34", "button35" })
+            {
+                m_window.Click(key);
+            }
+        }
+
+        [Fact]
+        public void TypedNumberIsFormattedWithTheHomeAreaCode()
+        {
+            Ui.Run(() => Screen.Find<TextBox>(m_window.Form, "m_HomeCodeTxt").Text = "212");
+            m_window.Click("m_landLineBtn");
+            Type5551234();
+            m_window.Click("m_formatNumberBtn");
+            Assert.Equal("212-555-1234", m_window.Text("m_recentCB"));
+        }
+
         [Fact]
         public void TypedNumberIsDialledOnceTheLineIsUpAndTheCallIsLoggedWhenDropped()
         {
@@ -52,11 +71,7 @@ namespace GarsaTo.Tests
             m_window.Click("m_dialBtn");
             Assert.Empty(m_window.Sent(MESSAGE_ID.PC_HS_OFFHOOK_REQ));
 
-            // 5 5 5 1 2 3 4 on the keypad.
-            foreach (string key in new[] { "button36", "button36", "button36", "button31", "button33", "button34", "button35" })
-            {
-                m_window.Click(key);
-            }
+            Type5551234();
             Assert.Equal("5551234", m_window.Text("m_recentCB"));
             m_window.Click("m_dialBtn");
             Assert.Equal(new byte[] { 1 }, m_window.Sent(MESSAGE_ID.PC_HS_OFFHOOK_REQ).Single().Take(1));
@@ -170,7 +185,7 @@ namespace GarsaTo.Tests
         /// </summary>
         private string TakeUpgrade(byte[] firmware, int refusedBlock)
         {
-            Wait.For(() => m_window.Sent(MESSAGE_ID.PC_PATCH_REQ).Length == 1, "the upgrade request", 15000);
+            Wait.For(() => m_window.Sent(MESSAGE_ID.PC_PATCH_REQ).Length == 1, "the upgrade request");
             Assert.Equal(new byte[] { (byte)firmware.Length, 0 }.Concat(System.Security.Cryptography.MD5.Create().ComputeHash(firmware)),
                 m_window.Sent(MESSAGE_ID.PC_PATCH_REQ)[0].Take(18));
             m_window.Base.Message(MESSAGE_ID.PC_PATCH_CFM, (byte)BOOL.CMW_TRUE);
@@ -189,7 +204,7 @@ namespace GarsaTo.Tests
                 Wait.For(() => Ui.Run(() => Screen.Find<ProgressBar>(m_window.Form, "m_frmUpgradeProcessBar").Value) > blocks, "the wait for the base");
                 m_window.Base.Message(MESSAGE_ID.PC_PATCH_FINISH_IND, (byte)BOOL.CMW_TRUE);
             }
-            Wait.For(() => Ui.Run(() => Screen.Find<Button>(m_window.Form, "m_firmwareUpdateOk").Visible), "the result", 10000);
+            Wait.For(() => Ui.Run(() => Screen.Find<Button>(m_window.Form, "m_firmwareUpdateOk").Visible), "the result");
             Assert.Equal(Ui.Run(() => Screen.Find<ProgressBar>(m_window.Form, "m_frmUpgradeProcessBar").Maximum), Ui.Run(() => Screen.Find<ProgressBar>(m_window.Form, "m_frmUpgradeProcessBar").Value));
             return m_window.Text("m_firmwareUpgradeLabel");
         }
@@ -209,7 +224,7 @@ namespace GarsaTo.Tests
             m_window.Base.Message(MESSAGE_ID.PC_VERSION_CFM, new byte[16].Concat(System.Text.Encoding.ASCII.GetBytes(baseVersion.PadRight(32, '\0'))).ToArray());
             Wait.For(() => ConstVariable.FirmwareVersion == baseVersion, "the base's version");
             m_window.Click("btnCheckNewVersionFM");
-            Wait.For(() => Ui.Run(() => Screen.Find<Button>(m_window.Form, "btnCheckNewVersionFM").Enabled), "the firmware check", 15000);
+            Wait.For(() => Ui.Run(() => Screen.Find<Button>(m_window.Form, "btnCheckNewVersionFM").Enabled), "the firmware check");
             return m_window.Text("m_UpdateVersionLblFM");
         }
 
@@ -222,7 +237,7 @@ namespace GarsaTo.Tests
                 m_window.Click("m_SupportBtn");
                 Assert.Contains("1.0.1", CheckFirmware("01.00.00"));
                 m_window.Click("btnDownloadFM");
-                Wait.For(() => Ui.Run(() => Screen.Find<Button>(m_window.Form, "btnUpdateNowFM").Visible), "the download", 15000);
+                Wait.For(() => Ui.Run(() => Screen.Find<Button>(m_window.Form, "btnUpdateNowFM").Visible), "the download");
 
                 m_window.Click("btnUpdateNowFM");
                 Assert.Equal("Firmware upgrade successful.", TakeUpgrade(System.IO.File.ReadAllBytes(System.IO.Path.Combine(server.Files, "firmware.bin")), 9));

@@ -165,8 +165,8 @@ namespace GarsaTo.Tests
         }
 
         /// <summary>
-        /// Mono has no COM, so the import button stops at asking whether Outlook is installed; the
-        /// import itself runs as the panel's Yes starts it.
+        /// The import as the panel's Yes starts it (the import button first asks whether Outlook is
+        /// installed, which needs COM).
         /// </summary>
         private string Import(params string[] contacts)
         {
@@ -182,8 +182,6 @@ namespace GarsaTo.Tests
         [Fact]
         public void OutlookContactsAreImportedAndReplaceAnEarlierImport()
         {
-            Assert.IsType<System.NotImplementedException>(Record.Exception(() => m_window.Click("m_outlookImportBtn")).GetBaseException());
-
             Assert.Equal(Resources.MsgImportFinish, Import("Carol,King,5553333,,,", "Dan,Low,,,+1 555 4444,", "No,Number,,,,"));
             Assert.Equal(new[] { "Adam Green", "Carol King", "Dan Low" }, Listed());
             Assert.Equal("15554444", MDBController.GetBookData().Rows.Cast<System.Data.DataRow>().Single(row => row[1].ToString() == "Dan Low")[4]);

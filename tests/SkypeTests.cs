@@ -13,6 +13,7 @@ namespace GarsaTo.Tests
 
         public SkypeTests()
         {
+            SkypeClient.Restart();
             // Skype counts as installed where its path is registered.
             Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Skype\Phone").SetValue("SkypePath", "/usr/bin/skype");
             m_control = Ui.Run(() =>

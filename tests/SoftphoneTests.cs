@@ -22,6 +22,7 @@ namespace GarsaTo.Tests
 
         public SoftphoneTests()
         {
+            SkypeClient.Restart();
             Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Skype\Phone").SetValue("SkypePath", "/usr/bin/skype");
             Registry.LocalMachine.CreateSubKey(@"SOFTWARE\IM Providers\Communicator").SetValue("ProcessName", "lync.exe");
             m_window = new MainWindow(() => File.WriteAllText(ConstVariable.GetSettingPath(), "<Content><m_DefaultModeCbo>1</m_DefaultModeCbo></Content>"));
@@ -110,7 +111,7 @@ namespace GarsaTo.Tests
             Wait.For(() => !LyncClient.GetClient().ConversationManager.Conversations.Any(), "the Lync call to end");
             int onHook = m_window.Sent(MESSAGE_ID.PC_HS_ONHOOK_REQ).Length;
             Click("m_skypeIMControl", "m_SkypeCallFinish");
-            Wait.For(() => m_window.Sent(MESSAGE_ID.PC_HS_ONHOOK_REQ).Length > onHook, "the headset hung up after Skype", 15000);
+            Wait.For(() => m_window.Sent(MESSAGE_ID.PC_HS_ONHOOK_REQ).Length > onHook, "the headset hung up after Skype");
             m_window.LineStatus(CALL_STATUS.LINE_FREE);
 
             // A new Lync call, answered on the headset and ended by the far end.
@@ -118,12 +119,12 @@ namespace GarsaTo.Tests
             lync = LyncClient.GetClient().ReceiveCall("Frank Moss");
             Wait.For(() => State("m_lyncIMControl", "m_LyncStateLabel").Contains("Frank Moss"), "the second Lync call");
             m_window.Base.Message(MESSAGE_ID.PC_MODE_CFM, (byte)MODE.USB_PSTN);
-            Wait.For(() => m_window.Sent(MESSAGE_ID.PC_RING_IND).Count(ring => ring[1] == (byte)RING_STATUS.RING_ON) > rings, "the headset to ring", 15000);
+            Wait.For(() => m_window.Sent(MESSAGE_ID.PC_RING_IND).Count(ring => ring[1] == (byte)RING_STATUS.RING_ON) > rings, "the headset to ring");
             m_window.LineStatus(CALL_STATUS.LINE_FREE, CALL_STATUS.LINE_CONNECTED);
             Wait.For(() => Audio(lync) == ModalityState.Connected, "the headset's answer");
             onHook = m_window.Sent(MESSAGE_ID.PC_HS_ONHOOK_REQ).Length;
             lync.FarEndHangsUp();
-            Wait.For(() => m_window.Sent(MESSAGE_ID.PC_HS_ONHOOK_REQ).Length > onHook, "the headset hung up after Lync", 15000);
+            Wait.For(() => m_window.Sent(MESSAGE_ID.PC_HS_ONHOOK_REQ).Length > onHook, "the headset hung up after Lync");
         }
 
         [Fact]
@@ -176,7 +177,7 @@ namespace GarsaTo.Tests
 
         private void OpensTheAnnouncement()
         {
-            Wait.For(() => m_window.Sent(MESSAGE_ID.PC_VOICE_ANNOUNCE_SESSION_START_IND).Length > 0, "the announcement session", 10000);
+            Wait.For(() => m_window.Sent(MESSAGE_ID.PC_VOICE_ANNOUNCE_SESSION_START_IND).Length > 0, "the announcement session");
             m_window.Base.Message(MESSAGE_ID.PC_CALL_STATUS_IND, 0, (byte)CALL_STATUS.LINE_FREE, 0, 1, (byte)CALL_STATUS.LINE_FREE, 0,
                 2, (byte)CALL_STATUS.LINE_CONNECTED, 1, 3, (byte)CALL_STATUS.LINE_FREE, 0);
         }
@@ -192,7 +193,7 @@ namespace GarsaTo.Tests
             if (announce == 0)
             {
                 OpensTheAnnouncement();
-                Wait.For(() => SecondaryBuffer.Played.Contains(ConstVariable.GetTTS_WaveFilePath()), "the announcement", 15000);
+                Wait.For(() => SecondaryBuffer.Played.Contains(ConstVariable.GetTTS_WaveFilePath()), "the announcement");
                 Assert.Contains("Bob Brown", m_window.Spoken());
                 Assert.NotEmpty(m_window.Sent(MESSAGE_ID.PC_VOICE_ANNOUNCE_START_IND));
             }
@@ -217,8 +218,8 @@ namespace GarsaTo.Tests
             {
                 CallClass call = RingsWithTheHeadsetOffTheBase();
                 OpensTheAnnouncement();
-                Wait.For(() => m_window.Sent(MESSAGE_ID.PC_VOICE_RECOG_START_IND).Length > 0, "the recognition after the announcement", 15000);
-                Wait.For(() => m_window.Sent(MESSAGE_ID.PC_VOICE_ANNOUNCE_SESSION_STOP_IND).Length > 0, "the command", 10000);
+                Wait.For(() => m_window.Sent(MESSAGE_ID.PC_VOICE_RECOG_START_IND).Length > 0, "the recognition after the announcement");
+                Wait.For(() => m_window.Sent(MESSAGE_ID.PC_VOICE_ANNOUNCE_SESSION_STOP_IND).Length > 0, "the command");
                 m_window.Base.Message(MESSAGE_ID.PC_VOICE_ANNOUNCE_SESSION_STOP_REQ, 1);
                 if (result == TCallStatus.clsInProgress)
                 {

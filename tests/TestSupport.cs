@@ -16,9 +16,10 @@ namespace GarsaTo.Tests
     internal static class Wait
     {
         /// <summary>
-        /// Polls the condition until it holds, failing the test after the timeout.
+        /// Polls the condition until it holds, failing the test after the timeout: 15 s by default,
+        /// room enough for the program on a loaded machine.
         /// </summary>
-        public static void For(Func<bool> condition, string what, int timeoutMs = 5000)
+        public static void For(Func<bool> condition, string what, int timeoutMs = 15000)
         {
             DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
             while (!condition())
@@ -463,6 +464,29 @@ namespace GarsaTo.Tests
             });
             Base.Dispose();
             Work.Dispose();
+        }
+    }
+}
+
+namespace GarsaTo.Tests
+{
+    internal static class SkypeClient
+    {
+        /// <summary>
+        /// The Skype stand-in as a client just started: no calls, and none of the controls of the
+        /// windows that earlier tests closed attached to it.
+        /// </summary>
+        public static void Restart()
+        {
+            foreach (string list in new[] { "s_calls", "s_attached" })
+            {
+                System.Collections.IList items = (System.Collections.IList)typeof(SKYPE4COMLib.SkypeClass)
+                    .GetField(list, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+                lock (items)
+                {
+                    items.Clear();
+                }
+            }
         }
     }
 }

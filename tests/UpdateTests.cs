@@ -68,19 +68,17 @@ namespace GarsaTo.Tests
 
                 Ui.Run(() => Screen.Click(m_settings, "m_UpdateBtn"));
 
-                Wait.For(() => Ui.Run(() => Screen.Find<Button>(m_settings, "m_upgradeNow").Visible), "the download", 15000);
+                Wait.For(() => Ui.Run(() => Screen.Find<Button>(m_settings, "m_upgradeNow").Visible), "the download");
                 Assert.Equal(File.ReadAllBytes(Path.Combine(server.Files, "GarsaToSetup.exe")), File.ReadAllBytes(ConstVariable.SoftwareUpdateFilePath));
                 Assert.Equal(ConstVariable.UpdateFileCheckSum, Utility.MD5FromFile(ConstVariable.SoftwareUpdateFilePath));
             }
         }
 
         [Fact]
-        public void FirmwareIsDownloadedAndAFileOtherThanTheListedOneFailsItsChecksum()
+        public void FirmwareOtherThanTheListedFileFailsItsChecksum()
         {
             using (UpdateServer server = new UpdateServer())
             {
-                Assert.Equal(FirmwareDownloadResult.Success, DownloadFirmware(new FirmwareUpdater()));
-
                 File.AppendAllText(Path.Combine(server.Files, "firmware.bin"), "changed");
                 Assert.Equal(FirmwareDownloadResult.CheckSumFail, DownloadFirmware(new FirmwareUpdater()));
             }

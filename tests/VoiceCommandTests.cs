@@ -57,7 +57,7 @@ namespace GarsaTo.Tests
         {
             Start();
             Say("call adam green home");
-            Wait.For(() => m_window.Spoken().Contains(Voice.PhoneCalling), "the announcement", 10000);
+            Wait.For(() => m_window.Spoken().Contains(Voice.PhoneCalling), "the announcement");
             Assert.Contains("adam green", m_window.Spoken().Select(line => line.ToLowerInvariant()));
             SessionEnds();
 
@@ -83,16 +83,20 @@ namespace GarsaTo.Tests
         }
 
         [Fact]
-        public void NameOfTwoContactsIsAskedAboutListingTheFirstContact()
+        public void NamesThatFitAreListedToChooseFromEachWithItsFirstContact()
         {
-            Start(() => MDBController.AddBookData("Adam Green", "", "5553333", "", "", "1"));
-            Say("call adam green");
+            Start(() =>
+            {
+                MDBController.AddBookData("Adam Green", "", "5553333", "", "", "1");
+                MDBController.AddBookData("Adam Greene", "5550000", "", "", "", "1");
+            });
+            Say("call adam");
 
             VRMessageForm choice = null;
             Wait.For(() => (choice = Ui.Run(() => Application.OpenForms.OfType<VRMessageForm>().SingleOrDefault(form => form.Visible))) != null
-                && Ui.Run(() => Screen.Find<TreeView>(choice, "m_phoneBookView").Nodes.Count) == 1, "the choice", 10000);
-            Assert.Equal(new[] { "5551234", "5559876" }, Ui.Run(() => Screen.Find<TreeView>(choice, "m_phoneBookView").Nodes[0].Nodes.Cast<TreeNode>()
-                .Select(number => number.Text).OrderBy(number => number).ToArray()));
+                && Ui.Run(() => Screen.Find<TreeView>(choice, "m_phoneBookView").Nodes.Count) == 2, "the choice");
+            Assert.Equal(new[] { "Adam Green: 5551234 5559876", "Adam Greene: 5550000" }, Ui.Run(() => Screen.Find<TreeView>(choice, "m_phoneBookView").Nodes.Cast<TreeNode>()
+                .Select(contact => contact.Text + ":" + string.Concat(contact.Nodes.Cast<TreeNode>().Select(number => " " + number.Text).OrderBy(number => number))).OrderBy(contact => contact).ToArray()));
         }
 
         [Fact]
