@@ -186,7 +186,7 @@ namespace GarsaTo.Tests
         private string TakeUpgrade(byte[] firmware, int refusedBlock)
         {
             Wait.For(() => m_window.Sent(MESSAGE_ID.PC_PATCH_REQ).Length == 1, "the upgrade request");
-            Assert.Equal(new byte[] { (byte)firmware.Length, 0 }.Concat(System.Security.Cryptography.MD5.Create().ComputeHash(firmware)),
+            Assert.Equal(System.BitConverter.GetBytes((ushort)firmware.Length).Concat(System.Security.Cryptography.MD5.Create().ComputeHash(firmware)),
                 m_window.Sent(MESSAGE_ID.PC_PATCH_REQ)[0].Take(18));
             m_window.Base.Message(MESSAGE_ID.PC_PATCH_CFM, (byte)BOOL.CMW_TRUE);
             int blocks = (firmware.Length + 53) / 54;
