@@ -33,7 +33,7 @@ namespace GarsaTo.Tests
         /// </summary>
         private static string Dictionary()
         {
-            return string.Concat(new[] { ConstVariable.GetPhoneBookTxt(), ConstVariable.GetPhoneBookDictionary() }.Where(File.Exists).Select(File.ReadAllText));
+            return string.Concat(new[] { ConstVariable.GetPhoneBookTxt(), ConstVariable.GetPhoneBookDictionary() }.Where(File.Exists).Select(SharedFile.Read));
         }
 
         private T Find<T>(string name) where T : Control

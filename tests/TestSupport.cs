@@ -34,6 +34,21 @@ namespace GarsaTo.Tests
     /// The base stand-in's folder: what the program sent, and reports written as the base would
     /// send them.
     /// </summary>
+    internal static class SharedFile
+    {
+        /// <summary>
+        /// Reads a file that the program or its helpers write, shared, so that a test polling it
+        /// does not make their writes fail (Mono checks the sharing as Windows does).
+        /// </summary>
+        public static string Read(string file)
+        {
+            using (StreamReader reader = new StreamReader(new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+    }
+
     internal sealed class BaseFolder : IDisposable
     {
         public readonly string Folder;
@@ -52,11 +67,7 @@ namespace GarsaTo.Tests
             {
                 return new string[0];
             }
-            // Shared, so that the program can go on writing to the base meanwhile.
-            using (StreamReader reader = new StreamReader(new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
-            {
-                return reader.ReadToEnd().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
-            }
+            return SharedFile.Read(file).Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
         }
 
         public void Report(params byte[] report)

@@ -25,7 +25,7 @@ namespace GarsaTo.Tests
         {
             m_window = new MainWindow(beforeStart);
             // The voice dictionary the start builds from the phone book.
-            Wait.For(() => File.Exists(ConstVariable.GetPhoneBookDictionary()) && File.ReadAllText(ConstVariable.GetPhoneBookDictionary()).Contains("adam green"), "the dictionary");
+            Wait.For(() => File.Exists(ConstVariable.GetPhoneBookDictionary()) && SharedFile.Read(ConstVariable.GetPhoneBookDictionary()).Contains("adam green"), "the dictionary");
         }
 
         /// <summary>
