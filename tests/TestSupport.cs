@@ -30,10 +30,6 @@ namespace GarsaTo.Tests
         }
     }
 
-    /// <summary>
-    /// The base stand-in's folder: what the program sent, and reports written as the base would
-    /// send them.
-    /// </summary>
     internal static class SharedFile
     {
         /// <summary>
@@ -49,6 +45,10 @@ namespace GarsaTo.Tests
         }
     }
 
+    /// <summary>
+    /// The base stand-in's folder: what the program sent, and reports written as the base would
+    /// send them.
+    /// </summary>
     internal sealed class BaseFolder : IDisposable
     {
         public readonly string Folder;
@@ -63,11 +63,7 @@ namespace GarsaTo.Tests
         public string[] Sent()
         {
             string file = Path.Combine(Folder, "to-base.txt");
-            if (!File.Exists(file))
-            {
-                return new string[0];
-            }
-            return SharedFile.Read(file).Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            return File.Exists(file) ? SharedFile.Read(file).Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries) : new string[0];
         }
 
         public void Report(params byte[] report)

@@ -1,8 +1,8 @@
 // Stand-in for Managed DirectX's DirectSound (Microsoft.DirectX.DirectSound). It is a sound
 // renderer and is not rebuilt: this machine has one playback device, listed after the primary
 // sound driver that stands for the default one, as DirectSound lists them; a buffer opens and
-// checks the wave file it is given, and Play and Stop keep its playing state. No sound is made;
-// what would have been heard is listed in SecondaryBuffer.Played, oldest first.
+// checks the wave file it is given. No sound is made; what would have been heard is listed in
+// SecondaryBuffer.Played, oldest first.
 using System;
 using System.Collections;
 using System.Collections.Generic;
