@@ -15,6 +15,7 @@ namespace GarsaTo.Tests
 
         public LyncTests()
         {
+            LyncClientStandIn.Restart();
             // Lync counts as installed where its IM provider is registered.
             Registry.LocalMachine.CreateSubKey(@"SOFTWARE\IM Providers\Communicator").SetValue("ProcessName", "lync.exe");
             m_control = Ui.Run(() =>
@@ -32,18 +33,32 @@ namespace GarsaTo.Tests
                 Ui.Host.Controls.Add(control);
                 return control;
             });
-            Wait.For(() => m_heard.Has("ready"), "the control to find the client");
+            try
+            {
+                Wait.For(() => m_heard.Has("ready"), "the control to find the client");
+            }
+            catch
+            {
+                Dispose();
+                throw;
+            }
         }
 
         public void Dispose()
         {
-            foreach (Conversation call in LyncClient.GetClient().ConversationManager.Conversations)
+            try
             {
-                call.FarEndHangsUp();
+                foreach (Conversation call in LyncClient.GetClient().ConversationManager.Conversations)
+                {
+                    call.FarEndHangsUp();
+                }
+                Wait.For(() => !LyncClient.GetClient().ConversationManager.Conversations.Any() && !LyncClientStandIn.Busy, "the calls to end");
             }
-            Wait.For(() => !LyncClient.GetClient().ConversationManager.Conversations.Any(), "the calls to end");
-            Ui.Run(() => m_control.Dispose());
-            Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\IM Providers");
+            finally
+            {
+                Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\IM Providers");
+                Ui.Run(() => m_control.Dispose());
+            }
         }
 
         private Conversation Ringing()

@@ -35,8 +35,15 @@ namespace GarsaTo.Tests
 
         public void Dispose()
         {
-            Ui.Run(() => m_control.Dispose());
-            Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Skype");
+            try
+            {
+                Wait.For(() => !SkypeClient.Busy, "the client's last report");
+            }
+            finally
+            {
+                Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Skype");
+                Ui.Run(() => m_control.Dispose());
+            }
         }
 
         private CallClass Ringing()

@@ -23,26 +23,42 @@ namespace GarsaTo.Tests
         public SoftphoneTests()
         {
             SkypeClient.Restart();
+            LyncClientStandIn.Restart();
             Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Skype\Phone").SetValue("SkypePath", "/usr/bin/skype");
             Registry.LocalMachine.CreateSubKey(@"SOFTWARE\IM Providers\Communicator").SetValue("ProcessName", "lync.exe");
-            m_window = new MainWindow(() => File.WriteAllText(ConstVariable.GetSettingPath(), "<Content><m_DefaultModeCbo>1</m_DefaultModeCbo></Content>"));
-            Wait.For(() => State("m_lyncIMControl", "m_LyncStateLabel") == Resources.SoftPhoneLoggedIn, "Lync");
+            try
+            {
+                m_window = new MainWindow(() => File.WriteAllText(ConstVariable.GetSettingPath(), "<Content><m_DefaultModeCbo>1</m_DefaultModeCbo></Content>"));
+                Wait.For(() => State("m_lyncIMControl", "m_LyncStateLabel") == Resources.SoftPhoneLoggedIn, "Lync");
+            }
+            catch
+            {
+                Dispose();
+                throw;
+            }
         }
 
         public void Dispose()
         {
-            foreach (CallClass call in new SkypeClass().ActiveCalls)
+            try
             {
-                call.FarEndHangsUp();
+                foreach (CallClass call in new SkypeClass().ActiveCalls)
+                {
+                    call.FarEndHangsUp();
+                }
+                foreach (Conversation call in LyncClient.GetClient().ConversationManager.Conversations)
+                {
+                    call.FarEndHangsUp();
+                }
+                Wait.For(() => !new SkypeClass().ActiveCalls.Any() && !LyncClient.GetClient().ConversationManager.Conversations.Any()
+                    && !SkypeClient.Busy && !LyncClientStandIn.Busy, "the calls to end");
             }
-            foreach (Conversation call in LyncClient.GetClient().ConversationManager.Conversations)
+            finally
             {
-                call.FarEndHangsUp();
+                Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Skype");
+                Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\IM Providers");
+                m_window?.Dispose();
             }
-            Wait.For(() => !new SkypeClass().ActiveCalls.Any() && !LyncClient.GetClient().ConversationManager.Conversations.Any(), "the calls to end");
-            m_window.Dispose();
-            Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Skype");
-            Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\IM Providers");
         }
 
         private string State(string control, string label)
@@ -70,7 +86,7 @@ namespace GarsaTo.Tests
         {
             CallClass call = SkypeClass.ReceiveCall("Bob Brown");
             RingsTheHeadset();
-            Assert.Contains("Bob Brown", State("m_skypeIMControl", "m_SkypeStateLabel"));
+            Wait.For(() => State("m_skypeIMControl", "m_SkypeStateLabel").Contains("Bob Brown"), "the caller on the panel");
 
             // The headset goes off hook: the base connects the PC line.
             m_window.LineStatus(CALL_STATUS.LINE_FREE, CALL_STATUS.LINE_CONNECTED);

@@ -376,20 +376,29 @@ namespace GarsaTo.Tests
 
         public MainWindow(Action beforeStart = null)
         {
-            VelvoNix.MDBController.AddBookData("Adam Green", "5551234", "", "5559876", "", "1");
-            beforeStart?.Invoke();
-            Engines.Deploy();
-            Form = Ui.Run(() =>
+            try
             {
-                VelvoNix.MainForm form = new VelvoNix.MainForm();
-                form.Show();
-                return form;
-            });
-            Base.Message(MESSAGE_ID.PC_PING_REQ);
-            Wait.For(() => Base.Sent(MESSAGE_ID.PC_VERSION_REQ).Length == 1 && Base.Sent(MESSAGE_ID.PC_BASE_STATUS_REQ).Length == 1, "the status requests");
-            // Idle, one headset, landline mode, headset 1 at speaker volume 3, landline microphone at 2.
-            Base.Message(MESSAGE_ID.PC_BASE_STATUS_CFM, (byte)BASE_STATUS.BS_IDLE, 1, (byte)MODE.PSTN, 0, 0, 3, 0, 2, 0, 4, 0, 1);
-            Wait.For(() => Text("m_modeName") == VelvoNix.Properties.Resources.PSTNMODE, "the mode");
+                VelvoNix.MDBController.AddBookData("Adam Green", "5551234", "", "5559876", "", "1");
+                beforeStart?.Invoke();
+                Engines.Deploy();
+                Form = Ui.Run(() =>
+                {
+                    VelvoNix.MainForm form = new VelvoNix.MainForm();
+                    form.Show();
+                    return form;
+                });
+                Base.Message(MESSAGE_ID.PC_PING_REQ);
+                Wait.For(() => Base.Sent(MESSAGE_ID.PC_VERSION_REQ).Length == 1 && Base.Sent(MESSAGE_ID.PC_BASE_STATUS_REQ).Length == 1, "the status requests");
+                // Idle, one headset, landline mode, headset 1 at speaker volume 3, landline microphone at 2.
+                Base.Message(MESSAGE_ID.PC_BASE_STATUS_CFM, (byte)BASE_STATUS.BS_IDLE, 1, (byte)MODE.PSTN, 0, 0, 3, 0, 2, 0, 4, 0, 1);
+                Wait.For(() => Text("m_modeName") == VelvoNix.Properties.Resources.PSTNMODE, "the mode");
+            }
+            catch
+            {
+                // The test class never gets to dispose a window that failed to open.
+                Dispose();
+                throw;
+            }
         }
 
         public string Text(string control)
@@ -459,24 +468,35 @@ namespace GarsaTo.Tests
 
         public void Dispose()
         {
-            Ui.Run(() =>
+            try
             {
-                // The popups outlive the main window, as they do in the program.
-                foreach (System.Windows.Forms.Form popup in System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>()
-                    .Where(form => form is VelvoNix.LandlinePopupForm || form is VelvoNix.VRMessageForm).ToArray())
+                Ui.Run(() =>
                 {
-                    popup.Dispose();
-                }
-                Form.Dispose();
-            });
-            Base.Dispose();
-            Work.Dispose();
+                    // The popups outlive the main window, as they do in the program.
+                    foreach (System.Windows.Forms.Form popup in System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>()
+                        .Where(form => form is VelvoNix.LandlinePopupForm || form is VelvoNix.VRMessageForm).ToArray())
+                    {
+                        popup.Dispose();
+                    }
+                    Form?.Dispose();
+                });
+            }
+            finally
+            {
+                Base.Dispose();
+                Work.Dispose();
+            }
         }
     }
 }
 
 namespace GarsaTo.Tests
 {
+    /// <summary>
+    /// A client stand-in's events reach a window through Control.Invoke. Under Mono, an Invoke that
+    /// meets the disposal of its window waits for ever, and so does every later one on that
+    /// window; so a window is disposed only once its clients have no change still under way.
+    /// </summary>
     internal static class SkypeClient
     {
         /// <summary>
@@ -493,6 +513,45 @@ namespace GarsaTo.Tests
                 {
                     items.Clear();
                 }
+            }
+        }
+
+        public static bool Busy
+        {
+            get { return (int)typeof(SKYPE4COMLib.CallClass).GetField("s_underway", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null) > 0; }
+        }
+    }
+
+    internal static class LyncClientStandIn
+    {
+        /// <summary>
+        /// The Lync stand-in as a client just started: signed in, with no conversations, and none
+        /// of the controls of the windows that earlier tests closed subscribed to it.
+        /// </summary>
+        public static void Restart()
+        {
+            const System.Reflection.BindingFlags hidden = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            Microsoft.Lync.Model.LyncClient client = Microsoft.Lync.Model.LyncClient.GetClient();
+            typeof(Microsoft.Lync.Model.LyncClient).GetField("StateChanged", hidden).SetValue(client, null);
+            typeof(Microsoft.Lync.Model.LyncClient).GetProperty("State").SetValue(client, Microsoft.Lync.Model.ClientState.SignedIn);
+            Type manager = typeof(Microsoft.Lync.Model.Conversation.ConversationManager);
+            foreach (string handlers in new[] { "ConversationAdded", "ConversationRemoved" })
+            {
+                manager.GetField(handlers, hidden).SetValue(client.ConversationManager, null);
+            }
+            System.Collections.IList conversations = (System.Collections.IList)manager.GetField("m_conversations", hidden).GetValue(client.ConversationManager);
+            lock (conversations)
+            {
+                conversations.Clear();
+            }
+        }
+
+        public static bool Busy
+        {
+            get
+            {
+                return (int)typeof(Microsoft.Lync.Model.LyncClient).Assembly.GetType("Microsoft.Lync.Model.Conversation.ClientThread")
+                    .GetField("s_underway", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null) > 0;
             }
         }
     }

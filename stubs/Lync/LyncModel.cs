@@ -1,10 +1,10 @@
 // Stand-in for the Lync client program as its SDK (Microsoft.Lync.Model) shows it. The client is a
 // host program and is not rebuilt: this keeps the state of its calls and raises the client's
 // events when that state changes, as the client does: a moment after the request, on a thread of
-// its own, to each subscriber in turn. The one client of the process starts signed in. Its other
-// side, what the far end and the client's own window do, is reached through
-// LyncClient.ReceiveCall, PlaceCall, SignOut and SignIn and Conversation.FarEndAnswers and
-// FarEndHangsUp.
+// its own, to each subscriber in turn, counting each change as under way until it is reported.
+// The one client of the process starts signed in. Its other side, what the far end and the
+// client's own window do, is reached through LyncClient.ReceiveCall, PlaceCall, SignOut and SignIn
+// and Conversation.FarEndAnswers and FarEndHangsUp.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -381,15 +381,26 @@ namespace Microsoft.Lync.Model.Conversation
 
     internal static class ClientThread
     {
+        private static int s_underway;
+
         /// <summary>
-        /// The client carries a change out a moment after it is asked for, on a thread of its own.
+        /// The client carries a change out a moment after it is asked for, on a thread of its own;
+        /// it is under way until its events have been raised.
         /// </summary>
         public static IAsyncResult Later(Action change, AsyncCallback callback, object asyncState)
         {
+            Interlocked.Increment(ref s_underway);
             Task task = Task.Factory.StartNew(s =>
             {
-                Thread.Sleep(100);
-                change();
+                try
+                {
+                    Thread.Sleep(100);
+                    change();
+                }
+                finally
+                {
+                    Interlocked.Decrement(ref s_underway);
+                }
             }, asyncState);
             if (callback != null)
             {

@@ -1,9 +1,9 @@
 // Stand-in for the Skype client program as Skype4COM (SKYPE4COMLib) shows it. The client is a
 // host program and is not rebuilt: this keeps its calls and their status, and raises CallStatus
 // to every attached SkypeClass when a status changes, as the client does: a moment after the
-// request, on a thread of its own. Its other side, what the far end and the client's own window
-// do, is reached through SkypeClass.ReceiveCall and PlaceCall and the call's FarEndAnswers and
-// FarEndHangsUp.
+// request, on a thread of its own, counting each change as under way until it is reported. Its
+// other side, what the far end and the client's own window do, is reached through
+// SkypeClass.ReceiveCall and PlaceCall and the call's FarEndAnswers and FarEndHangsUp.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -125,6 +125,8 @@ namespace SKYPE4COMLib
 
     public class CallClass
     {
+        private static int s_underway;
+
         internal CallClass(string partnerDisplayName)
         {
             PartnerDisplayName = partnerDisplayName;
@@ -174,11 +176,19 @@ namespace SKYPE4COMLib
 
         internal void Later(TCallStatus status)
         {
+            Interlocked.Increment(ref s_underway);
             Task.Run(() =>
             {
-                Thread.Sleep(100);
-                Status = status;
-                SkypeClass.Raise(this, status);
+                try
+                {
+                    Thread.Sleep(100);
+                    Status = status;
+                    SkypeClass.Raise(this, status);
+                }
+                finally
+                {
+                    Interlocked.Decrement(ref s_underway);
+                }
             });
         }
     }
