@@ -166,16 +166,21 @@ namespace GarsaTo.Tests
 
         /// <summary>
         /// The import as the panel's Yes starts it (the import button first asks whether Outlook is
-        /// installed, which needs COM).
+        /// installed, which needs COM). The worker shows the outcome itself and counts as busy until
+        /// its completion is back on the window's thread; a Yes before that starts nothing, so the
+        /// import ends when the worker is idle again.
         /// </summary>
         private string Import(params string[] contacts)
         {
             string file = Path.Combine(m_window.Work.Home, "outlook.csv");
             File.WriteAllLines(file, contacts);
             System.Environment.SetEnvironmentVariable("GARSATO_OUTLOOK", file);
+            System.ComponentModel.BackgroundWorker worker = (System.ComponentModel.BackgroundWorker)typeof(PhoneBookTreeView)
+                .GetField("m_ImportBackgroundWorker", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .GetValue(Ui.Run(() => Screen.Find<Control>(m_window.Form, "m_phoneBookTreeView")));
             Ui.Run(() => Find<PhoneBookPanel>("m_PhoneBookPanel").ShowMessagePanel(PanelState.AskIfImportFromOutlook, ""));
             Panel("button_YES");
-            Wait.For(() => Find<PhoneBookPanel>("m_PhoneBookPanel").PanelState == PanelState.MessagePanelOKButton, "the import");
+            Wait.For(() => Find<PhoneBookPanel>("m_PhoneBookPanel").PanelState == PanelState.MessagePanelOKButton && !worker.IsBusy, "the import");
             return Find<Label>("label_Message").Text;
         }
 
