@@ -466,25 +466,48 @@ namespace GarsaTo.Tests
             return Voice.IsPlaying();
         }
 
+        /// <summary>
+        /// Whether the voice dictionary is built from the phone book as it stands: every contact's
+        /// name in the names file, and the dictionary written after it.
+        /// </summary>
+        private static bool DictionaryBuilt()
+        {
+            string names = ConstVariable.GetPhoneBookTxt();
+            string dictionary = ConstVariable.GetPhoneBookDictionary();
+            return File.Exists(names) && File.Exists(dictionary) && File.GetLastWriteTimeUtc(dictionary) >= File.GetLastWriteTimeUtc(names)
+                && VelvoNix.MDBController.GetContactList().Select(ConstVariable.ToVRName).All(SharedFile.Read(names).Split('\n').Select(line => line.Trim()).Contains);
+        }
+
         public void Dispose()
         {
             try
             {
-                Ui.Run(() =>
-                {
-                    // The popups outlive the main window, as they do in the program.
-                    foreach (System.Windows.Forms.Form popup in System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>()
-                        .Where(form => form is VelvoNix.LandlinePopupForm || form is VelvoNix.VRMessageForm).ToArray())
-                    {
-                        popup.Dispose();
-                    }
-                    Form?.Dispose();
-                });
+                // The start and each change of the phone book build the voice dictionary on a
+                // thread of their own, which starts the builder from the work folder. A window
+                // closed before that had the builder started on a deleted folder, and Mono's
+                // process handling then crashed or hung the test host now and then.
+                Wait.For(() => Form == null || DictionaryBuilt(), "the voice dictionary");
             }
             finally
             {
-                Base.Dispose();
-                Work.Dispose();
+                try
+                {
+                    Ui.Run(() =>
+                    {
+                        // The popups outlive the main window, as they do in the program.
+                        foreach (System.Windows.Forms.Form popup in System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>()
+                            .Where(form => form is VelvoNix.LandlinePopupForm || form is VelvoNix.VRMessageForm).ToArray())
+                        {
+                            popup.Dispose();
+                        }
+                        Form?.Dispose();
+                    });
+                }
+                finally
+                {
+                    Base.Dispose();
+                    Work.Dispose();
+                }
             }
         }
     }
