@@ -178,6 +178,14 @@ namespace GarsaTo.Tests
             thread.Start();
             ready.WaitOne();
             Host = host;
+            // The loop is ended before the tests' domain is unloaded. Mono unloads it only once it
+            // has aborted each of its threads, and in the runs that hung there, this one was still
+            // in its loop.
+            AppDomain.CurrentDomain.DomainUnload += (sender, e) =>
+            {
+                Host.Invoke((Action)System.Windows.Forms.Application.ExitThread);
+                thread.Join(5000);
+            };
         }
 
         public static T Run<T>(Func<T> work)
