@@ -236,9 +236,9 @@ namespace VelvoNix
         {
             m_autoCloseTimer.Enabled = false;
             Hide();
-            // Cancelling the close keeps this instance alive for reuse; panel1's Close therefore
-            // only hides it.
-            e.Cancel = true;
+            // Cancelling a user's close keeps this instance alive for reuse; panel1's Close
+            // therefore only hides it. Application exit and Windows shutdown close it.
+            e.Cancel = e.CloseReason == CloseReason.UserClosing;
         }
 
         /// <summary>
@@ -307,16 +307,27 @@ namespace VelvoNix
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaintBackground(e);
-            GraphicsPath mPath = Utility.GetRoundedRectPath(new Rectangle(0, 0, Width + 4, Height), 24);
-            e.Graphics.DrawPath(new Pen(Color.FromArgb(70, 76, 88), 1.2f), mPath);
+            using (GraphicsPath mPath = Utility.GetRoundedRectPath(new Rectangle(0, 0, Width + 4, Height), 24))
+            using (Pen pen = new Pen(Color.FromArgb(70, 76, 88), 1.2f))
+            {
+                e.Graphics.DrawPath(pen, mPath);
+            }
         }
 
         protected override void OnResize(EventArgs e)
         {
+            base.OnResize(e);
             // The path is 4 px wider than the form, so only the left-hand corners of the window
             // region are fully rounded.
-            GraphicsPath mPath = Utility.GetRoundedRectPath(new Rectangle(0, 0, Width + 4, Height), 24);
-            Region = new Region(mPath);
+            using (GraphicsPath mPath = Utility.GetRoundedRectPath(new Rectangle(0, 0, Width + 4, Height), 24))
+            {
+                Region oldRegion = Region;
+                Region = new Region(mPath);
+                if (oldRegion != null)
+                {
+                    oldRegion.Dispose();
+                }
+            }
         }
 
         #endregion

@@ -782,7 +782,7 @@ namespace VelvoNix
 							if (pC_TOGGLE_LINE_CFM_T.active_line_id == 0)
 							{
 								m_statusCollection.m_IM_HasStarted = false;
-								m_modeName.Text = ConvertModeToString(m_statusCollection.m_baseStatus.mode);
+								m_modeName.Text = ConvertModeToString(MODE.PSTN);
 								m_statusCollection.m_isPSTNLineConnected = true;
 								m_statusCollection.m_isPCLineConnected = true;
 								m_statusCollection.m_baseStatus.mode = MODE.PSTN;

@@ -563,7 +563,7 @@ namespace VelvoNix
             {
                 try
                 {
-                    Invoke(new UsbLibrary.DataRecievedEventHandler(m_usbHidHandle_OnSpecifiedDeviceRemoved), new object[] { sender, e });
+                    Invoke(new EventHandler(m_usbHidHandle_OnSpecifiedDeviceRemoved), new object[] { sender, e });
                 }
                 catch (Exception ex)
                 {

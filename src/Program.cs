@@ -23,8 +23,7 @@ namespace VelvoNix
         [STAThread]
         static void Main(string[] args)
         {            
-            // "-u" kills every process named GarsaTo, including this one, so nothing after the
-            // loop is expected to run.
+            // "-u" kills every other process named GarsaTo, then this one returns.
             if (args.Length > 0 && args[0] == "-u")
             {
                 //將其他的program屠滅光光
@@ -32,7 +31,10 @@ namespace VelvoNix
                 Process[] otherProcess = Process.GetProcessesByName("GarsaTo");
                 foreach (Process p in otherProcess)
                 {
-                    p.Kill();
+                    if (p.Id != thisProcess.Id)
+                    {
+                        p.Kill();
+                    }
                 }
                 return;
             }
@@ -141,15 +143,22 @@ namespace VelvoNix
                             }
                         }
 
-                        // Table creation comes first; if it throws, the version stays old and the
-                        // upgrade is retried on the next launch.
+                        // Table creation comes first; if the version update then throws, the version
+                        // stays old and the upgrade is retried on the next launch, where the table
+                        // may already exist.
                         if (isNeedUpdate == true)
                         {
                             try
                             {
-                                using (OleDbCommand creTable = new OleDbCommand(@"CREATE TABLE ContactRank (ContactId INTEGER PRIMARY KEY,Rank INTEGER)", conn))
+                                try
                                 {
-                                    creTable.ExecuteNonQuery();
+                                    using (OleDbCommand creTable = new OleDbCommand(@"CREATE TABLE ContactRank (ContactId INTEGER PRIMARY KEY,Rank INTEGER)", conn))
+                                    {
+                                        creTable.ExecuteNonQuery();
+                                    }
+                                }
+                                catch
+                                {
                                 }
 
                                 using (OleDbCommand verUpdate = new OleDbCommand("update VersionInfo set Version='1.0.0.4'", conn))
@@ -245,6 +254,14 @@ namespace VelvoNix
             }
             catch   //可能這個檔案正在被佔用
             {
+                // A partly written file is removed, so a later start deploys it again.
+                try
+                {
+                    File.Delete(fullFilePath);
+                }
+                catch
+                {
+                }
                 return false;
             }
 

@@ -58,12 +58,12 @@ namespace GarsaTo.Tests
         {
             m_base.Message(MESSAGE_ID.PC_MODE_CFM, (byte)MODE.USB_PSTN);
             // The caller id is 72 bytes with the report's two: the base sends the first 64, then
-            // a final report whose type byte is dropped in reassembly.
+            // a final report, fragment 1, whose type and fragment bytes are dropped in reassembly.
             byte[] callerId = new byte[] { 2, 0, 0x40, 0x20, (byte)MESSAGE_ID.PC_CALLER_ID_IND, 0, 70, 0 }
                 .Concat(System.Text.Encoding.ASCII.GetBytes("Adam Green").Concat(new byte[22]))
                 .Concat(System.Text.Encoding.ASCII.GetBytes("5551234").Concat(new byte[25])).ToArray();
             m_base.Report(callerId.Take(64).ToArray());
-            m_base.Report(new byte[] { 1 }.Concat(callerId.Skip(64)).ToArray());
+            m_base.Report(new byte[] { 1, 1 }.Concat(callerId.Skip(64)).ToArray());
 
             Wait.For(() => m_handled.Count == 2, "two messages");
             Assert.Equal(MODE.USB_PSTN, ((PC_MODE_CFM_T)QuadarixController.ArryToStruct(typeof(PC_MODE_CFM_T), m_handled[0])).mode);

@@ -138,6 +138,11 @@ namespace GarsaTo.Tests
             m_window.Base.Message(MESSAGE_ID.PC_CALL_WAITING_IND, Caller("", "5559876"));
             Wait.For(() => Shown(Popup())[1] == Resources.PhoneNodeMobile, "the second caller");
             Assert.Contains("Adam Green", m_window.Text("m_landlineLcdBoard"));
+
+            // The user's close only hides the popup; a Windows shutdown closes it.
+            FormClosingEventArgs[] closes = { new FormClosingEventArgs(CloseReason.UserClosing, false), new FormClosingEventArgs(CloseReason.WindowsShutDown, false) };
+            Ui.Run(() => System.Array.ForEach(closes, close => Screen.Raise(popup, "OnFormClosing", close)));
+            Assert.Equal(new[] { true, false }, closes.Select(close => close.Cancel));
         }
 
         [Fact]

@@ -51,6 +51,22 @@ namespace GarsaTo.Tests
         }
 
         [Fact]
+        public void UninstallSwitchEndsOnlyOtherInstances()
+        {
+            // Under Mono the one process named GarsaTo is this start itself.
+            System.Diagnostics.Process program = ProgramRun.Start("-u");
+            try
+            {
+                Assert.True(program.WaitForExit(30000), "the -u start to end");
+                Assert.Equal(0, program.ExitCode);
+            }
+            finally
+            {
+                ProgramRun.Stop(program);
+            }
+        }
+
+        [Fact]
         public void MainWindowOpensOnTheSoftphoneTabAndItsTabsSwitch()
         {
             using (new WorkFolder())

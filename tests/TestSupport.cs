@@ -73,17 +73,15 @@ namespace GarsaTo.Tests
         }
 
         /// <summary>
-        /// A message from the base: the first report with its type and fragment 0, the rest of a
-        /// long message in reports of their own.
+        /// A message from the base, in reports of 62 bytes of it each, after the report's type
+        /// and fragment number.
         /// </summary>
         public void Message(MESSAGE_ID id, params byte[] fields)
         {
             byte[] message = new byte[] { 0x40, 0x20, (byte)id, 0, (byte)(6 + fields.Length), 0 }.Concat(fields).ToArray();
-            for (int at = 0; at < message.Length; at += at == 0 ? 62 : 63)
+            for (int at = 0; at < message.Length; at += 62)
             {
-                byte[] start = at == 0 ? new byte[] { 0, 0 } : new byte[] { 0 };
-                start[0] = (byte)(message.Length - at <= 64 - start.Length ? 1 : 2);
-                Report(start.Concat(message.Skip(at).Take(64 - start.Length)).ToArray());
+                Report(new byte[] { (byte)(message.Length - at <= 62 ? 1 : 2), (byte)(at / 62) }.Concat(message.Skip(at).Take(62)).ToArray());
             }
         }
 

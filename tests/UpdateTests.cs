@@ -81,6 +81,10 @@ namespace GarsaTo.Tests
             {
                 File.AppendAllText(Path.Combine(server.Files, "firmware.bin"), "changed");
                 Assert.Equal(FirmwareDownloadResult.CheckSumFail, DownloadFirmware(new FirmwareUpdater()));
+
+                // A version file that is not one fails the check.
+                File.WriteAllText(Path.Combine(server.Files, "firmware.xml"), "<html>Not found</html>");
+                Assert.Null(DownloadFirmware(new FirmwareUpdater()));
             }
         }
 
@@ -104,6 +108,10 @@ namespace GarsaTo.Tests
 
                 File.WriteAllText(version, File.ReadAllText(version).Replace("1.0.10.0", "0.9.99.9"));
                 Assert.Equal(VelvoNix.Properties.Resources.SoftwareUpToDate, Check());
+
+                // A later check that gets no version file fails, whatever the earlier one found.
+                File.WriteAllText(version, "Not found");
+                Assert.Equal(VelvoNix.Properties.Resources.SoftwareCheckFailure, Check());
             }
         }
     }

@@ -34,7 +34,7 @@ namespace BranoRo
         private List<byte[]> m_fragmentList;
         /// <summary>
         /// True while the next accepted report starts a new message. Only that first report keeps
-        /// its leading fragment-type byte in the reassembled data.
+        /// its leading fragment-type and fragment-number bytes in the reassembled data.
         /// </summary>
         private bool isFirstElement;
 
@@ -66,14 +66,19 @@ namespace BranoRo
         {
             int objSz = Marshal.SizeOf(type);
             IntPtr buf = Marshal.AllocHGlobal(objSz);
-            // Marshal.Copy throws if data holds fewer than 2 + objSz bytes. A short message for a
-            // known ID therefore fails here, before any field is read.
-            Marshal.Copy(data, 2, buf, objSz); //Copy from 3th element of data
-            // PtrToStructure builds a managed copy, so the unmanaged buffer can be released right
-            // after this call.
-            object obj = Marshal.PtrToStructure(buf, type);
-            Marshal.FreeHGlobal(buf);
-            return obj;
+            try
+            {
+                // Marshal.Copy throws if data holds fewer than 2 + objSz bytes. A short message for a
+                // known ID therefore fails here, before any field is read.
+                Marshal.Copy(data, 2, buf, objSz); //Copy from 3th element of data
+                // PtrToStructure builds a managed copy, so the unmanaged buffer can be released right
+                // after this call.
+                return Marshal.PtrToStructure(buf, type);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(buf);
+            }
         }
 
         /// <summary>
@@ -128,8 +133,8 @@ namespace BranoRo
                 }
                 else
                 {
-                    copyData = new byte[args.data.Length - 1];
-                    Array.Copy(args.data, 1, copyData, 0, copyData.Length);
+                    copyData = new byte[args.data.Length - 2];
+                    Array.Copy(args.data, 2, copyData, 0, copyData.Length);
                 }
 
                 m_fragmentList.Add(copyData);
@@ -531,7 +536,7 @@ namespace BranoRo
             List<byte[]> outputDataList = new List<byte[]>();
 
             //Check input data length
-            if (originalData.Length > m_usbHidePort.SpecifiedDevice.OutputReportLength)
+            if (originalData.Length > m_usbHidePort.SpecifiedDevice.OutputReportLength - 2)
             {
                 int startIndex = 0;
                 byte fragment = 0;

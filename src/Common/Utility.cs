@@ -11,7 +11,7 @@ namespace VelvoNix.Common
         public static string MD5FromFile(string filePath)
         {
             StringBuilder l = new StringBuilder();
-            using (System.IO.FileStream file = new System.IO.FileStream(filePath, System.IO.FileMode.Open))
+            using (System.IO.FileStream file = new System.IO.FileStream(filePath, System.IO.FileMode.Open, System.IO.FileAccess.Read))
             {
                 System.Security.Cryptography.MD5 md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
                 byte[] retVal = md5.ComputeHash(file);

@@ -41,9 +41,19 @@ namespace VelvoNix.FirmwareUpdate
                 {
                     if (!e.Cancelled && e.Error == null)
                     {
-                        string versionXml = File.ReadAllText(e.UserState.ToString());
-                        FirmwareVersion = FirmwareVersionXml.FromXml(versionXml);
+                        // A version file that is not the expected XML leaves FirmwareVersion null.
+                        try
+                        {
+                            string versionXml = File.ReadAllText(e.UserState.ToString());
+                            FirmwareVersion = FirmwareVersionXml.FromXml(versionXml);
+                        }
+                        catch (Exception ex)
+                        {
+                            Common.Utility.GetLogger().Error(ex.Message, ex);
+                        }
                     }
+                    webClientChecker.Dispose();
+                    File.Delete(checkVersionFile);
 
                     if (checkCallBack != null)
                         checkCallBack.Invoke(FirmwareVersion);
@@ -81,11 +91,13 @@ namespace VelvoNix.FirmwareUpdate
 
             webClient.DownloadFileCompleted += (s, e) =>
             {
+                webClient.Dispose();
                 if (!e.Cancelled && e.Error == null)
                 {
-                    downloadedFile = e.UserState.ToString();
-                    if (Common.Utility.MD5FromFile(downloadedFile).ToUpper() != FirmwareVersion.CheckSum.ToUpper())
+                    // Only a file that passes its checksum is kept for Update.
+                    if (Common.Utility.MD5FromFile(tempFile).ToUpper() != FirmwareVersion.CheckSum.ToUpper())
                     {
+                        File.Delete(tempFile);
 
                         if (downloadCompletedCallBack != null)
                             downloadCompletedCallBack.Invoke(FirmwareDownloadResult.CheckSumFail);
@@ -93,11 +105,13 @@ namespace VelvoNix.FirmwareUpdate
                         return;
                     }
 
+                    downloadedFile = tempFile;
                     if (downloadCompletedCallBack != null)
                         downloadCompletedCallBack.Invoke(FirmwareDownloadResult.Success);
                 }
                 else
                 {
+                    File.Delete(tempFile);
                     if (downloadCompletedCallBack != null)
                         downloadCompletedCallBack.Invoke(FirmwareDownloadResult.DownloadFail);
                 }

@@ -1143,6 +1143,16 @@ namespace VelvoNix.SettingControl
             catch (Exception ex)
             {
                 logger.Error(ex.Message, ex);
+                // A version file from an earlier check would otherwise be read as this check's
+                // answer.
+                try
+                {
+                    File.Delete(newFilePath);
+                }
+                catch (Exception deleteEx)
+                {
+                    logger.Error(deleteEx.Message, deleteEx);
+                }
                 if (this.Parent != null)
                 {
                     this.Invoke((MethodInvoker)delegate
