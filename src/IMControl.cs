@@ -281,6 +281,7 @@ namespace VelvoNix
             if (rk != null)
             {
                 string processName = rk.GetValue("ProcessName") as string;
+                rk.Close();
                 if (!String.IsNullOrEmpty(processName))
                 {
                     result = true;
@@ -292,6 +293,7 @@ namespace VelvoNix
                 if (rk != null)
                 {
                     string processName = rk.GetValue("ProcessName") as string;
+                    rk.Close();
                     if (!String.IsNullOrEmpty(processName))
                     {
                         result = true;
@@ -324,6 +326,10 @@ namespace VelvoNix
                             if (!result)
                             {
                                 lookLyncPath = @"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\App Paths\Lync.exe";
+                                if (rKey != null)
+                                {
+                                    rKey.Close();
+                                }
                                 rKey = currentMachineKey.OpenSubKey(lookLyncPath, false);
                                 if (rKey != null)
                                 {
@@ -369,6 +375,7 @@ namespace VelvoNix
             if (rk != null)
             {
                 string processName = rk.GetValue("ProcessName") as string;
+                rk.Close();
                 if (!String.IsNullOrEmpty(processName))
                 {
                     isSkypeInstalled = true;
@@ -380,6 +387,7 @@ namespace VelvoNix
                 if (rk != null)
                 {
                     string processName = rk.GetValue("ProcessName") as string;
+                    rk.Close();
                     if (!String.IsNullOrEmpty(processName))
                     {
                         isSkypeInstalled = true;
@@ -411,6 +419,10 @@ namespace VelvoNix
                             if (!isLyncInstalled)
                             {
                                 lookLyncPath = @"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\App Paths\Lync.exe";
+                                if (rKey != null)
+                                {
+                                    rKey.Close();
+                                }
                                 rKey = currentMachineKey.OpenSubKey(lookLyncPath, false);
                                 if (rKey != null)
                                 {

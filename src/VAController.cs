@@ -157,9 +157,10 @@ namespace VelvoNix
         public void PlaySoundFromFileList(List<string> list)
         {
             Voice.IsSoundPlayBackRunning = true;
-            // The entries are copied, so the caller may change its own list after this returns.
+            // The entries are copied into a list of this sequence's own, so the caller may change
+            // its list after this returns, and an earlier worker goes on through its own list.
             // Play's finally block clears the playback flag when the worker ends.
-            m_FileList.Clear();
+            m_FileList = new List<string>();
             foreach (string str in list)
             {
                 m_FileList.Add(str);
@@ -339,18 +340,20 @@ namespace VelvoNix
             startInfo.RedirectStandardOutput = true;
             try
             {
-                Process process = Process.Start(startInfo);
-                // Success needs the process to exit within 3 seconds with code 0. A process still
-                // running after that is killed and false is returned.
-                if(process.WaitForExit(3000))
+                using (Process process = Process.Start(startInfo))
                 {
-                    string output = process.StandardOutput.ReadToEnd();
-                    logger.Debug(string.Format("TranslateToWaveFile, output={0}", output));
-                    ret = (process.ExitCode == 0);
-                }
-                else
-                {
-                    process.Kill();
+                    // Success needs the process to exit within 3 seconds with code 0. A process still
+                    // running after that is killed and false is returned.
+                    if(process.WaitForExit(3000))
+                    {
+                        string output = process.StandardOutput.ReadToEnd();
+                        logger.Debug(string.Format("TranslateToWaveFile, output={0}", output));
+                        ret = (process.ExitCode == 0);
+                    }
+                    else
+                    {
+                        process.Kill();
+                    }
                 }
             }
             catch (System.ComponentModel.Win32Exception ex)

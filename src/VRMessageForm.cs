@@ -151,9 +151,9 @@ namespace VelvoNix
 
         private void VRMessageForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // The close is always cancelled and the form only hidden, so the same instance stays
-            // usable.
-            e.Cancel = true;
+            // A user's close is cancelled and the form only hidden, so the same instance stays
+            // usable. Application exit and Windows shutdown close it.
+            e.Cancel = e.CloseReason == CloseReason.UserClosing;
             this.Hide();
         }
 
@@ -317,7 +317,7 @@ namespace VelvoNix
             this.m_phoneBookView.Scrollable = false;
             this.m_phoneBookView.ShowLines = false;
             this.m_phoneBookView.ShowRootLines = false;
-            this.m_phoneBookView.Sorted = true;
+            this.m_phoneBookView.Sorted = false;
             this.m_phoneBookView.NodeMouseDoubleClick += new TreeNodeMouseClickEventHandler(this.m_phoneBookView_NodeMouseDoubleClick);
             // 
             // m_listTop

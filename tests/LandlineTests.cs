@@ -125,6 +125,8 @@ namespace GarsaTo.Tests
             LandlinePopupForm popup = Popup();
             Wait.For(() => Shown(popup)[0] == "Adam Green", "the caller's name");
             Assert.Equal(Resources.PhoneNodeHome, Shown(popup)[1]);
+            // The landline panel's call timer line, as each second of the call shows it.
+            Assert.EndsWith("Adam Green\n" + Resources.PhoneNodeHome, Ui.Run(() => Screen.Find<VelvoNix.ImControl.PSTN_IMControl>(m_window.Form, "m_PSTN_IMControl").ShowCallerTimerOnFirstLine("00:00:01")));
 
             // The call is answered, and the main window comes forward (User32, stubs/User32).
             Ui.Run(() => m_window.Form.WindowState = FormWindowState.Minimized);
@@ -140,9 +142,7 @@ namespace GarsaTo.Tests
             Assert.Contains("Adam Green", m_window.Text("m_landlineLcdBoard"));
 
             // The user's close only hides the popup; a Windows shutdown closes it.
-            FormClosingEventArgs[] closes = { new FormClosingEventArgs(CloseReason.UserClosing, false), new FormClosingEventArgs(CloseReason.WindowsShutDown, false) };
-            Ui.Run(() => System.Array.ForEach(closes, close => Screen.Raise(popup, "OnFormClosing", close)));
-            Assert.Equal(new[] { true, false }, closes.Select(close => close.Cancel));
+            Assert.Equal(new[] { true, false }, Ui.Run(() => Screen.CancelsClose(popup)));
         }
 
         [Fact]

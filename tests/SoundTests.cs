@@ -43,6 +43,18 @@ namespace GarsaTo.Tests
         }
 
         [Fact]
+        public void ListStartedWhileAnotherPlaysLeavesThatOneToFinish()
+        {
+            m_va.PlaySoundFromFileList(m_files.Take(2).ToList());
+            Wait.For(() => SecondaryBuffer.Played.Count == 1, "the first file");
+
+            m_va.PlaySoundFromFileList(m_files.Skip(2).ToList());
+
+            Wait.For(() => SecondaryBuffer.Played.Count == 3, "both lists");
+            Assert.Equal(m_files, SecondaryBuffer.Played.OrderBy(file => file));
+        }
+
+        [Fact]
         public void StopPlaySoundEndsTheListEarly()
         {
             m_va.PlaySoundFromFileList(m_files);

@@ -297,6 +297,20 @@ namespace GarsaTo.Tests
         }
 
         /// <summary>
+        /// Whether the form cancels its closing when the user closes it and when Windows shuts
+        /// down, in that order.
+        /// </summary>
+        public static bool[] CancelsClose(System.Windows.Forms.Form form)
+        {
+            return new[] { System.Windows.Forms.CloseReason.UserClosing, System.Windows.Forms.CloseReason.WindowsShutDown }.Select(reason =>
+            {
+                System.Windows.Forms.FormClosingEventArgs close = new System.Windows.Forms.FormClosingEventArgs(reason, false);
+                Raise(form, "OnFormClosing", close);
+                return close.Cancel;
+            }).ToArray();
+        }
+
+        /// <summary>
         /// An event as the control raises it (OnDoubleClick, OnNodeMouseDoubleClick, ...).
         /// </summary>
         public static void Raise(System.Windows.Forms.Control control, string onEvent, EventArgs args)

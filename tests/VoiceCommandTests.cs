@@ -97,6 +97,9 @@ namespace GarsaTo.Tests
                 && Ui.Run(() => Screen.Find<TreeView>(choice, "m_phoneBookView").Nodes.Count) == 2, "the choice");
             Assert.Equal(new[] { "Adam Green: 5551234 5559876", "Adam Greene: 5550000" }, Ui.Run(() => Screen.Find<TreeView>(choice, "m_phoneBookView").Nodes.Cast<TreeNode>()
                 .Select(contact => contact.Text + ":" + string.Concat(contact.Nodes.Cast<TreeNode>().Select(number => " " + number.Text).OrderBy(number => number))).OrderBy(contact => contact).ToArray()));
+
+            // The user's close only hides the choice; a Windows shutdown closes it.
+            Assert.Equal(new[] { true, false }, Ui.Run(() => Screen.CancelsClose(choice)));
         }
 
         [Fact]

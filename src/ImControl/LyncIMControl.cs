@@ -303,7 +303,7 @@ namespace VelvoNix.ImControl
                 return;
             }
 
-            string displayName = call.Participants[1].Contact.GetContactInformation(ContactInformationType.DisplayName).ToString();
+            string displayName = GetContactName(call);
 
             // A ringing audio call mutes the client through appVoiceController. Answering or
             // ending through this panel unmutes it.
@@ -739,7 +739,8 @@ namespace VelvoNix.ImControl
         }
 
         /// <summary>
-        /// Steps back through the calls. From the first it wraps to the last.
+        /// Steps back through the calls. From the first it wraps to the last, as it does from a
+        /// current call that is no longer listed.
         /// </summary>
         private void m_LyncForward_Click(object sender, EventArgs e)
         {
@@ -750,7 +751,7 @@ namespace VelvoNix.ImControl
             }
 
             int index = GetCallIndex(m_CurrentConversation, callList);
-            if (index == 0)
+            if (index <= 0)
             {
                 m_CurrentConversation = callList[callList.Count - 1];
             }
@@ -1033,7 +1034,8 @@ namespace VelvoNix.ImControl
 
         /// <summary>
         /// One button toggles by state: a ringing call is answered, a held call is resumed, and a
-        /// connected call is held. The checks run one after another on the state read at each step.
+        /// connected call is held. Only the first check that holds acts, so a call answered here
+        /// is not held at once.
         /// </summary>
         public override void ResumeCurrentCall()
         {
@@ -1059,14 +1061,12 @@ namespace VelvoNix.ImControl
                             logger.Info("set m_AcceptCall = false");
                         });
                     }
-
-                    if (m_CurrentConversation.Modalities[ModalityTypes.AudioVideo].State == ModalityState.OnHold)
+                    else if (m_CurrentConversation.Modalities[ModalityTypes.AudioVideo].State == ModalityState.OnHold)
                     {
                         object[] objArray2 = new object[] { m_CurrentConversation.Modalities[ModalityTypes.AudioVideo], "RETRIEVE" };
                         m_CurrentConversation.Modalities[ModalityTypes.AudioVideo].BeginRetrieve(new AsyncCallback(ModalityCallback), objArray2);
                     }
-
-                    if (m_CurrentConversation.Modalities[ModalityTypes.AudioVideo].State == ModalityState.Connected)
+                    else if (m_CurrentConversation.Modalities[ModalityTypes.AudioVideo].State == ModalityState.Connected)
                     {
                         object[] objArray2 = new object[] { m_CurrentConversation.Modalities[ModalityTypes.AudioVideo], "HOLD" };
                         m_CurrentConversation.Modalities[ModalityTypes.AudioVideo].BeginHold(new AsyncCallback(ModalityCallback), objArray2);

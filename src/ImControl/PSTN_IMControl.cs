@@ -99,7 +99,7 @@ namespace VelvoNix.ImControl
         {
             m_playTimer = "00:00:00";
             m_caller = caller;
-            m_number = number;
+            CallNumber = number;
             m_messageBoard.Text = Properties.Resources.IncomingCall + " \n" + caller + "\n" + number;
             m_messageBoard.Visible = true;
             m_AnswerBtn.Visible = true;
@@ -149,7 +149,7 @@ namespace VelvoNix.ImControl
         {
             m_isHeld = false;
             m_caller = name;
-            m_number = phoneNumber;
+            CallNumber = phoneNumber;
         }
 
         public void ChangeMessageToOnCallWith()
