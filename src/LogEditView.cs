@@ -126,6 +126,7 @@ namespace VelvoNix
         private void m_createPanel_CancelContact()
         {
             this.Controls.Remove(this.m_createPanel); 
+            this.m_createPanel.Dispose();
             this.m_createPanel = null;
         }
 

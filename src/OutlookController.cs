@@ -56,7 +56,8 @@ namespace VelvoNix
                     if (myKey != null)
                     {
                         // Picks the highest numeric subkey under the Office key, e.g. "15.0" and
-                        // "16.0" give 16; non-numeric names fail to parse and count as 0.
+                        // "16.0" give 16, whatever the culture's decimal separator; non-numeric
+                        // names fail to parse and count as 0.
                         double max = 0;
                         double v2 = 0;
                         string[] entries = myKey.GetSubKeyNames();
@@ -65,7 +66,7 @@ namespace VelvoNix
                             v2 = 0;
                             try
                             {
-                                v2 = Convert.ToDouble(entries[i]);
+                                v2 = Convert.ToDouble(entries[i], System.Globalization.CultureInfo.InvariantCulture);
                             }
                             catch { }
                             if (v2 > max) max = v2;

@@ -21,6 +21,8 @@ namespace VelvoNix
 
         #region private variable
         bool m_isDeleteAction = false;
+        // The dictionary is built by one thread at a time, as each build rewrites the same files.
+        static readonly object buildDictionaryLock = new object();
         #endregion
 
         #region Controls
@@ -188,7 +190,7 @@ namespace VelvoNix
 
         public void DeleteAction()
         {
-            // Set so that answering No also cancels the edit. Only the No handler resets it.
+            // Set so that answering No also cancels the edit. The No and Yes handlers reset it.
             m_isDeleteAction = true;
             button_Delete_Click(null, EventArgs.Empty);
         }
@@ -227,9 +229,9 @@ namespace VelvoNix
 
             TreeNode tmpNode = new TreeNode();
             tmpNode.Text = contactName;
-            // Passes the record key on to AddContact and UpdateContact handlers. It is null in add
-            // mode, where ContactNode is still the empty initial node.
-            tmpNode.Tag = ContactNode.Tag;
+            // Passes the record key on to UpdateContact handlers. It is null in add mode, where
+            // ContactNode may still be the contact last opened for update.
+            tmpNode.Tag = PanelState == PanelState.ShowAddPanel ? null : ContactNode.Tag;
             StringBuilder tmpTelType = new StringBuilder();
 
             // Children are added in the same mobile, work, home, other order that ShowUpdatePanel
@@ -364,8 +366,8 @@ namespace VelvoNix
         public void UpdatePhoneBookDictionary()
         {
             // A new foreground thread is started on each call and the method returns at once. A
-            // running thread keeps the process alive until it ends.
-            System.Threading.Thread thread = new System.Threading.Thread(BuildPhoneBookDictionary);
+            // running thread keeps the process alive until it ends. Builds wait for each other.
+            System.Threading.Thread thread = new System.Threading.Thread(() => { lock (buildDictionaryLock) BuildPhoneBookDictionary(); });
             thread.Start();
         }
 
@@ -454,6 +456,7 @@ namespace VelvoNix
 
         private void button_YES_Click(object sender, EventArgs e)
         {
+            m_isDeleteAction = false;
             if (ButtonYesClick != null)
             {
                 ButtonYesClick();

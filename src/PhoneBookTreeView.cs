@@ -189,6 +189,7 @@ namespace VelvoNix
 		{
 			bool success = true;
 			isAskedUser = false;
+			isCancelImport = false;
 			Items outlookContactItems = m_OutlookController.GetContacts(ref success);
 			if (!success)
 			{
@@ -224,7 +225,8 @@ namespace VelvoNix
 			foreach (ContactItem ct in outlookContactItems)
 			{
 				// isCancelImport is set by the OK button while the import runs. It is reset as
-				// soon as it is seen, so the next import starts uncancelled.
+				// soon as it is seen, and when an import starts, so the next import starts
+				// uncancelled.
 				if (isCancelImport)
 				{
 					isCancelImport = false;

@@ -61,6 +61,17 @@ namespace VelvoNix
             CreateEditButton();
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                selectedColor.Dispose();
+                boldFont.Dispose();
+                normalFont.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         /// <summary>
         /// Clearing the flag as well as hiding the button matters, because MoveEditButton resets
         /// visibility from the flag on every node paint.

@@ -715,6 +715,11 @@ namespace VelvoNix
                     DrawString(e.Graphics, e.Font, fontBrush, dateSize, e.Bounds, value);
                     this.m_editBtn.Refresh();
                 }
+                // The missed-call brush is made for this row only.
+                if (fontBrush != Brushes.Black)
+                {
+                    fontBrush.Dispose();
+                }
                 e.Graphics.DrawLine(Pens.Black, e.Bounds.X, e.Bounds.Y + e.Bounds.Height - 1, e.Bounds.X + e.Bounds.Width, e.Bounds.Y + e.Bounds.Height - 1);
 
                 #region "log Type draw"
@@ -856,10 +861,10 @@ namespace VelvoNix
         {
             string numberType = GetNumberTypeFromDB(contactName, number);
 
-            // Only the rows now shown in Items are updated in memory. Entries hidden by the mode
-            // or by a search keep their old name until the log is reloaded, although the database
-            // update below covers every row.
-            foreach (PhoneLogData data in this.Items)
+            // Every row of the log is updated in memory, those hidden by the mode or by a search
+            // too, as the database update below covers every row. The other lists hold the same
+            // PhoneLogData instances.
+            foreach (PhoneLogData data in m_allList)
             {
                 if (data.PhoneNumber.Equals(number, StringComparison.InvariantCultureIgnoreCase))
                 {
@@ -897,6 +902,7 @@ namespace VelvoNix
                 loadData();
             }
             int missedCall = isMissed ? 1 : 0;
+            bool isCallerNameGiven = !string.IsNullOrEmpty(callerName);
             callerName = string.IsNullOrEmpty(callerName) ? Properties.Resources.UnknownUserName : callerName;
             
             try
@@ -925,13 +931,14 @@ namespace VelvoNix
                         cmd.Parameters.Clear();
                         // The caller name from the phone side overrides any contact name found by
                         // the insert. It is never empty at this point, because an empty name was
-                        // replaced by the unknown-user resource above.
+                        // replaced by the unknown-user resource above; that one only names a row
+                        // whose number is no contact's.
                         if (!string.IsNullOrEmpty(callerName.Trim()))
                         {
                             // The target is the row with the highest ID, which is assumed to be
                             // the row just inserted. A concurrent insert between these statements
                             // would rename a different row.
-                            cmd.CommandText = "update InOutLog set CallerName=@p1 where ID=(select top 1 ID from InOutLog order by ID desc)";
+                            cmd.CommandText = "update InOutLog set CallerName=@p1 where ID=(select top 1 ID from InOutLog order by ID desc)" + (isCallerNameGiven ? string.Empty : " and CallerName is null");
                             cmd.Parameters.Clear();
                             param = new OleDbParameter("@p1", callerName);
                             cmd.Parameters.Add(param);

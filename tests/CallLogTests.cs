@@ -49,18 +49,21 @@ namespace GarsaTo.Tests
             Ui.Run(() =>
             {
                 m_log.AddIncomingLog(null, "5551234", false);
+                m_log.AddIncomingLog(null, "5550000", true);
                 m_log.AddOutgoingLog("5559876");
                 m_log.AddOutgoingLog("5550000");
                 m_log.AddOutgoingLog("5559876", "Adam Green");
             });
 
             PhoneLogView reloaded = NewLogView();
-            PhoneLogData incoming = Shown(reloaded, PhoneLogMode.IN).Single();
-            Assert.Equal(new object[] { "Unknown", "5551234", false, false }, new object[] { incoming.Name, incoming.PhoneNumber, incoming.IsNewContact, incoming.IsMissedCall });
+            PhoneLogData incoming = Shown(reloaded, PhoneLogMode.IN).Single(call => !call.IsMissedCall);
+            Assert.Equal(new object[] { "Adam Green", "5551234", false }, new object[] { incoming.Name, incoming.PhoneNumber, incoming.IsNewContact });
+            // A caller that is no contact and gave no name is unknown.
+            Assert.Equal("Unknown", Shown(reloaded, PhoneLogMode.MISSED).Single().Name);
             PhoneLogData[] outgoing = Shown(reloaded, PhoneLogMode.OUT);
             Assert.Equal(new[] { "Adam Green", "", "Adam Green" }, outgoing.Select(call => call.Name));
             Assert.Equal(new[] { false, true, false }, outgoing.Select(call => call.IsNewContact));
-            Assert.Equal(4, Shown(reloaded, PhoneLogMode.ALL).Length);
+            Assert.Equal(5, Shown(reloaded, PhoneLogMode.ALL).Length);
             Assert.Equal(new[] { "5559876", "5550000" }, Ui.Run(() => reloaded.GetRecentLog(5)));
             Assert.Equal(2, MDBController.GetCallRank("Adam Green"));
         }
