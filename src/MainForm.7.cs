@@ -37,8 +37,9 @@ namespace VelvoNix
 
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Unless a quit path set m_allowQuit, closing only hides the form to the tray.
-            if (m_allowQuit)
+            // Unless a quit path set m_allowQuit, or Windows shuts down, closing only hides the form
+            // to the tray.
+            if (m_allowQuit || e.CloseReason == CloseReason.WindowsShutDown)
             {
                 e.Cancel = false;
                 m_skypeIMControl.RestoreRingToneStatus();

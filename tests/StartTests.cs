@@ -98,6 +98,9 @@ namespace GarsaTo.Tests
                         Assert.Equal(0, settings.Left);
                         Screen.Click(form, "m_softPhoneBtn");
                         Assert.Equal(new[] { 0, 1000 }, new[] { softphone.Left, settings.Left });
+
+                        // The user's close hides the window to the tray; a Windows shutdown closes it.
+                        Assert.Equal(new[] { true, false }, Screen.CancelsClose(form));
                     });
                 }
                 finally
