@@ -160,11 +160,7 @@ namespace VelvoNix
             // The entries are copied into a list of this sequence's own, so the caller may change
             // its list after this returns, and an earlier worker goes on through its own list.
             // Play's finally block clears the playback flag when the worker ends.
-            m_FileList = new List<string>();
-            foreach (string str in list)
-            {
-                m_FileList.Add(str);
-            }
+            m_FileList = new List<string>(list);
             ThreadStart work = new ThreadStart(Play);
             m_working = new Thread(work);
             m_stopPlayThread = false;
