@@ -26,7 +26,7 @@ namespace BranoRo
         /// <summary>
         /// Define USB HID Port
         /// </summary>
-        private UsbHidPort m_usbHidePort;
+        private UsbHidPort m_usbHidPort;
 
         /// <summary>
         /// Define fragmentlist
@@ -51,7 +51,7 @@ namespace BranoRo
             // The fragment list starts empty and the first-report flag starts true, so the first
             // report after construction opens a new message.
             logger = Utility.GetLogger();
-            m_usbHidePort = usbHidPort;
+            m_usbHidPort = usbHidPort;
             m_fragmentList = new List<byte[]>();
             isFirstElement = true;
         }
@@ -466,7 +466,7 @@ namespace BranoRo
                     }
                 // Messages with this ID are accepted without any logging, so they never reach the
                 // unknown-message branch.
-                case 0x40:
+                case (ushort)MESSAGE_ID.PC_PATCH_RES:
                     {
                         break;
                     }
@@ -536,20 +536,20 @@ namespace BranoRo
             List<byte[]> outputDataList = new List<byte[]>();
 
             //Check input data length
-            if (originalData.Length > m_usbHidePort.SpecifiedDevice.OutputReportLength - 2)
+            if (originalData.Length > m_usbHidPort.SpecifiedDevice.OutputReportLength - 2)
             {
                 int startIndex = 0;
                 byte fragment = 0;
                 while (startIndex < originalData.Length)
                 {
                     //Initial outputData
-                    byte[] outputData = new byte[m_usbHidePort.SpecifiedDevice.OutputReportLength];
+                    byte[] outputData = new byte[m_usbHidPort.SpecifiedDevice.OutputReportLength];
 
                     // Uses >=, so a chunk that exactly reaches the end is marked final. Example
                     // with L = 64 and a 130-byte message: reports start at 0 and 62 as type 2
                     // (fragments 0 and 1), and the one at 124 is type 1 (fragment 2) carrying the
                     // last 6 bytes.
-                    if (startIndex + m_usbHidePort.SpecifiedDevice.OutputReportLength - 2 >= originalData.Length)
+                    if (startIndex + m_usbHidPort.SpecifiedDevice.OutputReportLength - 2 >= originalData.Length)
                     {
                         outputData[0] = 1; //Final HID message type
                         outputData[1] = fragment;
@@ -561,7 +561,7 @@ namespace BranoRo
                         outputData[0] = 2; //Continue HID message type
                         outputData[1] = fragment;
                         //Starting at 3rd element
-                        Array.Copy(originalData, startIndex, outputData, 2, m_usbHidePort.SpecifiedDevice.OutputReportLength - 2);
+                        Array.Copy(originalData, startIndex, outputData, 2, m_usbHidPort.SpecifiedDevice.OutputReportLength - 2);
                     }
 
                     //Add outputData to outputDataList
@@ -571,12 +571,12 @@ namespace BranoRo
                     fragment++;
                     // The payload stride is L - 2, matching the two header bytes written into
                     // every report.
-                    startIndex = startIndex + m_usbHidePort.SpecifiedDevice.OutputReportLength - 2;
+                    startIndex = startIndex + m_usbHidPort.SpecifiedDevice.OutputReportLength - 2;
                 }
             }
             else
             {
-                byte[] outputData = new byte[m_usbHidePort.SpecifiedDevice.OutputReportLength];
+                byte[] outputData = new byte[m_usbHidPort.SpecifiedDevice.OutputReportLength];
                 outputData[0] = 1;
                 outputData[1] = 0;
                 // The payload starts after the type and fragment bytes, so it has to fit within L
@@ -607,13 +607,13 @@ namespace BranoRo
         {
             logger.Debug("SendOutputData data=" + String.Join(" ", originalData.Select(d => d.ToString("x2")).ToArray()));
             //Check whether USB Device Port not null
-            if (m_usbHidePort.SpecifiedDevice != null)
+            if (m_usbHidPort.SpecifiedDevice != null)
             {
                 //Send data to device blindly
                 foreach (byte[] outputData in PrepareOutputData(originalData))
                 {
                     // Reports go out one after another with no wait for any reply between them.
-                    m_usbHidePort.SpecifiedDevice.SendData(outputData);
+                    m_usbHidPort.SpecifiedDevice.SendData(outputData);
                 }
             }
         }
@@ -643,7 +643,7 @@ namespace BranoRo
             try
             {
                 //Check whether HID port is available, then send data
-                if (m_usbHidePort.SpecifiedDevice != null)
+                if (m_usbHidPort.SpecifiedDevice != null)
                 {
                     // len is set to the whole marshalled struct size. The same pattern is used in
                     // every sender below unless noted otherwise.
@@ -653,7 +653,7 @@ namespace BranoRo
                     // the other commands in this class.
                     tempData.src = 0x20;
                     tempData.dest = 0x40;
-                    tempData.msg_id = 0x4;
+                    tempData.msg_id = (ushort)MESSAGE_ID.PC_PING_CFM;
                     tempData.len = (ushort)iLen;
                     SendOutputData(tempData.ToBytes);
                     logger.Debug("Send [PC_PING_CFM]");
@@ -673,14 +673,14 @@ namespace BranoRo
             try
             {
                 //Check whether HID port is available, then send data
-                if (m_usbHidePort.SpecifiedDevice != null)
+                if (m_usbHidPort.SpecifiedDevice != null)
                 {
                     int iLen = Marshal.SizeOf(typeof(PC_HS_OFFHOOK_CFM_T));
                     PC_HS_OFFHOOK_CFM_T tempData = new PC_HS_OFFHOOK_CFM_T();
                     tempData.src = 0x20;
                     tempData.dest = 0x40;
                     tempData.result = BOOL.CMW_TRUE;
-                    tempData.msg_id = 0x23;
+                    tempData.msg_id = (ushort)MESSAGE_ID.PC_HS_OFFHOOK_CFM;
                     tempData.len = (ushort)iLen;
                     SendOutputData(tempData.ToBytes);
                     logger.Debug("Send [PC_PING_CFM]");
@@ -705,7 +705,7 @@ namespace BranoRo
                 PC_VERSION_REQ_T tempData = new PC_VERSION_REQ_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x5;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_VERSION_REQ;
                 tempData.len = (ushort)iLen;
                 SendOutputData(tempData.ToBytes);
                 logger.Debug("Send [SEND_PC_VERSION_REQ]");
@@ -724,7 +724,7 @@ namespace BranoRo
                 PC_RESET_REQ_T tempData = new PC_RESET_REQ_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x7;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_RESET_REQ;
                 tempData.len = (ushort)iLen;
                 SendOutputData(tempData.ToBytes);
                 logger.Debug("Send [SEND_PC_RESET_REQ]");
@@ -743,7 +743,7 @@ namespace BranoRo
                 PC_BASE_STATUS_REQ_T tempData = new PC_BASE_STATUS_REQ_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0xD;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_BASE_STATUS_REQ;
                 tempData.len = (ushort)iLen;
                 SendOutputData(tempData.ToBytes);
                 logger.Debug("Send [SEND_PC_BASE_STATUS_REQ]");
@@ -762,7 +762,7 @@ namespace BranoRo
                 PC_PAIR_REQ_T tempData = new PC_PAIR_REQ_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x10;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_PAIR_REQ;
                 tempData.len = (ushort)iLen;
                 SendOutputData(tempData.ToBytes);
                 logger.Debug("Send [SEND_PC_PAIR_REQ]");
@@ -781,7 +781,7 @@ namespace BranoRo
                 PC_CANCEL_PAIR_REQ_T tempData = new PC_CANCEL_PAIR_REQ_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x12;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_CANCEL_PAIR_REQ;
                 tempData.len = (ushort)iLen;
                 SendOutputData(tempData.ToBytes);
                 logger.Debug("Send [SEND_PC_CANCEL_PAIR_REQ]");
@@ -803,7 +803,7 @@ namespace BranoRo
                 PC_MODE_REQ_T tempData = new PC_MODE_REQ_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x14;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_MODE_REQ;
                 tempData.mode = mode;
                 tempData.poll = BOOL.CMW_FALSE;
                 tempData.len = (ushort)iLen;
@@ -827,7 +827,7 @@ namespace BranoRo
                 PC_LIFTER_MODE_REQ_T tempData = new PC_LIFTER_MODE_REQ_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x16;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_LIFTER_MODE_REQ;
                 tempData.lifter = BOOL.CMW_TRUE;
                 tempData.poll = BOOL.CMW_FALSE;
                 tempData.len = (ushort)iLen;
@@ -852,7 +852,7 @@ namespace BranoRo
                 PC_BS_MIC_VOLUME_REQ_T tempData = new PC_BS_MIC_VOLUME_REQ_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x18;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_BS_MIC_VOLUME_REQ;
                 tempData.volume = volume;
                 tempData.poll = BOOL.CMW_FALSE;
                 tempData.mode = mode;
@@ -878,7 +878,7 @@ namespace BranoRo
                 PC_DTMF_REQ_T tempData = new PC_DTMF_REQ_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x26;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_DTMF_REQ;
                 // The array is created at exactly 32 bytes before copying so the marshalled field
                 // has its declared size.
                 tempData.digit = new byte[32];
@@ -902,7 +902,7 @@ namespace BranoRo
                 PC_FLASH_REQ_T tempData = new PC_FLASH_REQ_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x28;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_FLASH_REQ;
                 tempData.len = (ushort)iLen;
                 SendOutputData(tempData.ToBytes);
                 logger.Debug("Send [SEND_PC_FLASH_REQ]");
@@ -921,7 +921,7 @@ namespace BranoRo
                 PC_HS_MUTE_REQ_T tempData = new PC_HS_MUTE_REQ_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x2A;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_HS_MUTE_REQ;
                 tempData.headset = headSetNumber;
                 tempData.len = (ushort)iLen;
                 SendOutputData(tempData.ToBytes);
@@ -941,7 +941,7 @@ namespace BranoRo
                 PC_HS_UNMUTE_REQ_T tempData = new PC_HS_UNMUTE_REQ_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x2C;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_HS_UNMUTE_REQ;
                 tempData.headset = headSetNumber;
                 tempData.len = (ushort)iLen;
                 SendOutputData(tempData.ToBytes);
@@ -961,7 +961,7 @@ namespace BranoRo
                 PC_HS_INC_VOLUME_REQ_T tempData = new PC_HS_INC_VOLUME_REQ_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x2E;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_HS_INC_VOLUME_REQ;
                 tempData.headset = headSetNumber;
                 tempData.len = (ushort)iLen;
                 SendOutputData(tempData.ToBytes);
@@ -981,7 +981,7 @@ namespace BranoRo
                 PC_HS_DEC_VOLUME_REQ_T tempData = new PC_HS_DEC_VOLUME_REQ_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x30;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_HS_DEC_VOLUME_REQ;
                 tempData.headset = headSetNumber;
                 tempData.len = (ushort)iLen;
                 SendOutputData(tempData.ToBytes);
@@ -1001,7 +1001,7 @@ namespace BranoRo
                 PC_TOGGLE_LINE_REQ_T tempData = new PC_TOGGLE_LINE_REQ_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x32;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_TOGGLE_LINE_REQ;
                 tempData.len = (ushort)iLen;
                 SendOutputData(tempData.ToBytes);
                 logger.Debug("Send [SEND_PC_TOGGLE_LINE_REQ]");
@@ -1020,7 +1020,7 @@ namespace BranoRo
                 PC_JOIN_CONFERENCE_REQ_T tempData = new PC_JOIN_CONFERENCE_REQ_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x36;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_JOIN_CONFERENCE_REQ;
                 tempData.len = (ushort)iLen;
                 SendOutputData(tempData.ToBytes);
                 logger.Debug("Send [SEND_PC_JOIN_CONFERENCE_REQ]");
@@ -1039,7 +1039,7 @@ namespace BranoRo
                 PC_DROP_LINE_REQ_T tempData = new PC_DROP_LINE_REQ_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x34;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_DROP_LINE_REQ;
                 tempData.line_id = lineId;
                 tempData.len = (ushort)iLen;
                 SendOutputData(tempData.ToBytes);
@@ -1059,7 +1059,7 @@ namespace BranoRo
                 PC_HS_CONNECT_REQ_T tempData = new PC_HS_CONNECT_REQ_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x48;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_HS_CONNECT_REQ;
                 tempData.headset = headSetNumber;
                 tempData.len = (ushort)iLen;
                 SendOutputData(tempData.ToBytes);
@@ -1079,7 +1079,7 @@ namespace BranoRo
                 PC_HEADSET_STATUS_REQ_T tempData = new PC_HEADSET_STATUS_REQ_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x4A;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_HEADSET_STATUS_REQ;
                 tempData.headset = headSetNumber;
                 tempData.len = (ushort)iLen;
                 SendOutputData(tempData.ToBytes);
@@ -1102,7 +1102,7 @@ namespace BranoRo
                 PC_RING_IND_T tempData = new PC_RING_IND_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x1C;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_RING_IND;
                 tempData.status = status;
                 // The line is fixed at 1; callers cannot pick another line.
                 tempData.line_id = 1;
@@ -1124,7 +1124,7 @@ namespace BranoRo
                 PC_VOICE_ANNOUNCE_START_IND_T tempData = new PC_VOICE_ANNOUNCE_START_IND_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x42;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_VOICE_ANNOUNCE_START_IND;
                 tempData.len = (ushort)iLen;
                 SendOutputData(tempData.ToBytes);
                 logger.Debug("Send [SEND_PC_VOICE_ANNOUNCE_START_IND]");
@@ -1143,7 +1143,7 @@ namespace BranoRo
                 PC_VOICE_ANNOUNCE_STOP_IND_T tempData = new PC_VOICE_ANNOUNCE_STOP_IND_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x43;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_VOICE_ANNOUNCE_STOP_IND;
                 tempData.len = (ushort)iLen;
                 SendOutputData(tempData.ToBytes);
                 logger.Debug("Send [SEND_PC_VOICE_ANNOUNCE_STOP_IND]");
@@ -1166,7 +1166,7 @@ namespace BranoRo
                 PC_CALLER_ID_IND_T tempData = new PC_CALLER_ID_IND_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x1D;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_CALLER_ID_IND;
                 tempData.name = new byte[32];
                 name.CopyTo(tempData.name, 0);
 
@@ -1192,7 +1192,7 @@ namespace BranoRo
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
                 tempData.headset = headSetNumber;
-                tempData.msg_id = 0x24;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_HS_ONHOOK_REQ;
                 tempData.len = (ushort)iLen;
                 SendOutputData(tempData.ToBytes);
                 logger.Debug("Send [SEND_PC_HS_ONHOOK_REQ] headSetNumber=" + headSetNumber);
@@ -1212,7 +1212,7 @@ namespace BranoRo
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
                 tempData.headset = headSetNumber;
-                tempData.msg_id = 0x22;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_HS_OFFHOOK_REQ;
                 tempData.len = (ushort)iLen;
                 SendOutputData(tempData.ToBytes);
                 logger.Debug(string.Format("Send [SEND_PC_HS_OFFHOOK_REQ] headSetNumber={0}", headSetNumber));
@@ -1236,7 +1236,7 @@ namespace BranoRo
                 PC_PATCH_REQ_T tempData = new PC_PATCH_REQ_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x3D;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_PATCH_REQ;
                 tempData.len = (ushort)iLen;
                 tempData.patch_size = patch_size;
                 tempData.md5 = new byte[16];
@@ -1263,9 +1263,9 @@ namespace BranoRo
                 PC_PATCH_IND_T tempData = new PC_PATCH_IND_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x3F;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_PATCH_IND;
                 //Actual length - Maximum data length  + actual data length
-                tempData.len = (ushort)((int)iLen - (54 - patch_data.Length));
+                tempData.len = (ushort)(iLen - (54 - patch_data.Length));
                 tempData.block_id = block_id;
                 tempData.patch_data = new byte[54];
                 // More than 54 bytes throws here; the error is logged and the block is not sent. A
@@ -1290,7 +1290,7 @@ namespace BranoRo
                 tempData.dest = 0x40;
                 tempData.line_id = line_id;
                 tempData.headset = headset;
-                tempData.msg_id = 0x4C;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_HOLD_LINE_REQ;
                 tempData.len = (ushort)iLen;
                 SendOutputData(tempData.ToBytes);
                 logger.Debug(string.Format("Send [SEND_PC_HOLD_LINE_REQ_T] headset={0}, line_id={1}", headset, line_id));
@@ -1313,7 +1313,7 @@ namespace BranoRo
                 PC_HS_SPK_VOLUME_REQ_T tempData = new PC_HS_SPK_VOLUME_REQ_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x4E;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_HS_SPK_VOLUME_REQ;
                 tempData.len = (ushort)iLen;
                 tempData.poll = BOOL.CMW_TRUE;
                 tempData.volume = 0x00;
@@ -1336,7 +1336,7 @@ namespace BranoRo
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
                 tempData.line_id = line_id;
-                tempData.msg_id = 0x50;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_HOLD_LINE_RELEASE_REQ;
                 tempData.len = (ushort)iLen;
                 SendOutputData(tempData.ToBytes);
                 logger.Debug(string.Format("Send [SEND_PC_HOLD_LINE_RELEASE_REQ_T] line_id={0}", line_id));
@@ -1355,7 +1355,7 @@ namespace BranoRo
                 PC_HS_SPK_MUTE_REQ_T tempData = new PC_HS_SPK_MUTE_REQ_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x52;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_HS_SPK_MUTE_REQ;
                 tempData.headset = headSetNumber;
                 tempData.len = (ushort)iLen;
                 SendOutputData(tempData.ToBytes);
@@ -1375,7 +1375,7 @@ namespace BranoRo
                 PC_HS_SPK_UNMUTE_REQ_T tempData = new PC_HS_SPK_UNMUTE_REQ_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x54;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_HS_SPK_UNMUTE_REQ;
                 tempData.headset = headSetNumber;
                 tempData.len = (ushort)iLen;
                 SendOutputData(tempData.ToBytes);
@@ -1398,7 +1398,7 @@ namespace BranoRo
                 PC_RINGER_MUTE_REQ_T tempData = new PC_RINGER_MUTE_REQ_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x56;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_RINGER_MUTE_REQ;
                 tempData.ringer_mute = flag;
                 tempData.len = (ushort)iLen;
                 SendOutputData(tempData.ToBytes);
@@ -1423,7 +1423,7 @@ namespace BranoRo
                 PC_SETTINGS_REQ_T tempData = new PC_SETTINGS_REQ_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x64;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_SETTINGS_REQ;
                 tempData.len = (ushort)iLen;
                 tempData.headset = headSetNumber;
                 tempData.low_alert = low_alert;
@@ -1455,7 +1455,7 @@ namespace BranoRo
                 PC_VOICE_RECOG_SESSION_START_CFM_T tempData = new PC_VOICE_RECOG_SESSION_START_CFM_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x5F;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_VOICE_RECOG_SESSION_START_CFM;
                 tempData.len = (ushort)iLen;
                 tempData.result = BOOL.CMW_TRUE;
                 SendOutputData(tempData.ToBytes);
@@ -1478,7 +1478,7 @@ namespace BranoRo
                 PC_VOICE_RECOG_CFM_T tempData = new PC_VOICE_RECOG_CFM_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x45;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_VOICE_RECOG_CFM;
                 tempData.len = (ushort)iLen;
                 tempData.result = BOOL.CMW_TRUE;
                 SendOutputData(tempData.ToBytes);
@@ -1498,7 +1498,7 @@ namespace BranoRo
                 PC_VOICE_RECOG_SESSION_STOP_IND_T tempData = new PC_VOICE_RECOG_SESSION_STOP_IND_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x62;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_VOICE_RECOG_SESSION_STOP_IND;
                 tempData.len = (ushort)iLen;
                 tempData.headset = headSetNumber;
                 SendOutputData(tempData.ToBytes);
@@ -1518,7 +1518,7 @@ namespace BranoRo
                 PC_VOICE_ANNOUNCE_SESSION_START_IND_T tempData = new PC_VOICE_ANNOUNCE_SESSION_START_IND_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x5A;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_VOICE_ANNOUNCE_SESSION_START_IND;
                 tempData.len = (ushort)iLen;
                 tempData.headset = headSetNumber;
                 SendOutputData(tempData.ToBytes);
@@ -1541,7 +1541,7 @@ namespace BranoRo
                 PC_VOICE_ANNOUNCE_START_IND_T tempData = new PC_VOICE_ANNOUNCE_START_IND_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x42;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_VOICE_ANNOUNCE_START_IND;
                 tempData.len = (ushort)iLen;
                 tempData.headset = headSetNumber;
                 SendOutputData(tempData.ToBytes);
@@ -1564,7 +1564,7 @@ namespace BranoRo
                 PC_VOICE_ANNOUNCE_STOP_IND_T tempData = new PC_VOICE_ANNOUNCE_STOP_IND_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x43;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_VOICE_ANNOUNCE_STOP_IND;
                 tempData.len = (ushort)iLen;
                 tempData.headset = headSetNumber;
                 SendOutputData(tempData.ToBytes);
@@ -1584,7 +1584,7 @@ namespace BranoRo
                 PC_VOICE_RECOG_START_IND_T tempData = new PC_VOICE_RECOG_START_IND_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x46;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_VOICE_RECOG_START_IND;
                 tempData.len = (ushort)iLen;
                 tempData.headset = headSetNumber;
                 SendOutputData(tempData.ToBytes);
@@ -1604,7 +1604,7 @@ namespace BranoRo
                 PC_VOICE_RECOG_STOP_IND_T tempData = new PC_VOICE_RECOG_STOP_IND_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x47;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_VOICE_RECOG_STOP_IND;
                 tempData.len = (ushort)iLen;
                 tempData.headset = headSetNumber;
                 SendOutputData(tempData.ToBytes);
@@ -1624,7 +1624,7 @@ namespace BranoRo
                 PC_VOICE_ANNOUNCE_SESSION_STOP_IND_T tempData = new PC_VOICE_ANNOUNCE_SESSION_STOP_IND_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x5B;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_VOICE_ANNOUNCE_SESSION_STOP_IND;
                 tempData.len = (ushort)iLen;
                 tempData.headset = headSetNumber;
                 SendOutputData(tempData.ToBytes);
@@ -1647,7 +1647,7 @@ namespace BranoRo
                 PC_CALL_STATUS_REQ_T tempData = new PC_CALL_STATUS_REQ_T();
                 tempData.src = 0x20;
                 tempData.dest = 0x40;
-                tempData.msg_id = 0x1F;
+                tempData.msg_id = (ushort)MESSAGE_ID.PC_CALL_STATUS_REQ;
                 tempData.len = (ushort)iLen;
                 tempData.line_id = lineId;
                 SendOutputData(tempData.ToBytes);
