@@ -323,7 +323,7 @@ namespace VelvoNix
         private bool TranslateToWaveFile()
         {
             bool ret = false;
-            ProcessStartInfo startInfo = new ProcessStartInfo(ConstVariable.GetTTSExeFilePath2());
+            ProcessStartInfo startInfo = new ProcessStartInfo(ConstVariable.GetTTSExeFilePath());
             // The text goes as one quoted argument. Inner quotes are removed so they cannot end
             // the argument early. Trailing backslashes are trimmed because a backslash before the
             // closing quote would escape it. For example, Say "hi"\ becomes "Say hi".

@@ -159,7 +159,7 @@ namespace BranoRo
         /// <summary>
         /// The speech synthesizer, next to the program.
         /// </summary>
-        public static string GetTTSExeFilePath2()
+        public static string GetTTSExeFilePath()
         {
             return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TTS.exe");
         }

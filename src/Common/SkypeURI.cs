@@ -19,11 +19,7 @@ namespace VelvoNix.Common
                 IEnumerable<Package> packages = pkgMgr.FindPackagesForUser(currentUser);
                 foreach (Package package in packages)
                 {                                      
-                    string displayName = package.DisplayName;
-                    string description = package.Description;
-                    string p_ID = package.Id.FullName;
-                    string publisherDisplayName = package.PublisherDisplayName;
-                    if (p_ID.ToLower().StartsWith("Microsoft.SkypeApp".ToLower()))
+                    if (package.Id.FullName.ToLower().StartsWith("Microsoft.SkypeApp".ToLower()))
                     {                      
                         return true;
                     }

@@ -10,18 +10,18 @@ namespace VelvoNix.Common
     {
         public static string MD5FromFile(string filePath)
         {
-            StringBuilder l = new StringBuilder();
+            StringBuilder hex = new StringBuilder();
             using (System.IO.FileStream file = new System.IO.FileStream(filePath, System.IO.FileMode.Open, System.IO.FileAccess.Read))
             {
                 System.Security.Cryptography.MD5 md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
-                byte[] retVal = md5.ComputeHash(file);
+                byte[] hash = md5.ComputeHash(file);
 
-                for (int i = 0; i < retVal.Length; i++)
+                for (int i = 0; i < hash.Length; i++)
                 {
-                    l.Append(retVal[i].ToString("x2"));
+                    hex.Append(hash[i].ToString("x2"));
                 }
             }
-        return l.ToString();
+        return hex.ToString();
         }
 
         public static ILog GetLogger()

@@ -12,12 +12,6 @@ namespace Windows.ApplicationModel
 
     public class Package
     {
-        public string DisplayName { get; internal set; }
-
-        public string Description { get; internal set; }
-
-        public string PublisherDisplayName { get; internal set; }
-
         public PackageId Id { get; internal set; }
     }
 }
