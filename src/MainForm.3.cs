@@ -43,33 +43,33 @@ namespace VelvoNix
 			ushort currentMessageId = m_controller.CurrentMessageId;
 			switch (currentMessageId)
 			{
-				case 6:
+				case ConstVariable.PC_VERSION_CFM:
 				{
-					PC_VERSION_CFM_T pC_VERSION_CFM_T = (PC_VERSION_CFM_T)QuadarixController.ArryToStruct(typeof(PC_VERSION_CFM_T), data);
-                    string firmwareVersion = QuadarixController.ConvertByteAryToString(pC_VERSION_CFM_T.sw_ver);
-                    string patch_ver = QuadarixController.ConvertByteAryToString(pC_VERSION_CFM_T.patch_ver);
+					PC_VERSION_CFM_T version = (PC_VERSION_CFM_T)QuadarixController.ArryToStruct(typeof(PC_VERSION_CFM_T), data);
+                    string firmwareVersion = QuadarixController.ConvertByteAryToString(version.sw_ver);
+                    string patch_ver = QuadarixController.ConvertByteAryToString(version.patch_ver);
                     ConstVariable.FirmwareVersion = firmwareVersion;
 					m_settingTab.SetFirmwareVersion(firmwareVersion, patch_ver);
 					break;
 				}
-                case 33:
+                case ConstVariable.PC_CALL_STATUS_IND:
                 {
-                    PC_CALL_STATUS_IND_T pstnStatus = (PC_CALL_STATUS_IND_T)QuadarixController.ArryToStruct(typeof(PC_CALL_STATUS_IND_T), data);
+                    PC_CALL_STATUS_IND_T callStatus = (PC_CALL_STATUS_IND_T)QuadarixController.ArryToStruct(typeof(PC_CALL_STATUS_IND_T), data);
                     // While the skip flag is set, an indication where both the landline and the PC
                     // line are only free or ringing updates the headset icon and returns early.
                     // This avoids switching the active headset, changing mode or resuming calls
                     // during that window.
                     if (m_statusCollection.m_skip_PC_CALL_STATUS_IND)
                     {
-                        if ((pstnStatus.status0 == CALL_STATUS.LINE_FREE || pstnStatus.status0 == CALL_STATUS.LINE_RINGING)
-                          && (pstnStatus.status1 == CALL_STATUS.LINE_FREE || pstnStatus.status1 == CALL_STATUS.LINE_RINGING)
+                        if ((callStatus.status0 == CALL_STATUS.LINE_FREE || callStatus.status0 == CALL_STATUS.LINE_RINGING)
+                          && (callStatus.status1 == CALL_STATUS.LINE_FREE || callStatus.status1 == CALL_STATUS.LINE_RINGING)
                            )
                         {
-                            m_hsImg.Image = pstnStatus.status0 == CALL_STATUS.LINE_CONNECTED ||
-                                                    pstnStatus.status1 == CALL_STATUS.LINE_CONNECTED ?
+                            m_hsImg.Image = callStatus.status0 == CALL_STATUS.LINE_CONNECTED ||
+                                                    callStatus.status1 == CALL_STATUS.LINE_CONNECTED ?
                                                     Resources.New_Headset_On : Resources.New_Headset_Off;
-                            m_activeHeadsetId.ForeColor = pstnStatus.status0 == CALL_STATUS.LINE_CONNECTED ||
-                                                    pstnStatus.status1 == CALL_STATUS.LINE_CONNECTED ? Color.FromArgb(6, 122, 180) : Color.Gray;
+                            m_activeHeadsetId.ForeColor = callStatus.status0 == CALL_STATUS.LINE_CONNECTED ||
+                                                    callStatus.status1 == CALL_STATUS.LINE_CONNECTED ? Color.FromArgb(6, 122, 180) : Color.Gray;
 
                             // The second skip flag keeps the first one armed, so later free or
                             // ringing indications are also swallowed. Without it, only this one
@@ -89,7 +89,7 @@ namespace VelvoNix
                     // Caller ID announcement is armed only if announcing was not broken earlier
                     // and at least one caller ID announcement setting is on. The rest of the
                     // headset and line handling is skipped for this message.
-                    if (pstnStatus.hdsinv2 != 0 && pstnStatus.status2 == CALL_STATUS.LINE_CONNECTED)
+                    if (callStatus.hdsinv2 != 0 && callStatus.status2 == CALL_STATUS.LINE_CONNECTED)
                     {
                         if (!m_statusCollection.m_isVA_Announce_Broken)
                         {
@@ -104,7 +104,7 @@ namespace VelvoNix
 
                         break;
                     }
-                    else if (pstnStatus.hdsinv3 != 0 && pstnStatus.status3 == CALL_STATUS.LINE_CONNECTED)
+                    else if (callStatus.hdsinv3 != 0 && callStatus.status3 == CALL_STATUS.LINE_CONNECTED)
                     {
                         break;
                     }
@@ -114,18 +114,18 @@ namespace VelvoNix
                     // compared twice below to decide whether base and headset status must be
                     // re-requested.
                     m_statusCollection.m_lastHeadsetId = m_statusCollection.m_currentHeadsetId;
-                    bool isTwoHeadsetOn = pstnStatus.status0 == CALL_STATUS.LINE_HDS_CONF ||
-                                        pstnStatus.status1 == CALL_STATUS.LINE_HDS_CONF;
+                    bool isTwoHeadsetOn = callStatus.status0 == CALL_STATUS.LINE_HDS_CONF ||
+                                        callStatus.status1 == CALL_STATUS.LINE_HDS_CONF;
                     // This branch runs on the transition out of a two-headset conference only. The
                     // remaining connected headset becomes active, and the handler returns before
                     // any line or mode handling. Line and mode state is then refreshed by the
                     // status requests instead.
                     if (!isTwoHeadsetOn && m_statusCollection.m_isTwoHeadsetOn)
                     {
-                        if (pstnStatus.hdsinv0 != 0 && pstnStatus.status0 == CALL_STATUS.LINE_CONNECTED)
-                            m_statusCollection.m_currentHeadsetId = pstnStatus.hdsinv0;
-                        else if (pstnStatus.hdsinv1 != 0 && pstnStatus.status1 == CALL_STATUS.LINE_CONNECTED)
-                            m_statusCollection.m_currentHeadsetId = pstnStatus.hdsinv1;
+                        if (callStatus.hdsinv0 != 0 && callStatus.status0 == CALL_STATUS.LINE_CONNECTED)
+                            m_statusCollection.m_currentHeadsetId = callStatus.hdsinv0;
+                        else if (callStatus.hdsinv1 != 0 && callStatus.status1 == CALL_STATUS.LINE_CONNECTED)
+                            m_statusCollection.m_currentHeadsetId = callStatus.hdsinv1;
                         m_activeHeadsetId.Text = m_statusCollection.m_currentHeadsetId.ToString();
                         m_statusCollection.m_isTwoHeadsetOn = isTwoHeadsetOn;
                         // Releases anything waiting for a call status indication before returning
@@ -142,7 +142,7 @@ namespace VelvoNix
                         m_statusCollection.m_isTwoHeadsetOn = isTwoHeadsetOn;
                     // Headset id 3 on either line is the voice announcement headset. The active
                     // headset id is kept, and the rest of the processing is skipped.
-                    if (pstnStatus.hdsinv0 == 3 || pstnStatus.hdsinv1 == 3)
+                    if (callStatus.hdsinv0 == 3 || callStatus.hdsinv1 == 3)
                     {
                         //Don't change active headset id while this id is voice annouce headset.
                         FinishWaiting(MESSAGE_ID.PC_CALL_STATUS_IND);
@@ -151,10 +151,10 @@ namespace VelvoNix
                     // The active headset follows whichever of line 0 (landline) or line 1 (PC
                     // line) is connected. Line 0 wins if both are connected. If neither is
                     // connected, the previous id is kept.
-                    if (pstnStatus.hdsinv0 != 0 && pstnStatus.status0 == CALL_STATUS.LINE_CONNECTED)
-                        m_statusCollection.m_currentHeadsetId = pstnStatus.hdsinv0;
-                    else if (pstnStatus.hdsinv1 != 0 && pstnStatus.status1 == CALL_STATUS.LINE_CONNECTED)
-                        m_statusCollection.m_currentHeadsetId = pstnStatus.hdsinv1;
+                    if (callStatus.hdsinv0 != 0 && callStatus.status0 == CALL_STATUS.LINE_CONNECTED)
+                        m_statusCollection.m_currentHeadsetId = callStatus.hdsinv0;
+                    else if (callStatus.hdsinv1 != 0 && callStatus.status1 == CALL_STATUS.LINE_CONNECTED)
+                        m_statusCollection.m_currentHeadsetId = callStatus.hdsinv1;
                     if (m_statusCollection.m_lastHeadsetId != m_statusCollection.m_currentHeadsetId)
                     {
                         m_controller.SEND_PC_BASE_STATUS_REQ();
@@ -168,22 +168,22 @@ namespace VelvoNix
 
                     // The landline and PC line handlers run before the answer and park flags are
                     // derived. The PC line handler also receives the landline status.
-                    PC_CALL_STATUS_IND_PSTN(pstnStatus.status0);
-                    PC_CALL_STATUS_IND_PC_LINE(pstnStatus.status1, pstnStatus.status0);
+                    PC_CALL_STATUS_IND_PSTN(callStatus.status0);
+                    PC_CALL_STATUS_IND_PC_LINE(callStatus.status1, callStatus.status0);
                     // The landline is answered automatically only when it rings with the PC line
                     // free, and only when the landline was the first incoming call queued. The
                     // Count check keeps index 0 in range on an empty list.
-                    needToAnswerPstnLine = pstnStatus.status0 == CALL_STATUS.LINE_RINGING
-                    && pstnStatus.status1 == CALL_STATUS.LINE_FREE
+                    needToAnswerPstnLine = callStatus.status0 == CALL_STATUS.LINE_RINGING
+                    && callStatus.status1 == CALL_STATUS.LINE_FREE
                     && m_statusCollection.m_IncomingOrderList.Count > 0 && m_statusCollection.m_IncomingOrderList[0] == m_PSTN_IMControl;
-                    needToAnswerPcLine = pstnStatus.status0 == CALL_STATUS.LINE_FREE
-                    && pstnStatus.status1 == CALL_STATUS.LINE_RINGING;
-                    m_statusCollection.m_hasPSTNLine_Park = pstnStatus.status0 == CALL_STATUS.LINE_PARK;
-                    m_statusCollection.m_hasPCLine_Park = pstnStatus.status1 == CALL_STATUS.LINE_PARK;
+                    needToAnswerPcLine = callStatus.status0 == CALL_STATUS.LINE_FREE
+                    && callStatus.status1 == CALL_STATUS.LINE_RINGING;
+                    m_statusCollection.m_hasPSTNLine_Park = callStatus.status0 == CALL_STATUS.LINE_PARK;
+                    m_statusCollection.m_hasPCLine_Park = callStatus.status1 == CALL_STATUS.LINE_PARK;
 
                     // Both lines free forces the cached base status to idle, even if no base
                     // status message has arrived yet.
-                    if (pstnStatus.status0 == CALL_STATUS.LINE_FREE && pstnStatus.status1 == CALL_STATUS.LINE_FREE)
+                    if (callStatus.status0 == CALL_STATUS.LINE_FREE && callStatus.status1 == CALL_STATUS.LINE_FREE)
                         m_statusCollection.m_baseStatus.bs_status = BASE_STATUS.BS_IDLE;
                     // When idle or when either line is parked, the mic and speaker buttons are
                     // toggled back if their Tag reads "1". This reuses the click handlers so their
@@ -199,7 +199,7 @@ namespace VelvoNix
                             m_speakerBtn_Click(m_speakerBtn, EventArgs.Empty);
                         }
                     }
-                    bool headsetIsUsed = pstnStatus.status0 == CALL_STATUS.LINE_CONNECTED || pstnStatus.status1 == CALL_STATUS.LINE_CONNECTED;
+                    bool headsetIsUsed = callStatus.status0 == CALL_STATUS.LINE_CONNECTED || callStatus.status1 == CALL_STATUS.LINE_CONNECTED;
                     m_headsetStatus.Text = headsetIsUsed ? Resources.HeadSetInUse : m_headsetChargingOrIdle;
                     m_hsImg.Image = headsetIsUsed ? Resources.New_Headset_On : Resources.New_Headset_Off;
                     m_activeHeadsetId.ForeColor = headsetIsUsed ? Color.FromArgb(6, 122, 180) : Color.Gray;
@@ -262,13 +262,13 @@ namespace VelvoNix
                         // PC line free gives line_id0, which then selects landline mode when it is
                         // 0.
                         byte needToResumePstnLine = 0x99;
-                        if (pstnStatus.status0 == CALL_STATUS.LINE_PARK && pstnStatus.status1 == CALL_STATUS.LINE_FREE)
+                        if (callStatus.status0 == CALL_STATUS.LINE_PARK && callStatus.status1 == CALL_STATUS.LINE_FREE)
                         {
-                            needToResumePstnLine = pstnStatus.line_id0; 
+                            needToResumePstnLine = callStatus.line_id0; 
                         }
-                        else if (pstnStatus.status0 == CALL_STATUS.LINE_FREE && pstnStatus.status1 == CALL_STATUS.LINE_PARK)
+                        else if (callStatus.status0 == CALL_STATUS.LINE_FREE && callStatus.status1 == CALL_STATUS.LINE_PARK)
                         {
-                            needToResumePstnLine = pstnStatus.line_id1;
+                            needToResumePstnLine = callStatus.line_id1;
                         }
                         else
                         {
@@ -285,8 +285,8 @@ namespace VelvoNix
                         {
                             m_controller.SEND_PC_MODE_REQ(MODE.USB_PSTN);
                         }
-                        else if (pstnStatus.status0 == CALL_STATUS.LINE_FREE
-                            && pstnStatus.status1 == CALL_STATUS.LINE_FREE)
+                        else if (callStatus.status0 == CALL_STATUS.LINE_FREE
+                            && callStatus.status1 == CALL_STATUS.LINE_FREE)
                         {
                             ResetToDefaultMode(false);
                         }
@@ -301,7 +301,7 @@ namespace VelvoNix
                     
                     break;
                 }
-				case 3:
+				case ConstVariable.PC_PING_REQ:
 					// An empty mode label means startup has not completed yet. The ringer is
 					// reset, and base status and version are requested only then. Repeated
 					// messages of this type after startup are ignored.
@@ -312,10 +312,10 @@ namespace VelvoNix
 						m_controller.SEND_PC_VERSION_REQ();
 					}
 					break;
-				case 37:
+				case ConstVariable.PC_HS_ONHOOK_CFM:
 					FinishWaiting(MESSAGE_ID.PC_HS_ONHOOK_CFM);
 					break;
-                case 14:
+                case ConstVariable.PC_BASE_STATUS_CFM:
                     {
                         m_statusCollection.m_baseStatus = (PC_BASE_STATUS_CFM_T)QuadarixController.ArryToStruct(typeof(PC_BASE_STATUS_CFM_T), data);
                         UpdateDeviceStatus();
@@ -390,15 +390,15 @@ namespace VelvoNix
                         break;
 
                     }
-				case 15:
+				case ConstVariable.PC_BASE_STATUS_IND:
 					m_statusCollection.m_baseStatus = (PC_BASE_STATUS_CFM_T)QuadarixController.ArryToStruct(typeof(PC_BASE_STATUS_CFM_T), data);
 					UpdateDeviceStatus();
 					FinishWaiting(MESSAGE_ID.PC_BASE_STATUS_IND);
-					// This compares the raw byte against 0, unlike the startup reply, which
-					// compares against true. It also remembers the unplugged state, so that a
+					// This compares against false, unlike the startup reply, which compares
+					// against true. It also remembers the unplugged state, so that a
 					// later indication with the line present can restore the idle message and
 					// icon.
-					if ((byte)m_statusCollection.m_baseStatus.pstn_line_available == 0 &&
+					if (m_statusCollection.m_baseStatus.pstn_line_available == BOOL.CMW_FALSE &&
                          m_statusCollection.m_baseStatus.mode != MODE.LIFTER && m_statusCollection.m_baseStatus.mode != MODE.USB_LIFTER)
 					{
 						string lcdMessage = m_PSTN_IMControl.CanVisualAlert ? Resources.PSTN_LINE_NOT_PLUGIN : string.Empty;
@@ -418,7 +418,7 @@ namespace VelvoNix
 						m_landlineShortCut.Image = Resources.New_People_On;
 					}
 					break;
-				case 35:
+				case ConstVariable.PC_HS_OFFHOOK_CFM:
 					// Mode requests are suppressed for 5 seconds on a pool thread. The ring-expire
 					// handling checks this flag, so a ring expiry inside the window does not reset
 					// the mode. The ringer-stop flag is cleared at the same time. Neither write is
@@ -431,11 +431,11 @@ namespace VelvoNix
 						m_statusCollection.IsStopSendPCMODEREQ = false;
 					});
 					break;
-				case 21:
+				case ConstVariable.PC_MODE_CFM:
 					{
-						PC_MODE_CFM_T pC_MODE_CFM_T = (PC_MODE_CFM_T)QuadarixController.ArryToStruct(typeof(PC_MODE_CFM_T), data);
-						m_modeName.Text = ConvertModeToString(pC_MODE_CFM_T.mode);
-						m_statusCollection.m_baseStatus.mode = pC_MODE_CFM_T.mode;
+						PC_MODE_CFM_T modeCfm = (PC_MODE_CFM_T)QuadarixController.ArryToStruct(typeof(PC_MODE_CFM_T), data);
+						m_modeName.Text = ConvertModeToString(modeCfm.mode);
+						m_statusCollection.m_baseStatus.mode = modeCfm.mode;
 						FinishWaiting(MESSAGE_ID.PC_MODE_CFM);
 						// A mode change requested in order to go off-hook completes here. The
 						// off-hook request is sent only if Skype or Lync still has a call. The &
@@ -471,11 +471,11 @@ namespace VelvoNix
 						}
 						break;
 					}
-				case 29:
+				case ConstVariable.PC_CALLER_ID_IND:
 					{
-						PC_CALLER_ID_IND_T pC_CALLER_ID_IND_T = (PC_CALLER_ID_IND_T)QuadarixController.ArryToStruct(typeof(PC_CALLER_ID_IND_T), data);
-                        string callNumber = QuadarixController.ConvertByteAryToString(pC_CALLER_ID_IND_T.number).Trim();
-                        string callName = QuadarixController.ConvertByteAryToString(pC_CALLER_ID_IND_T.name).Trim();
+						PC_CALLER_ID_IND_T callerId = (PC_CALLER_ID_IND_T)QuadarixController.ArryToStruct(typeof(PC_CALLER_ID_IND_T), data);
+                        string callNumber = QuadarixController.ConvertByteAryToString(callerId.number).Trim();
+                        string callName = QuadarixController.ConvertByteAryToString(callerId.name).Trim();
                         string orgCallNumber = callNumber;
                         // GetContactName returns the number unchanged when no contact matches. In
                         // that case the caller name from the base is shown. When a contact
@@ -530,23 +530,23 @@ namespace VelvoNix
 						m_statusCollection.FirstCallerNumberType = contactTypeName;
 						break;
 					}
-                case 79:
+                case ConstVariable.PC_HS_SPK_VOLUME_CFM:
                     {
-                        PC_HS_SPK_VOLUME_CFM_T hs = (PC_HS_SPK_VOLUME_CFM_T)QuadarixController.ArryToStruct(typeof(PC_HS_SPK_VOLUME_CFM_T), data);
-                        m_statusCollection.m_currentHeadsetVolume = hs.volume;
+                        PC_HS_SPK_VOLUME_CFM_T speakerVolume = (PC_HS_SPK_VOLUME_CFM_T)QuadarixController.ArryToStruct(typeof(PC_HS_SPK_VOLUME_CFM_T), data);
+                        m_statusCollection.m_currentHeadsetVolume = speakerVolume.volume;
                         m_speakerVolume.Text = m_statusCollection.m_currentHeadsetVolume.ToString();
                         break;
                     }
 
-				case 28:
+				case ConstVariable.PC_RING_IND:
 					{
 						// Every ring indication, including an expiry, restarts call duration
 						// counting from zero.
 						m_statusCollection.m_isCountingCallDuration = true;
 						m_statusCollection.m_wholeDuration = 0;
 						m_statusCollection.m_duration = 0;
-						PC_RING_IND_T pC_RING_IND_T = (PC_RING_IND_T)QuadarixController.ArryToStruct(typeof(PC_RING_IND_T), data);
-						if (pC_RING_IND_T.status != RING_STATUS.RING_EXPIRE)
+						PC_RING_IND_T ring = (PC_RING_IND_T)QuadarixController.ArryToStruct(typeof(PC_RING_IND_T), data);
+						if (ring.status != RING_STATUS.RING_EXPIRE)
 						{
 							m_statusCollection.m_skip_VR_Action = true;
 							m_vrClose.Enabled = false;
@@ -561,7 +561,7 @@ namespace VelvoNix
 							// Only the first RING_ON of a call does the setup work. Later ring
 							// pulses are ignored by m_hasIncomingCall. Landline mode is requested
 							// only when nothing is connected and no call was queued before.
-							if (!m_statusCollection.m_hasIncomingCall && pC_RING_IND_T.status == RING_STATUS.RING_ON)
+							if (!m_statusCollection.m_hasIncomingCall && ring.status == RING_STATUS.RING_ON)
 							{
 								m_statusCollection.SayCallFromWhomOnce = false;
 								m_statusCollection.m_hasIncomingCall = true;
@@ -613,7 +613,7 @@ namespace VelvoNix
 									m_statusCollection.m_isVA_Announce_Broken = m_statusCollection.m_isPCLineConnected;
 								}
 							}
-							else if (pC_RING_IND_T.status == RING_STATUS.RING_OFF
+							else if (ring.status == RING_STATUS.RING_OFF
 									&& m_settingTab.AllowAnnouncePstnCallerId
 									&& m_statusCollection.m_isHeadSetLeaveBase)
 							{
@@ -685,41 +685,41 @@ namespace VelvoNix
 						FinishWaiting(MESSAGE_ID.PC_RING_IND);
 						break;
 					}
-				case 30:
+				case ConstVariable.PC_CALL_WAITING_IND:
 					{
-						PC_CALL_WAITING_IND_T pC_CALL_WAITING_IND_T = (PC_CALL_WAITING_IND_T)QuadarixController.ArryToStruct(typeof(PC_CALL_WAITING_IND_T), data);
+						PC_CALL_WAITING_IND_T callWaiting = (PC_CALL_WAITING_IND_T)QuadarixController.ArryToStruct(typeof(PC_CALL_WAITING_IND_T), data);
 						m_statusCollection.m_hasCallWaiting = true;
 						// Call waiting does not replace the first caller. It is only shown and
 						// logged, with a phonebook name preferred over the base-supplied name.
-						string text = QuadarixController.ConvertByteAryToString(pC_CALL_WAITING_IND_T.number).Trim();
-						string result = QuadarixController.ConvertByteAryToString(pC_CALL_WAITING_IND_T.name).Trim();
-						string contactTypeName = m_phoneBookTreeView.GetContactTypeName(text);
-						string contactName = m_phoneBookTreeView.GetContactName(text);
-						if (!contactName.Equals(text, StringComparison.InvariantCultureIgnoreCase))
+						string callNumber = QuadarixController.ConvertByteAryToString(callWaiting.number).Trim();
+						string callName = QuadarixController.ConvertByteAryToString(callWaiting.name).Trim();
+						string contactTypeName = m_phoneBookTreeView.GetContactTypeName(callNumber);
+						string contactName = m_phoneBookTreeView.GetContactName(callNumber);
+						if (!contactName.Equals(callNumber, StringComparison.InvariantCultureIgnoreCase))
 						{
-							result = contactName;
+							callName = contactName;
 						}
-						m_popupForm.CallWaiting(contactTypeName, result);
-						m_landlineLcdBoard.Text = Resources.IncomingCall + "\n" + result + "\n" + contactTypeName;
+						m_popupForm.CallWaiting(contactTypeName, callName);
+						m_landlineLcdBoard.Text = Resources.IncomingCall + "\n" + callName + "\n" + contactTypeName;
 						m_PSTN_IMControl.ShowMessage(m_landlineLcdBoard.Text);
 						// The call-waiting entry is logged only when a name or number is present.
 						// The false argument distinguishes it from the missed-call entries above.
-						if (!string.IsNullOrEmpty(result) || !string.IsNullOrEmpty(text))
+						if (!string.IsNullOrEmpty(callName) || !string.IsNullOrEmpty(callNumber))
 						{
-							m_historyLogView.AddIncomingLog(result, text, false);
+							m_historyLogView.AddIncomingLog(callName, callNumber, false);
 						}
 						break;
 					}
 
-				case 32:
+				case ConstVariable.PC_CALL_STATUS_CFM:
 					{
-						PC_CALL_STATUS_CFM_T pstnStatus = (PC_CALL_STATUS_CFM_T)QuadarixController.ArryToStruct(typeof(PC_CALL_STATUS_CFM_T), data);
+						PC_CALL_STATUS_CFM_T callStatus = (PC_CALL_STATUS_CFM_T)QuadarixController.ArryToStruct(typeof(PC_CALL_STATUS_CFM_T), data);
 						// Line 1 is the PC line, 0 the landline, and 2 and 3 are the announcement
 						// and recognition slots. For lines 0 and 1, the connected flag is
 						// overwritten on every confirmation, including disconnects.
-						if (pstnStatus.line_id == 1)
+						if (callStatus.line_id == 1)
 						{
-							m_statusCollection.m_isPCLineConnected = pstnStatus.status == CALL_STATUS.LINE_CONNECTED;
+							m_statusCollection.m_isPCLineConnected = callStatus.status == CALL_STATUS.LINE_CONNECTED;
 
 
 							if (m_statusCollection.m_isPCLineConnected)
@@ -732,9 +732,9 @@ namespace VelvoNix
 							
 						}
 
-						if (pstnStatus.line_id == 0)
+						if (callStatus.line_id == 0)
 						{
-							m_statusCollection.m_isPSTNLineConnected = pstnStatus.status == CALL_STATUS.LINE_CONNECTED;
+							m_statusCollection.m_isPSTNLineConnected = callStatus.status == CALL_STATUS.LINE_CONNECTED;
 							if (m_statusCollection.m_isPSTNLineConnected)
 							{
 								SetCallBtnToDropBtn();
@@ -751,14 +751,14 @@ namespace VelvoNix
 
 						// The announcement slot connecting marks announcing as broken. The session
 						// stop is then sent, so caller ID is not spoken over an active audio path.
-						if (pstnStatus.line_id == 2 && pstnStatus.status == CALL_STATUS.LINE_CONNECTED)
+						if (callStatus.line_id == 2 && callStatus.status == CALL_STATUS.LINE_CONNECTED)
 						{
 							m_statusCollection.m_isVA_Announce_Broken = true;
 							m_statusCollection.m_VoiceActionType = VR_Action_Type.None;
 							m_controller.SEND_PC_VOICE_ANNOUNCE_SESSION_STOP_IND(m_statusCollection.m_currentHeadsetId);
 						}
 
-						else if (pstnStatus.line_id == 3 && pstnStatus.status == CALL_STATUS.LINE_CONNECTED)
+						else if (callStatus.line_id == 3 && callStatus.status == CALL_STATUS.LINE_CONNECTED)
 						{
 							// The recognition slot connecting schedules a cancel through the close
 							// timer after 10 ms. The timer is disabled first so the new interval
@@ -772,14 +772,14 @@ namespace VelvoNix
 						}
 						break;
 					}
-				case 51:
+				case ConstVariable.PC_TOGGLE_LINE_CFM:
 					{
-						PC_TOGGLE_LINE_CFM_T pC_TOGGLE_LINE_CFM_T = (PC_TOGGLE_LINE_CFM_T)QuadarixController.ArryToStruct(typeof(PC_TOGGLE_LINE_CFM_T), data);
-						if (pC_TOGGLE_LINE_CFM_T.result == BOOL.CMW_TRUE)
+						PC_TOGGLE_LINE_CFM_T toggle = (PC_TOGGLE_LINE_CFM_T)QuadarixController.ArryToStruct(typeof(PC_TOGGLE_LINE_CFM_T), data);
+						if (toggle.result == BOOL.CMW_TRUE)
 						{
 							// Toggle result line 0 means the landline is active. Both connected
 							// flags are set because one line stays held while the other is active.
-							if (pC_TOGGLE_LINE_CFM_T.active_line_id == 0)
+							if (toggle.active_line_id == 0)
 							{
 								m_statusCollection.m_IM_HasStarted = false;
 								m_modeName.Text = ConvertModeToString(MODE.PSTN);
@@ -866,7 +866,7 @@ namespace VelvoNix
 						m_autoUnMuteHeadset.Enabled = true;
 						break;
 					}
-                case 75:
+                case ConstVariable.PC_HEADSET_STATUS_CFM:
                     {
                         PC_HEADSET_STATUS_CFM_T hsStatus = (PC_HEADSET_STATUS_CFM_T)QuadarixController.ArryToStruct(typeof(PC_HEADSET_STATUS_CFM_T), data);
                         // The reply is ignored unless it is for the active headset. Battery values
@@ -952,7 +952,7 @@ namespace VelvoNix
                         }
                         break;
                     }
-				case 99:
+				case ConstVariable.PC_HEADSET_STATUS_IND:
 					{
 						PC_HEADSET_STATUS_IND_T hsStatus = (PC_HEADSET_STATUS_IND_T)QuadarixController.ArryToStruct(typeof(PC_HEADSET_STATUS_IND_T), data);
 						// Indications for other headsets, or any indication during a two-headset
@@ -1048,10 +1048,10 @@ namespace VelvoNix
 						}
 						break;
 					}
-				case 77:
+				case ConstVariable.PC_HOLD_LINE_CFM:
 					{
-                        PC_HOLD_LINE_CFM_T pC_HOLD_LINE_CFM_T = (PC_HOLD_LINE_CFM_T)QuadarixController.ArryToStruct(typeof(PC_HOLD_LINE_CFM_T), data);
-						if (pC_HOLD_LINE_CFM_T.result == BOOL.CMW_TRUE && pC_HOLD_LINE_CFM_T.line_id == 0)
+                        PC_HOLD_LINE_CFM_T hold = (PC_HOLD_LINE_CFM_T)QuadarixController.ArryToStruct(typeof(PC_HOLD_LINE_CFM_T), data);
+						if (hold.result == BOOL.CMW_TRUE && hold.line_id == 0)
 						{
 						    m_PSTN_IMControl.CallNamer = m_personName.Text;
                             m_PSTN_IMControl.CallNumber = m_phoneNumber.Text;
@@ -1059,40 +1059,40 @@ namespace VelvoNix
 						}
 						break;
 					}
-				case 81:
-					// Result 0 from the hold release restores the default mode. Other results
-					// leave the mode unchanged.
-					if ((byte)((PC_HOLD_LINE_RELEASE_CFM_T)QuadarixController.ArryToStruct(typeof(PC_HOLD_LINE_RELEASE_CFM_T), data)).result == 0)
+				case ConstVariable.PC_HOLD_LINE_RELEASE_CFM:
+					// A false result from the hold release restores the default mode. Other
+					// results leave the mode unchanged.
+					if (((PC_HOLD_LINE_RELEASE_CFM_T)QuadarixController.ArryToStruct(typeof(PC_HOLD_LINE_RELEASE_CFM_T), data)).result == BOOL.CMW_FALSE)
 					{
 						ResetToDefaultMode(true);
 					}
 					break;
-				case 64:
+				case ConstVariable.PC_PATCH_RES:
 					{
 						// Firmware patch replies are only stored and signalled. The waiting
 						// upgrade routine reads the block id and result after FinishWaiting
 						// releases it.
-						PC_PATCH_RES_T pC_PATCH_RES_T = (PC_PATCH_RES_T)QuadarixController.ArryToStruct(typeof(PC_PATCH_RES_T), data);
-						m_firmwareStatus.PC_PATCH_RES_BlockId = pC_PATCH_RES_T.block_id;
-						m_firmwareStatus.PC_PATCH_RES_Result = pC_PATCH_RES_T.result;
+						PC_PATCH_RES_T patchRes = (PC_PATCH_RES_T)QuadarixController.ArryToStruct(typeof(PC_PATCH_RES_T), data);
+						m_firmwareStatus.PC_PATCH_RES_BlockId = patchRes.block_id;
+						m_firmwareStatus.PC_PATCH_RES_Result = patchRes.result;
 						FinishWaiting(MESSAGE_ID.PC_PATCH_RES);
 						break;
 					}
-				case 65:
+				case ConstVariable.PC_PATCH_FINISH_IND:
 					{
-						PC_PATCH_FINISH_IND_T PC_PATCH_FINISH_IND_T = (PC_PATCH_FINISH_IND_T)QuadarixController.ArryToStruct(typeof(PC_PATCH_FINISH_IND_T), data);
-						m_firmwareStatus.PC_PATCH_FINISH_IND_Result = PC_PATCH_FINISH_IND_T.result;
+						PC_PATCH_FINISH_IND_T patchFinish = (PC_PATCH_FINISH_IND_T)QuadarixController.ArryToStruct(typeof(PC_PATCH_FINISH_IND_T), data);
+						m_firmwareStatus.PC_PATCH_FINISH_IND_Result = patchFinish.result;
 						FinishWaiting(MESSAGE_ID.PC_PATCH_FINISH_IND);
 						break;
 					}
-				case 62:
+				case ConstVariable.PC_PATCH_CFM:
 					{
-						PC_PATCH_CFM_T pC_PATCH_CFM_T = (PC_PATCH_CFM_T)QuadarixController.ArryToStruct(typeof(PC_PATCH_CFM_T), data);
-						m_firmwareStatus.IsBaseReadyToUpgrade = pC_PATCH_CFM_T.result == BOOL.CMW_TRUE;
+						PC_PATCH_CFM_T patch = (PC_PATCH_CFM_T)QuadarixController.ArryToStruct(typeof(PC_PATCH_CFM_T), data);
+						m_firmwareStatus.IsBaseReadyToUpgrade = patch.result == BOOL.CMW_TRUE;
 						FinishWaiting(MESSAGE_ID.PC_PATCH_CFM);
 						break;
 					}
-				case 88:
+				case ConstVariable.PC_FLASH_IND:
 					{
 						m_PSTN_IMControl.CallNamer = string.Empty;
 						m_PSTN_IMControl.CallNumber = string.Empty;
@@ -1106,7 +1106,7 @@ namespace VelvoNix
 						m_PSTN_IMControl.ShowMessage(string.Empty);
 						break;
 					}
-				case 41:
+				case ConstVariable.PC_FLASH_CFM:
 					m_personName.Text = string.Empty;
 					m_landlineLcdBoard.Text = string.Empty;
 					m_phoneNumber.Text = string.Empty;
@@ -1116,15 +1116,15 @@ namespace VelvoNix
 					m_statusCollection.FirstCallerNumberType = string.Empty;
 					break;
 
-				case 94:
+				case ConstVariable.PC_VOICE_RECOG_SESSION_START_REQ:
                     {
                         //Voice recognition started  
                         m_statusCollection.m_isVR_Connected = true;
-                        PC_VOICE_RECOG_SESSION_START_REQ_T pstnStatus = (PC_VOICE_RECOG_SESSION_START_REQ_T)QuadarixController.ArryToStruct(typeof(PC_VOICE_RECOG_SESSION_START_REQ_T), data);
+                        PC_VOICE_RECOG_SESSION_START_REQ_T request = (PC_VOICE_RECOG_SESSION_START_REQ_T)QuadarixController.ArryToStruct(typeof(PC_VOICE_RECOG_SESSION_START_REQ_T), data);
                         // The base chooses the recognition headset, and it becomes the active one.
                         // The previous id is kept in m_lastHeadsetId.
                         m_statusCollection.m_lastHeadsetId = m_statusCollection.m_currentHeadsetId;
-                        m_statusCollection.m_currentHeadsetId = pstnStatus.headset;
+                        m_statusCollection.m_currentHeadsetId = request.headset;
                         m_activeHeadsetId.Text = m_statusCollection.m_currentHeadsetId.ToString();
                         m_vaController.PlaySayCommand();                        
                         m_VRMessageForm.ChangeToInstructionMode();
@@ -1141,7 +1141,7 @@ namespace VelvoNix
                         break;
                     }
 
-                case 68:
+                case ConstVariable.PC_VOICE_RECOG_REQ:
                     {
                         //Voice recognition request
                         m_statusCollection.m_isVR_Connected = true;
@@ -1149,9 +1149,9 @@ namespace VelvoNix
                         m_vrClose.Enabled = false;
                         m_voiceCtrl_VR_Form.Stop();
                         m_vaController.StopPlaySound();
-                        PC_VOICE_RECOG_REQ_T pstnStatus = (PC_VOICE_RECOG_REQ_T)QuadarixController.ArryToStruct(typeof(PC_VOICE_RECOG_REQ_T), data);
+                        PC_VOICE_RECOG_REQ_T request = (PC_VOICE_RECOG_REQ_T)QuadarixController.ArryToStruct(typeof(PC_VOICE_RECOG_REQ_T), data);
                         m_statusCollection.m_lastHeadsetId = m_statusCollection.m_currentHeadsetId;
-                        m_statusCollection.m_currentHeadsetId = pstnStatus.headset;
+                        m_statusCollection.m_currentHeadsetId = request.headset;
                        
                         m_controller.SEND_PC_VOICE_RECOG_CFM();
 
@@ -1173,7 +1173,7 @@ namespace VelvoNix
                         break;
                     }
 
-                case 96:
+                case ConstVariable.PC_VOICE_RECOG_SESSION_STOP_REQ:
                     {
                         //Voice recognition ended 
                         m_VRMessageForm.Hide();
@@ -1183,9 +1183,9 @@ namespace VelvoNix
                         // action timer is then not re-armed after recognition ends.
                         bool preStatus = m_vrClose.Enabled;
                         m_vrClose.Enabled = false;
-                        PC_VOICE_RECOG_SESSION_STOP_REQ_T pstnStatus = (PC_VOICE_RECOG_SESSION_STOP_REQ_T)QuadarixController.ArryToStruct(typeof(PC_VOICE_RECOG_SESSION_STOP_REQ_T), data);
+                        PC_VOICE_RECOG_SESSION_STOP_REQ_T request = (PC_VOICE_RECOG_SESSION_STOP_REQ_T)QuadarixController.ArryToStruct(typeof(PC_VOICE_RECOG_SESSION_STOP_REQ_T), data);
                         m_statusCollection.m_lastHeadsetId = m_statusCollection.m_currentHeadsetId;
-                        m_statusCollection.m_currentHeadsetId = pstnStatus.headset;
+                        m_statusCollection.m_currentHeadsetId = request.headset;
                         m_activeHeadsetId.Text = m_statusCollection.m_currentHeadsetId.ToString();
                         m_voiceCtrl_VR_Form.Stop();
                         m_vaController.StopPlaySound();
@@ -1198,7 +1198,7 @@ namespace VelvoNix
                         break;
                     }
 
-                case 92:
+                case ConstVariable.PC_VOICE_ANNOUNCE_SESSION_STOP_REQ:
 
                     logger.Debug("PC_VOICE_ANNOUNCE_SESSION_STOP_REQ");
                     // Ending the announcement session cancels any pending caller ID speech. It
@@ -1213,7 +1213,7 @@ namespace VelvoNix
                     m_statusCollection.m_isHeadsetConnectedToBaseForVoiceAnnouceSession = false;
                     break;
 
-                case 85:
+                case ConstVariable.PC_HS_SPK_UNMUTE_CFM:
                     {
                         //Base notify TC to unmute the headset
                         PC_HS_SPK_UNMUTE_CFM_T speaker_status = (PC_HS_SPK_UNMUTE_CFM_T)QuadarixController.ArryToStruct(typeof(PC_HS_SPK_UNMUTE_CFM_T), data);

@@ -313,7 +313,7 @@ namespace VelvoNix
                 for (ushort i = 0; i < patchData.Count; i++)
                 {
                     this.Invoke(new NoParameterMethod(this.StepProgressBar));
-                    var data = patchData[(int)i];
+                    var data = patchData[i];
                     // The status is cleared before each block, so the result and block id checked
                     // below belong to this block's reply and not the previous one.
                     m_firmwareStatus.Reset();

@@ -770,7 +770,7 @@ namespace VelvoNix {
             m_PSTN_IMControl.CanVisualAlert = m_settingTab.IsLandVisualAlert;
             // The "line not plugged in" message is shown only when the base reports no landline
             // and is not in a lifter mode. With visual alerts off, an empty message is passed.
-            if ((byte)m_statusCollection.m_baseStatus.pstn_line_available == 0 && m_statusCollection.m_baseStatus.mode != BranoRo.MODE.LIFTER && m_statusCollection.m_baseStatus.mode != BranoRo.MODE.USB_LIFTER)
+            if (m_statusCollection.m_baseStatus.pstn_line_available == BranoRo.BOOL.CMW_FALSE && m_statusCollection.m_baseStatus.mode != BranoRo.MODE.LIFTER && m_statusCollection.m_baseStatus.mode != BranoRo.MODE.USB_LIFTER)
             {
                 string strMsg = m_PSTN_IMControl.CanVisualAlert ? VelvoNix.Properties.Resources.PSTN_LINE_NOT_PLUGIN : string.Empty;
                 if (m_PSTN_IMControl.CanVisualAlert)

@@ -58,6 +58,9 @@ namespace BranoRo
         public const ushort PC_VOICE_RECOG_SESSION_STOP_REQ = (ushort)MESSAGE_ID.PC_VOICE_RECOG_SESSION_STOP_REQ;
         public const ushort PC_HEADSET_STATUS_IND = (ushort)MESSAGE_ID.PC_HEADSET_STATUS_IND;
         public const ushort PC_SETTINGS_CFM = (ushort)MESSAGE_ID.PC_SETTINGS_CFM;
+        public const ushort PC_PATCH_RES = (ushort)MESSAGE_ID.PC_PATCH_RES;
+        public const ushort PC_PATCH_FINISH_IND = (ushort)MESSAGE_ID.PC_PATCH_FINISH_IND;
+        public const ushort PC_FLASH_IND = (ushort)MESSAGE_ID.PC_FLASH_IND;
         /// <summary>
         /// The base's own voice announce message carries the id the PC uses to start an
         /// announcement (SEND_PC_VOICE_ANNOUNCE_START_IND, 0x42); MESSAGE_ID names no request of

@@ -466,7 +466,7 @@ namespace BranoRo
                     }
                 // Messages with this ID are accepted without any logging, so they never reach the
                 // unknown-message branch.
-                case (ushort)MESSAGE_ID.PC_PATCH_RES:
+                case ConstVariable.PC_PATCH_RES:
                     {
                         break;
                     }
