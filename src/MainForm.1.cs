@@ -294,18 +294,18 @@ namespace VelvoNix
 
         private void m_increaseMic_Click(object sender, EventArgs e)
         {
-            if (TakeVolumeClick() && (m_statusCollection.m_currentSpeakerVolume + 1) * VOLUMESTEP <= pictureBox2.Width)
+            if (TakeVolumeClick() && (m_statusCollection.m_currentMicVolume + 1) * VOLUMESTEP <= pictureBox2.Width)
             {
-                m_statusCollection.m_currentSpeakerVolume++;
+                m_statusCollection.m_currentMicVolume++;
                 AdjustMicrophoneVolume();
             }
         }
 
         private void m_decrease_Click(object sender, EventArgs e)
         {
-            if (TakeVolumeClick() && m_statusCollection.m_currentSpeakerVolume > 1)
+            if (TakeVolumeClick() && m_statusCollection.m_currentMicVolume > 1)
             {
-                m_statusCollection.m_currentSpeakerVolume--;
+                m_statusCollection.m_currentMicVolume--;
                 AdjustMicrophoneVolume();
             }
         }
@@ -316,9 +316,9 @@ namespace VelvoNix
         /// </summary>
         private void AdjustMicrophoneVolume()
         {
-            m_micVolume.Text = m_statusCollection.m_currentSpeakerVolume.ToString();
-            m_progressMic.Width = m_statusCollection.m_currentSpeakerVolume * VOLUMESTEP;
-            m_controller.SEND_PC_BS_MIC_VOLUME_REQ((byte)(m_statusCollection.m_currentSpeakerVolume - 1), m_statusCollection.m_baseStatus.mode);
+            m_micVolume.Text = m_statusCollection.m_currentMicVolume.ToString();
+            m_progressMic.Width = m_statusCollection.m_currentMicVolume * VOLUMESTEP;
+            m_controller.SEND_PC_BS_MIC_VOLUME_REQ((byte)(m_statusCollection.m_currentMicVolume - 1), m_statusCollection.m_baseStatus.mode);
         }
 
         private void m_increaseSpeaker_MouseDown(object sender, MouseEventArgs e)

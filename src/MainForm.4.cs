@@ -55,17 +55,17 @@ namespace VelvoNix
             }
 
             if (m_statusCollection.m_baseStatus.mode == MODE.PSTN) {
-                m_statusCollection.m_currentSpeakerVolume = m_statusCollection.m_baseStatus.bs_pstn_mic_vol;
+                m_statusCollection.m_currentMicVolume = m_statusCollection.m_baseStatus.bs_pstn_mic_vol;
             } else if (m_statusCollection.m_baseStatus.mode == MODE.LIFTER) {
-                m_statusCollection.m_currentSpeakerVolume = m_statusCollection.m_baseStatus.bs_rhl_mic_vol;
+                m_statusCollection.m_currentMicVolume = m_statusCollection.m_baseStatus.bs_rhl_mic_vol;
             } else if (m_statusCollection.m_baseStatus.mode == MODE.USB_PSTN || m_statusCollection.m_baseStatus.mode == MODE.USB_LIFTER) {
-                m_statusCollection.m_currentSpeakerVolume = m_statusCollection.m_baseStatus.bs_usb_mic_vol;
+                m_statusCollection.m_currentMicVolume = m_statusCollection.m_baseStatus.bs_usb_mic_vol;
             }
             // The base reports volumes starting at 0, and the display shows them starting at 1, so
             // a raw 4 is shown as 5. The stored current values keep the added 1.
-            m_statusCollection.m_currentSpeakerVolume++;
+            m_statusCollection.m_currentMicVolume++;
             m_statusCollection.m_currentHeadsetVolume++;
-            m_micVolume.Text = m_statusCollection.m_currentSpeakerVolume.ToString();
+            m_micVolume.Text = m_statusCollection.m_currentMicVolume.ToString();
             m_speakerVolume.Text = m_statusCollection.m_currentHeadsetVolume.ToString();
             // The mic shows as muted only when the muted-headset value equals the current headset
             // id. The speaker, in contrast, shows as muted when any value other than 0 is

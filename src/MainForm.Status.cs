@@ -31,10 +31,10 @@ namespace VelvoNix
     internal class StatusCollection
     {
 
-        #region Speaker vars
+        #region Volume vars
 
         public byte m_currentHeadsetVolume;
-        public byte m_currentSpeakerVolume;
+        public byte m_currentMicVolume;
 
         #endregion
 
@@ -178,9 +178,9 @@ namespace VelvoNix
             // Assumes the headset is away from the base until the base reports otherwise.
             m_isHeadSetLeaveBase = true;
             m_currentHeadsetVolume = 0x00;
-            m_currentSpeakerVolume = 0x00;
+            m_currentMicVolume = 0x00;
 
-            m_currentHeadsetId = (byte)1;
+            m_currentHeadsetId = 1;
 
             m_baseStatus = new PC_BASE_STATUS_CFM_T();
 
