@@ -42,7 +42,6 @@ namespace VelvoNix
             // ignoring case, so a reply for a different request leaves the current worker alone.
             string cmp = System.Enum.GetName(typeof(BranoRo.MESSAGE_ID), id);
             if (m_workingThread != null && m_workingThread.IsAlive
-                && m_workingThread.Name.Equals(cmp, StringComparison.InvariantCultureIgnoreCase)
                 && m_workingThread.Name.Equals(cmp, StringComparison.InvariantCultureIgnoreCase))
             {
                 m_workingThread.Abort();

@@ -224,10 +224,10 @@ namespace VelvoNix
         private void m_dialerPanel_MouseDown(object sender, MouseEventArgs e)
         {
             (sender as Control).Capture = false;
-            // Sends a non-client left-button-down with hit-test value 2 (the caption) to the form
-            // itself, so dragging the panel moves the whole window as if its title bar were
-            // dragged. Capture is released first so the panel does not keep the mouse.
-            Message msg = Message.Create(Handle, WM_NCLBUTTONDOWN, (IntPtr)2, IntPtr.Zero);
+            // Sends a non-client left-button-down on the caption (HT_CAPTION) to the form itself,
+            // so dragging the panel moves the whole window as if its title bar were dragged.
+            // Capture is released first so the panel does not keep the mouse.
+            Message msg = Message.Create(Handle, WM_NCLBUTTONDOWN, (IntPtr)HT_CAPTION, IntPtr.Zero);
             base.WndProc(ref msg);
         }
 

@@ -485,9 +485,9 @@ namespace VelvoNix.SettingControl
             }
 
             version = version.Replace(".", "v");
-            int tmp = 0;
-            int.TryParse(patch, out tmp);
-            m_frmVersion.Text = version + "p" + tmp.ToString();
+            int patchNumber = 0;
+            int.TryParse(patch, out patchNumber);
+            m_frmVersion.Text = version + "p" + patchNumber.ToString();
         }
 
         /// <summary>
@@ -740,7 +740,7 @@ namespace VelvoNix.SettingControl
 
         private void SettingTab_Load(object sender, EventArgs e)
         {
-            m_softVersionLabel.Text = DisplayVersionNumber2(Assembly.GetExecutingAssembly().GetName().Version.ToString());
+            m_softVersionLabel.Text = DisplayShortVersionNumber(Assembly.GetExecutingAssembly().GetName().Version.ToString());
             this.m_progressBar.Visible = false;
             this.m_upgradeNow.Visible = false;
             this.m_UpdateBtn.Visible = false;
@@ -878,13 +878,13 @@ namespace VelvoNix.SettingControl
 
         private void m_HomeCodeTxt_TextChanged_1(object sender, EventArgs e)
         {
-            string tmp = m_HomeCodeTxt.Text;
+            string text = m_HomeCodeTxt.Text;
             StringBuilder builder = new StringBuilder();
-            for (int i = 0; i < tmp.Length; i++)
+            for (int i = 0; i < text.Length; i++)
             {
-                if (tmp[i] >= '0' && tmp[i] <= '9')
+                if (text[i] >= '0' && text[i] <= '9')
                 {
-                    builder.Append(tmp[i]);
+                    builder.Append(text[i]);
                 }
             }
             m_HomeCodeTxt.Text = builder.ToString();
@@ -1101,21 +1101,21 @@ namespace VelvoNix.SettingControl
         }
 
         /// <summary>
-        /// Create a new file at location newFilePath and copy bytes from the file on the link m_downloadUrl to this file.
+        /// Create a new file at location newFilePath and copy bytes from the file on the link downloadUrl to this file.
         /// </summary>
-        /// <param name="m_downloadUrl"></param>
+        /// <param name="downloadUrl"></param>
         /// <param name="newFilePath"></param>
-        private void DownloadFile(string m_downloadUrl, string newFilePath)
+        private void DownloadFile(string downloadUrl, string newFilePath)
         {
             try
             {
                 ServicePointManager.Expect100Continue = true;
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-                HttpWebRequest sqlReq = WebRequest.Create(m_downloadUrl) as HttpWebRequest;
-                using (Stream sqlStream = sqlReq.GetResponse().GetResponseStream())
+                HttpWebRequest request = WebRequest.Create(downloadUrl) as HttpWebRequest;
+                using (Stream responseStream = request.GetResponse().GetResponseStream())
                 {
                     XmlDocument doc = new XmlDocument();
-                    doc.Load(sqlStream);
+                    doc.Load(responseStream);
                     doc.Save(newFilePath);
                 }
             }
@@ -1240,19 +1240,19 @@ namespace VelvoNix.SettingControl
                         lStartPos = 0;
                     }
 
-                    HttpWebRequest sqlReq = WebRequest.Create(BranoRo.ConstVariable.SetupLink) as HttpWebRequest;
+                    HttpWebRequest request = WebRequest.Create(BranoRo.ConstVariable.SetupLink) as HttpWebRequest;
                     if (lStartPos > 0)
                     {
-                        sqlReq.AddRange((int)lStartPos);
+                        request.AddRange((int)lStartPos);
                     }
 
-                    sqlReq.Timeout = 15000;
-                    using (Stream sqlStream = sqlReq.GetResponse().GetResponseStream())
+                    request.Timeout = 15000;
+                    using (Stream responseStream = request.GetResponse().GetResponseStream())
                     {
                         long ConLength = 31475280;
                         try
                         {
-                            ConLength = sqlReq.GetResponse().ContentLength;
+                            ConLength = request.GetResponse().ContentLength;
                         }
                         catch (Exception ex)
                         {
@@ -1270,12 +1270,12 @@ namespace VelvoNix.SettingControl
                             });
                             byte[] buffer = new byte[10240];
                             int nReadSize = 0;
-                            nReadSize = sqlStream.Read(buffer, 0, 10240);
+                            nReadSize = responseStream.Read(buffer, 0, 10240);
                             lStartPos += nReadSize;
                             while (nReadSize > 0)
                             {
                                 fs.Write(buffer, 0, nReadSize);
-                                nReadSize = sqlStream.Read(buffer, 0, 10240);
+                                nReadSize = responseStream.Read(buffer, 0, 10240);
                                 lStartPos += nReadSize;
                                 if (this.Parent != null)
                                 {
@@ -1438,7 +1438,7 @@ namespace VelvoNix.SettingControl
             return number;
         }
 
-        private string DisplayVersionNumber2(string number)
+        private string DisplayShortVersionNumber(string number)
         {
             string result = number;
             int index = number.LastIndexOf(".");
