@@ -167,8 +167,6 @@ namespace VelvoNix
         /// </summary>
         public static void StopWindowMediaPlayer()
         {
-            IntPtr hWndPlayer = IntPtr.Zero;
-
             // The same message is sent to the main window of every running wmplayer process. A
             // process without a main window has a zero handle. SendMessage waits until the target
             // window has handled the message.
@@ -185,8 +183,6 @@ namespace VelvoNix
         /// </summary>
         public static void PlayWindowMediaPlay()
         {
-            IntPtr hWndPlayer = IntPtr.Zero;
-
             // Same target windows as StopWindowMediaPlayer; only the last argument differs.
             Process[] processes = Process.GetProcessesByName("wmplayer");
             for (int i = 0; i < processes.Length; i++)
@@ -368,9 +364,9 @@ namespace VelvoNix
         public bool IsBothTwoVersionInstalled()
         {
             bool result = false;
-            bool isSkypeInstalled = false;
+            bool isCommunicatorInstalled = false;
             bool isLyncInstalled = false;
-            //////////////////////////////////////////////////////////////////////////判断Skype是否安装
+            //////////////////////////////////////////////////////////////////////////判断Communicator是否安装
             RegistryKey rk = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\IM Providers\Communicator");
             if (rk != null)
             {
@@ -378,10 +374,10 @@ namespace VelvoNix
                 rk.Close();
                 if (!String.IsNullOrEmpty(processName))
                 {
-                    isSkypeInstalled = true;
+                    isCommunicatorInstalled = true;
                 }
             }
-            if (!isSkypeInstalled)
+            if (!isCommunicatorInstalled)
             {
                 rk = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Wow6432Node\IM Providers\Communicator");
                 if (rk != null)
@@ -390,12 +386,12 @@ namespace VelvoNix
                     rk.Close();
                     if (!String.IsNullOrEmpty(processName))
                     {
-                        isSkypeInstalled = true;
+                        isCommunicatorInstalled = true;
                     }
                 }
             }
             //////////////////////////////////////////////////////////////////////////判断Lync是否安装
-            if (isSkypeInstalled)
+            if (isCommunicatorInstalled)
             {
                 RegistryKey rKey = Registry.LocalMachine;
 
@@ -450,7 +446,7 @@ namespace VelvoNix
                     }
                 }
             }
-            if (isSkypeInstalled && isLyncInstalled)
+            if (isCommunicatorInstalled && isLyncInstalled)
             {
                 result = true;
             }

@@ -225,13 +225,13 @@ namespace VelvoNix
                     }
                     else
                     {
-                        DateTime dTime = DateTime.Now;
+                        DateTime conversionStart = DateTime.Now;
                         if (TranslateToWaveFileFromString(currentString))
                         {
                             m_currentFile = ConstVariable.GetTTS_WaveFilePath();
                         }
-                        DateTime dTime2 = DateTime.Now;
-                        int ms = (int)(dTime2 - dTime).TotalMilliseconds;
+                        DateTime conversionEnd = DateTime.Now;
+                        int ms = (int)(conversionEnd - conversionStart).TotalMilliseconds;
                         // The gap before speech is 300 ms minus the conversion time, never below
                         // 0. A 120 ms conversion leaves 180 ms and a 400 ms one leaves 0.
                         timeSpan = 300 - ms;

@@ -694,9 +694,9 @@ namespace VelvoNix.ImControl
                 }
                 else
                 {
-                    object[] objArray2 = new object[] { c.Modalities[ModalityTypes.AudioVideo], "DISCONNECT" };
+                    object[] asyncState = new object[] { c.Modalities[ModalityTypes.AudioVideo], "DISCONNECT" };
 
-                    c.Modalities[ModalityTypes.AudioVideo].BeginDisconnect(ModalityDisconnectReason.Rejected, new AsyncCallback(ModalityCallback), objArray2);
+                    c.Modalities[ModalityTypes.AudioVideo].BeginDisconnect(ModalityDisconnectReason.Rejected, new AsyncCallback(ModalityCallback), asyncState);
                 }
             }
             catch (Exception ex)
@@ -1063,13 +1063,13 @@ namespace VelvoNix.ImControl
                     }
                     else if (m_CurrentConversation.Modalities[ModalityTypes.AudioVideo].State == ModalityState.OnHold)
                     {
-                        object[] objArray2 = new object[] { m_CurrentConversation.Modalities[ModalityTypes.AudioVideo], "RETRIEVE" };
-                        m_CurrentConversation.Modalities[ModalityTypes.AudioVideo].BeginRetrieve(new AsyncCallback(ModalityCallback), objArray2);
+                        object[] asyncState = new object[] { m_CurrentConversation.Modalities[ModalityTypes.AudioVideo], "RETRIEVE" };
+                        m_CurrentConversation.Modalities[ModalityTypes.AudioVideo].BeginRetrieve(new AsyncCallback(ModalityCallback), asyncState);
                     }
                     else if (m_CurrentConversation.Modalities[ModalityTypes.AudioVideo].State == ModalityState.Connected)
                     {
-                        object[] objArray2 = new object[] { m_CurrentConversation.Modalities[ModalityTypes.AudioVideo], "HOLD" };
-                        m_CurrentConversation.Modalities[ModalityTypes.AudioVideo].BeginHold(new AsyncCallback(ModalityCallback), objArray2);
+                        object[] asyncState = new object[] { m_CurrentConversation.Modalities[ModalityTypes.AudioVideo], "HOLD" };
+                        m_CurrentConversation.Modalities[ModalityTypes.AudioVideo].BeginHold(new AsyncCallback(ModalityCallback), asyncState);
                     }
 
                     // Waits briefly so the started request can move the call state before the next
@@ -1159,8 +1159,8 @@ namespace VelvoNix.ImControl
 
             try
             {
-                List<Conversation> temp = GetCallList();
-                if (temp.Count == 0)
+                List<Conversation> calls = GetCallList();
+                if (calls.Count == 0)
                 { return true; }
                 else
                 { return false; }
@@ -1205,13 +1205,13 @@ namespace VelvoNix.ImControl
             {
                 Thread.Sleep(200);
 
-                List<Conversation> temp = GetCallList();
-                for (int i = temp.Count, j = 0; j < i; j++)
+                List<Conversation> calls = GetCallList();
+                for (int i = calls.Count, j = 0; j < i; j++)
                 {
-                    if (temp[j].Modalities[ModalityTypes.AudioVideo].State == ModalityState.Connected)
+                    if (calls[j].Modalities[ModalityTypes.AudioVideo].State == ModalityState.Connected)
                     {
-                        object[] objArray2 = new object[] { temp[j].Modalities[ModalityTypes.AudioVideo], "HOLD" };
-                        temp[j].Modalities[ModalityTypes.AudioVideo].BeginHold(new AsyncCallback(ModalityCallback), objArray2);
+                        object[] asyncState = new object[] { calls[j].Modalities[ModalityTypes.AudioVideo], "HOLD" };
+                        calls[j].Modalities[ModalityTypes.AudioVideo].BeginHold(new AsyncCallback(ModalityCallback), asyncState);
                     }
                 }
             }
