@@ -854,7 +854,7 @@ namespace VelvoNix
 							if (m_statusCollection.m_FlashAfterToggle)
 							{
 								m_statusCollection.m_FlashAfterToggle = false;
-								m_PSTN_IMControl.CallNamer = string.Empty;
+								m_PSTN_IMControl.CallerName = string.Empty;
 								m_PSTN_IMControl.CallNumber = string.Empty;
 								m_statusCollection.m_hasCallWaiting = false;
 								m_controller.SEND_PC_FLASH_REQ();
@@ -1053,7 +1053,7 @@ namespace VelvoNix
                         PC_HOLD_LINE_CFM_T hold = (PC_HOLD_LINE_CFM_T)QuadarixController.ArryToStruct(typeof(PC_HOLD_LINE_CFM_T), data);
 						if (hold.result == BOOL.CMW_TRUE && hold.line_id == 0)
 						{
-						    m_PSTN_IMControl.CallNamer = m_personName.Text;
+						    m_PSTN_IMControl.CallerName = m_personName.Text;
                             m_PSTN_IMControl.CallNumber = m_phoneNumber.Text;
 						    m_PSTN_IMControl.ChangeMessageToOnHoldWith();
 						}
@@ -1094,7 +1094,7 @@ namespace VelvoNix
 					}
 				case ConstVariable.PC_FLASH_IND:
 					{
-						m_PSTN_IMControl.CallNamer = string.Empty;
+						m_PSTN_IMControl.CallerName = string.Empty;
 						m_PSTN_IMControl.CallNumber = string.Empty;
 						m_statusCollection.m_hasCallWaiting = false;
 						m_personName.Text = string.Empty;

@@ -1094,7 +1094,7 @@ namespace VelvoNix
             resources.ApplyResources(this.m_PSTN_IMControl, "m_PSTN_IMControl");
             this.m_PSTN_IMControl.AllowAnnounceCallerId = false;
             this.m_PSTN_IMControl.BackColor = System.Drawing.Color.White;
-            this.m_PSTN_IMControl.CallNamer = " ";
+            this.m_PSTN_IMControl.CallerName = " ";
             this.m_PSTN_IMControl.CallNumber = " ";
             this.m_PSTN_IMControl.CanVisualAlert = false;
             this.m_PSTN_IMControl.Cursor = System.Windows.Forms.Cursors.Default;

@@ -581,7 +581,7 @@ namespace VelvoNix
         private void PopupFormSecondCallTimeOut()
         {
             m_statusCollection.m_hasCallWaiting = false;
-            m_PSTN_IMControl.CallNamer = m_statusCollection.FirstCallerName;
+            m_PSTN_IMControl.CallerName = m_statusCollection.FirstCallerName;
             m_PSTN_IMControl.CallNumber = m_statusCollection.FirstCallerNumberType;
         }
 

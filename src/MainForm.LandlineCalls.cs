@@ -140,14 +140,14 @@ namespace VelvoNix
                         m_PSTN_IMControl.CallNumber.Equals(Resources.PhoneNodeWork, StringComparison.InvariantCultureIgnoreCase)) {
                     // Names such as home, mobile or office stand in for a phone-book entry, so
                     // they are shown as they are and are not passed through number formatting.
-                    message = Resources.CALL_ENDED + "\n" + m_PSTN_IMControl.CallNamer.Replace(Resources.IncomingCall, string.Empty).Replace(Resources.CallingNumber, string.Empty).Trim() + "\n" + m_PSTN_IMControl.CallNumber;
+                    message = Resources.CALL_ENDED + "\n" + m_PSTN_IMControl.CallerName.Replace(Resources.IncomingCall, string.Empty).Replace(Resources.CallingNumber, string.Empty).Trim() + "\n" + m_PSTN_IMControl.CallNumber;
                 } else {
                     string formatPhoneNumber = ConstVariable.FormatNumber(m_PSTN_IMControl.CallNumber);
                     // Keeps only the last 18 characters of the formatted number, so a 20-character
                     // result drops its first 2 and the end of a long dialed string stays visible
                     // on the LCD.
                     formatPhoneNumber = formatPhoneNumber.Length > 18 ? formatPhoneNumber.Substring(formatPhoneNumber.Length - 18) : formatPhoneNumber;
-                    message = Resources.CALL_ENDED + "\n" + m_PSTN_IMControl.CallNamer.Replace(Resources.IncomingCall, string.Empty).Replace(Resources.CallingNumber, string.Empty).Trim() + "\n" + formatPhoneNumber;
+                    message = Resources.CALL_ENDED + "\n" + m_PSTN_IMControl.CallerName.Replace(Resources.IncomingCall, string.Empty).Replace(Resources.CallingNumber, string.Empty).Trim() + "\n" + formatPhoneNumber;
                 }
                 // when receive line free, clear the call count down
                 m_statusCollection.m_wholeDuration = 0;
@@ -216,11 +216,11 @@ namespace VelvoNix
                     m_phoneNumber.Text = string.Empty;
                     m_landlineLcdBoard.Text = string.Empty;
                 }
-                m_PSTN_IMControl.CallNamer = m_personName.Text;
+                m_PSTN_IMControl.CallerName = m_personName.Text;
                 m_PSTN_IMControl.CallNumber = m_phoneNumber.Text;
                 // LIFTER mode always shows the plain on-call label, because the software cannot
                 // see who the handset is talking to.
-                if (string.IsNullOrEmpty(m_PSTN_IMControl.CallNamer) && string.IsNullOrEmpty(m_PSTN_IMControl.CallNumber) || m_statusCollection.m_baseStatus.mode == MODE.LIFTER) {
+                if (string.IsNullOrEmpty(m_PSTN_IMControl.CallerName) && string.IsNullOrEmpty(m_PSTN_IMControl.CallNumber) || m_statusCollection.m_baseStatus.mode == MODE.LIFTER) {
                     //Set label "ON CALL..."
                     m_PSTN_IMControl.ShowMessage(Resources.SoftPhoneOnCall);
                 } else {
@@ -628,9 +628,9 @@ namespace VelvoNix
                                         + m_PSTN_IMControl.DurationTimer + "\n"
                                         + contactName + "\n"
                                         + (formatPhoneNumber.Length > 18 ? formatPhoneNumber.Substring(formatPhoneNumber.Length - 18) : formatPhoneNumber);
-                m_PSTN_IMControl.CallNamer = m_personName.Text;
+                m_PSTN_IMControl.CallerName = m_personName.Text;
                 m_PSTN_IMControl.CallNumber = m_phoneNumber.Text;
-                if (string.IsNullOrEmpty(m_PSTN_IMControl.CallNamer) && string.IsNullOrEmpty(m_PSTN_IMControl.CallNumber)) {
+                if (string.IsNullOrEmpty(m_PSTN_IMControl.CallerName) && string.IsNullOrEmpty(m_PSTN_IMControl.CallNumber)) {
                     //Set label "ON CALL..."
                     m_PSTN_IMControl.ShowMessage(Resources.SoftPhoneOnCall);
                 } else {
@@ -698,7 +698,7 @@ namespace VelvoNix
             }
             // Clears the shown caller, because after a flash the line may belong to a different
             // party.
-            m_PSTN_IMControl.CallNamer = string.Empty;
+            m_PSTN_IMControl.CallerName = string.Empty;
             m_PSTN_IMControl.CallNumber = string.Empty;
             m_statusCollection.m_hasCallWaiting = false;
             m_controller.SEND_PC_FLASH_REQ();

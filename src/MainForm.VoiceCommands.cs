@@ -97,7 +97,7 @@ namespace VelvoNix
             // Strips the "calling" prefix so the IM control shows only the name once the dialling
             // notice expires.
             m_personName.Text = m_personName.Text.Replace(Resources.CallingNumber, String.Empty);
-            m_PSTN_IMControl.CallNamer = m_personName.Text;
+            m_PSTN_IMControl.CallerName = m_personName.Text;
             m_PSTN_IMControl.CallNumber = m_phoneNumber.Text;
 
             if (m_statusCollection.m_baseStatus.mode == MODE.LIFTER)

@@ -53,7 +53,7 @@ namespace VelvoNix.ImControl
 
         private VelvoNix.ButtonCtrl.VButton m_flashBtn;
 
-        public string CallNamer
+        public string CallerName
         {
             get { return string.IsNullOrEmpty(m_caller) ? " " : m_caller; }
             set { m_caller = value.Trim(); }
