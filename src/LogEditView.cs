@@ -8,7 +8,7 @@ namespace VelvoNix
 {
     public partial class LogEditView : UserControl
     {
-        public delegate void RemoveLog(object ID);
+        public delegate void RemoveLog(object log);
 
         public RemoveLog RemoveLogEvent;
 

@@ -59,17 +59,17 @@ namespace VelvoNix
                         // "16.0" give 16, whatever the culture's decimal separator; non-numeric
                         // names fail to parse and count as 0.
                         double max = 0;
-                        double v2 = 0;
+                        double version = 0;
                         string[] entries = myKey.GetSubKeyNames();
                         for (int i = 0; i < entries.Length; i++)
                         {
-                            v2 = 0;
+                            version = 0;
                             try
                             {
-                                v2 = Convert.ToDouble(entries[i], System.Globalization.CultureInfo.InvariantCulture);
+                                version = Convert.ToDouble(entries[i], System.Globalization.CultureInfo.InvariantCulture);
                             }
                             catch { }
-                            if (v2 > max) max = v2;
+                            if (version > max) max = version;
                         }
                         myKey.Close();
                         if (max != 0)

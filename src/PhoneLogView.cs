@@ -170,16 +170,16 @@ namespace VelvoNix
                 {
                     using (OleDbDataReader sqlReader = oleDBCmd.ExecuteReader())
                     {
-                        int count1 = 0;
+                        int numberCount = 0;
                         // The count test runs after Read, so the row that trips the limit is
                         // consumed but not used. With a count of zero or less the result is empty.
-                        while (sqlReader.Read() && count1 < count)
+                        while (sqlReader.Read() && numberCount < count)
                         {
                             string callNumber = sqlReader[0].ToString();
                             if (!logList.Contains(callNumber))
                             {
                                 logList.Add(callNumber);
-                                count1++;
+                                numberCount++;
                             }
                         }
                     }
@@ -772,11 +772,11 @@ namespace VelvoNix
         }
 
         /// <summary>
-        /// The parameter is named ID but expects a PhoneLogData item.
+        /// Takes a PhoneLogData item.
         /// </summary>
-        public void RemoveLog(object ID)
+        public void RemoveLog(object log)
         {
-            PhoneLogData data = ID as PhoneLogData;
+            PhoneLogData data = log as PhoneLogData;
             if (data != null)
             {
                 m_allList.Remove(data);
@@ -920,13 +920,13 @@ namespace VelvoNix
                         OleDbParameter param2 = new OleDbParameter("@p3", number);
                         OleDbParameter param3 = new OleDbParameter("@p4", number);
                         OleDbParameter param4 = new OleDbParameter("@p5", number);
-                        OleDbParameter param15 = new OleDbParameter("@p6", missedCall);
+                        OleDbParameter param5 = new OleDbParameter("@p6", missedCall);
                         cmd.Parameters.Add(param);
                         cmd.Parameters.Add(param1);
                         cmd.Parameters.Add(param2);
                         cmd.Parameters.Add(param3);
                         cmd.Parameters.Add(param4);
-                        cmd.Parameters.Add(param15);
+                        cmd.Parameters.Add(param5);
                         cmd.ExecuteNonQuery();
                         cmd.Parameters.Clear();
                         // The caller name from the phone side overrides any contact name found by
@@ -1084,7 +1084,7 @@ namespace VelvoNix
                     // rank changes.
                     if (!string.IsNullOrEmpty(name))
                     {
-                        bool reqeust = false;
+                        bool rankMissing = false;
                         using (OleDbCommand cmd = new OleDbCommand(
                         "update ContactRank set Rank=Rank+1 where ContactId = (select top 1 ID from Contact where ContactName=@p1 order by ID desc)", conn))
                         {
@@ -1096,14 +1096,14 @@ namespace VelvoNix
                                 // yet, so one is inserted below with Rank 1. For example, a
                                 // contact's first call creates Rank 1 and the second call raises
                                 // it to 2.
-                                reqeust = cmd.ExecuteNonQuery() == 0;
+                                rankMissing = cmd.ExecuteNonQuery() == 0;
                             }
                             catch
                             {
                             }
                         }
 
-                        if (reqeust)
+                        if (rankMissing)
                         {
                             using (OleDbCommand cmd = new OleDbCommand(
                                 "insert into ContactRank(ContactId,Rank) select top 1 ID,1 from Contact where ContactName=@p1 order by ID desc", conn))
@@ -1170,14 +1170,14 @@ namespace VelvoNix
                     using (OleDbCommand cmd = new OleDbCommand(
                         "Insert into InOutLog(CallerName,CallNumber,CallType,IsNewContact) select @p6,@p5,1,(select count(ID) from Contact where ContactName=@p6 and (HomeNumber=@p1 or WorkNumber=@p2 or MobileNumber=@p3 or Other1=@p4))<=0 from VersionInfo", conn))
                     {
-                        OleDbParameter IDParam = new OleDbParameter("@p6", contactName);
+                        OleDbParameter nameParam = new OleDbParameter("@p6", contactName);
                         OleDbParameter param = new OleDbParameter("@p1", number);
                         OleDbParameter param1 = new OleDbParameter("@p2", number);
                         OleDbParameter param2 = new OleDbParameter("@p3", number);
                         OleDbParameter param3 = new OleDbParameter("@p4", number);
                         OleDbParameter param4 = new OleDbParameter("@p5", number);
 
-                        cmd.Parameters.Add(IDParam);
+                        cmd.Parameters.Add(nameParam);
                         cmd.Parameters.Add(param);
                         cmd.Parameters.Add(param1);
                         cmd.Parameters.Add(param2);
@@ -1220,7 +1220,7 @@ namespace VelvoNix
 
                     if (!string.IsNullOrEmpty(contactName))
                     {
-                        bool reqeust = false;
+                        bool rankMissing = false;
                         using (OleDbCommand cmd = new OleDbCommand(
                         "update ContactRank set Rank=Rank+1 where ContactId = (select top 1 ID from Contact where ContactName=@p1 order by ID desc)", conn))
                         {
@@ -1228,14 +1228,14 @@ namespace VelvoNix
                             cmd.Parameters.Add(param);
                             try
                             {
-                                reqeust = cmd.ExecuteNonQuery() == 0;
+                                rankMissing = cmd.ExecuteNonQuery() == 0;
                             }
                             catch
                             {
                             }
                         }
 
-                        if (reqeust)
+                        if (rankMissing)
                         {
                             using (OleDbCommand cmd = new OleDbCommand(
                                 "insert into ContactRank(ContactId,Rank) select top 1 ID,1 from Contact where ContactName=@p1 order by ID desc", conn))
